@@ -1,0 +1,12 @@
+using System;
+using FendaTor.MindPad.DataModel.Core;
+using FendaTor.MindPad.DataModel.Types;
+
+namespace FendaTor.MindPad.DataModel.Core {
+	/// <summary>
+	/// Basisklasse für alle Core-Projektbestandteile
+	/// </summary>
+	[Serializable()]
+	public partial class CoreBase : ICoreBase {
+	}	
+}

@@ -1,0 +1,11 @@
+using FendaTor.MindPad.DataModel.Core;
+
+namespace FendaTor.MindPad.DataModel.Organization
+{
+	/// <summary>
+	/// Declares no members. Everything comes from CoreBase, which must also satisfy IPortfolio.
+	/// </summary>
+	public class Portfolio : CoreBase, IPortfolio
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using FendaTor.MindPad.DataModel.Types;
+using FendaTor.MindPad.DataModel.Core;
+
+namespace FendaTor.MindPad.DataModel.Organization
+{
+}

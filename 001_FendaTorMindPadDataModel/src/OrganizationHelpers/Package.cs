@@ -1,0 +1,3 @@
+namespace FendaTor.MindPad.DataModel.OrganizationHelpers
+{
+}

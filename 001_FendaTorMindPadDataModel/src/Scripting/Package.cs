@@ -1,0 +1,4 @@
+using FendaTor.MindPad.DataModel.Core;						
+
+namespace FendaTor.MindPad.DataModel.Scripting {
+}

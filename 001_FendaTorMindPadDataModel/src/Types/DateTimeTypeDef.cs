@@ -1,0 +1,9 @@
+using System;
+
+namespace FendaTor.MindPad.DataModel.Types
+{
+	[Serializable()]
+	public partial class DateTimeTypeDef : IAttributeTypeDef
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms.Design;
+
+namespace FendaTor.MindPad.DataModel.Types
+{
+	[Serializable()]
+	public partial class FileNameTypeDef : IAttributeTypeDef
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+
+namespace FendaTor.MindPad.DataModel.Types
+{
+	[Serializable()]
+	public partial class FontTypeDef : IAttributeTypeDef
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel;
+
+namespace FendaTor.MindPad.DataModel.Types
+{
+    /// <summary>
+    /// Any conversion not overridden here falls back to the base TypeConverter behaviour.
+    /// </summary>
+    public class ObjectStyleConverter : TypeConverter
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using FendaTor.MindPad.DataModel.Core;
+
+namespace FendaTor.MindPad.DataModel.Types
+{
+	[Serializable()]
+	public partial class ObjectStyleRefTypeDef : IAttributeTypeDef
+	{
+	}
+}

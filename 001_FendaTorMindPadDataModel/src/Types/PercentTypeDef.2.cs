@@ -1,0 +1,25 @@
+using System;
+using System.ComponentModel;
+using FendaTor.MindPad.Types;
+
+namespace FendaTor.MindPad.DataModel.Types
+{
+    /// <summary>
+    /// Serializable lets runtime formatters persist instances, so every field must itself be
+    /// serializable.
+    /// </summary>
+    [Serializable()]
+    public class PercentTypeDef : IAttributeTypeDef
+    {
+    }
+
+    /// <summary>
+    /// This is the unique TypeConverter for a PercentType. Used primarily to pass in and
+    /// out of an array to return values that are assignable to strongly typed
+    /// properties of our components.
+    /// </summary>
+    internal class PercentConverter : TypeConverter
+    {
+    }
+
+}

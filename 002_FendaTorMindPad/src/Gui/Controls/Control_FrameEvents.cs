@@ -1,0 +1,25 @@
+namespace FendaTor.MindPad.Gui.Controls
+{
+    using System;
+
+    using Borland.Delphi;
+    using Borland.Delphi.System;
+    using Borland.Vcl;
+
+    using FendaTor.MindPad.DataModel.Core;
+
+    /// <summary>
+    /// Represents event args for frame text editing events.
+    /// </summary>
+    public class FrameTextEditEventArgs : EventArgs
+    {
+    }
+
+    /// <summary>
+    /// Represents args of FrameAddRequested event.
+    /// </summary>
+    public class FrameAddRequestedEventArgs : EventArgs
+    {
+    }
+
+}

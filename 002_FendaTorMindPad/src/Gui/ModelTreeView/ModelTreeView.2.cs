@@ -1,0 +1,12 @@
+namespace FendaTor.MindPad.Gui.ModelTreeView
+{
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Represents the DM models as a tree...
+    /// </summary>
+    public class ModelTreeView : TreeView
+    {
+    }
+
+}

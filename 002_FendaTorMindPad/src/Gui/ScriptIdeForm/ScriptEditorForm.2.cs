@@ -1,0 +1,12 @@
+namespace FendaTor.MindPad.Gui.ScriptIdeForm
+{
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Represents Script IDE
+    /// </summary>
+    public class ScriptEditorForm : Form
+    {
+    }
+
+}

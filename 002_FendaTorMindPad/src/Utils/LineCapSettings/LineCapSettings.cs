@@ -1,0 +1,32 @@
+namespace FendaTor.MindPad.Utils.LineCapSettings
+{
+    using System;
+    using System.ComponentModel;
+    using System.Drawing.Design;
+    using System.Drawing.Drawing2D;
+    using System.Runtime.Serialization;
+    using System.Xml.Schema;
+    using Borland.Delphi;
+    using Borland.Delphi.System;
+    using Borland.Vcl;
+    using Borland.Vcl.SysUtils;
+
+    [Serializable]
+    public sealed partial class CapSettings : ISerializable
+    {
+    }
+    /// <summary>
+    /// Implements a (simple) TypeConverter so that the arrow params are expanded on the PropertyGrid.
+    /// </summary>
+    public class CapParamConverter : TypeConverter
+    {
+    }
+    /// <summary>
+    /// Represents a class that keeps cap options.
+    /// </summary>
+    [Serializable]
+    [TypeConverter(typeof(CapParamConverter))]
+    public class CapParam
+    {
+    }
+}
