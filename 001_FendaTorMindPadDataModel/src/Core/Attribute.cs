@@ -15,7 +15,7 @@ namespace FendaTor.MindPad.DataModel.Core
     /// custom user defined information.</para>
     /// </remarks>
     [Serializable]
-    public class Attribute : NamedCoreBase
+    public partial class Attribute : NamedCoreBase
     {
         protected AttributeDef FAttrDef;
         protected object FValue;

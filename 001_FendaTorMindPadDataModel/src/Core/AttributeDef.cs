@@ -14,7 +14,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// Класс - описатель атрибута, входящий в состав FrameClass
 	/// </summary>
 	[Serializable()] 
-	public class AttributeDef : NamedCoreBase, IAttributeDef, ISerializable
+	public partial class AttributeDef : NamedCoreBase, IAttributeDef, ISerializable
 	{
 		/// <summary>
 		/// Признак видимости в графическом представлении

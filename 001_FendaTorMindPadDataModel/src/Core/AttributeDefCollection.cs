@@ -10,7 +10,7 @@ using FendaTor.MindPad.DataModel.Types;
 namespace FendaTor.MindPad.DataModel.Core
 {
 	[Serializable]
-	public class AttributeDefCollection : CoreCollection
+	public partial class AttributeDefCollection : CoreCollection
 	{
 		
 		protected override void OnInsertComplete(int Index, object value)

@@ -6,7 +6,6 @@ namespace FendaTor.MindPad.DataModel.Core {
 	/// <summary>
 	/// Basisklasse für alle Core-Projektbestandteile
 	/// </summary>
-	[Serializable()]
 	public partial class CoreBase : ICoreBase {
 	}	
 }

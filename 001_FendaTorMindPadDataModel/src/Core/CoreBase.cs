@@ -5,7 +5,7 @@ namespace FendaTor.MindPad.DataModel.Core
 
 	
 	[Serializable()]
-	public class CoreBase
+	public partial class CoreBase
 		: ICoreBase
 	{
 		protected CoreBase()

@@ -13,7 +13,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// Обощеннная коллекция с дополнительными функциями
 	/// </summary>
 	[Serializable()] 
-	public class CoreCollection : CollectionBase, ICoreCollection
+	public partial class CoreCollection : CollectionBase, ICoreCollection
 	{
 		private bool FAllowDupNames;
 		private CoreBase FOwner;
@@ -232,6 +232,8 @@ namespace FendaTor.MindPad.DataModel.Core
 			if (aIntf != null && !string.IsNullOrEmpty(aIntf.Name))
 			{
 				AddName(aIntf, Index);
+				aIntf.NameChanging += Element_NameChanging;
+				aIntf.NameChanged += Element_NameChanged;
 			}
 			if (FAdded != null)
 			{
@@ -271,9 +273,33 @@ namespace FendaTor.MindPad.DataModel.Core
 			if (aIntf != null)
 			{
 				RemoveName(aIntf, Index);
+				aIntf.NameChanging -= Element_NameChanging;
+				aIntf.NameChanged -= Element_NameChanged;
 			}
+			// Later elements moved down by one, and so must their recorded indexes.
+			foreach (ArrayList aIdxSet in FNames.Values)
+				foreach (ClassID aCID in aIdxSet)
+					if (aCID.Idx > Index)
+						aCID.FIdx--;
 		}
 		
+		/// <summary>
+		/// Handlers are not serialized, so a loaded collection subscribes to its named elements again.
+		/// </summary>
+		[System.Runtime.Serialization.OnDeserialized]
+		private void SubscribeNames(System.Runtime.Serialization.StreamingContext context)
+		{
+			foreach (object o in InnerList)
+			{
+				INamedCoreBase aIntf = o as INamedCoreBase;
+				if (aIntf != null && !string.IsNullOrEmpty(aIntf.Name))
+				{
+					aIntf.NameChanging += Element_NameChanging;
+					aIntf.NameChanged += Element_NameChanged;
+				}
+			}
+		}
+
 		/// <summary>
 		/// Устанавливает владельца коллекции
 		/// </summary>
@@ -581,14 +607,14 @@ namespace FendaTor.MindPad.DataModel.Core
 		/// Класс, описывающий ссылку на коллекцию
 		/// </summary>
 		[Serializable()] 
-		public class ClassID
+		public partial class ClassID
 		{
 			
 			/// <summary>
 			/// Pairs an element's position in the list with its Id. The Id finds the entry on
 			/// rename; the index is used for lookup and removal.
 			/// </summary>
-			private int FIdx;
+			internal int FIdx;
 			private Guid FId;
 			
 			/// <summary>

@@ -10,7 +10,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// Аргументы события Core коллекции
 	/// </summary>
 	[ComVisible(false)] 
-	public class CoreCollectionEventArgs : EventArgs
+	public partial class CoreCollectionEventArgs : EventArgs
 	{
 		
 		/// <summary>

@@ -7,7 +7,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// <summary>
 	/// Класс, описывающий исключение модели
 	/// </summary>
-	public class DataModelException : ApplicationException
+	public partial class DataModelException : ApplicationException
 	{
 		/// <summary>
 		/// Конструктор по умолчанию

@@ -6,7 +6,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// <summary>
 	/// This exception thrown when data model integrity is about to be broken
 	/// </summary>
-	public class DataModelIntegrityException : DataModelException
+	public partial class DataModelIntegrityException : DataModelException
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="DataModelIntegrityException">DataModelIntegrityException</see> class.

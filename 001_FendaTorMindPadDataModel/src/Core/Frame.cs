@@ -7,7 +7,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 namespace FendaTor.MindPad.DataModel.Core
 {
-	public class FrameEventArgs : EventArgs
+	public partial class FrameEventArgs : EventArgs
 	{
 		private Frame FFrame;
 
@@ -24,7 +24,7 @@ namespace FendaTor.MindPad.DataModel.Core
 
 	}
 	[Serializable]
-	public class Frame : NamedCoreBase, ISerializable, ICloneable
+	public partial class Frame : NamedCoreBase, ISerializable, ICloneable
 	{
 		private CoreCollection FAttrs;
 		[NonSerialized]
@@ -180,7 +180,7 @@ namespace FendaTor.MindPad.DataModel.Core
 
 	}
 
-	public class AttributeValueChangedEventArgs : EventArgs
+	public partial class AttributeValueChangedEventArgs : EventArgs
 	{
 		private string FAttrName;
 		private object FOldValue;

@@ -21,7 +21,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// будут обладать фреймы данного класса.
 	/// </summary>
 	[Serializable]
-	public class FrameClass : NamedCoreBase, ISerializable
+	public partial class FrameClass : NamedCoreBase, ISerializable
 	{
 		
 		/// <summary>
@@ -210,7 +210,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		/// <param name="ancestorFrameClass"></param>
 		public FrameClass(string aName, FrameClass ancestorFrameClass) : base()
 		{
-			Name = aName;
+			FName = aName;
 			// Both collections refuse duplicate names. Name is set before Ancestor so that the
 			// ancestor's Children receives the class under its final name.
 			FAttrDefs = new AttributeDefCollection(this, typeof(AttributeDef), false);

@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.DataModel.Core
     /// Represents collection of <see cref="Frame"/>
     /// </summary>
     [Serializable]
-    public class FrameCollection : CoreCollection, IFrameCollection
+    public partial class FrameCollection : CoreCollection, IFrameCollection
     {
         /// <summary>
         /// Notifies only when the owner's type is exactly Project, not a subclass. This runs after

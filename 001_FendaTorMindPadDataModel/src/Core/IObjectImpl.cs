@@ -33,6 +33,28 @@ namespace FendaTor.MindPad.DataModel.Core
 
 	#region Interfaces
 
+	public interface ICoreBase
+	{
+		Guid Id { get; }
+	}
+
+	public interface INamedCoreBase : ICoreBase
+	{
+		string Name { get; }
+		event RenameCoreBaseDelegate NameChanged;
+		event RenameCoreBaseDelegate NameChanging;
+	}
+
+	public interface ILinkEnd
+	{
+		Frame ConnectedFrame { get; }
+		Link Link { get; }
+	}
+
+	public interface IModelManager
+	{
+	}
+
 	public interface IAttributeDef
 	{
 		/// <summary>
@@ -42,7 +64,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		string ToString();
 	}
 
-	public interface ICoreCollection
+	public partial interface ICoreCollection
 	{
 		/// <summary>
 		/// The indexer is emitted as a property named Items instead of the default Item. Late-bound

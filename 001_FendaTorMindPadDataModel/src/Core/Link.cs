@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace FendaTor.MindPad.DataModel.Core
 {
     [Serializable]
-    public class Link : NamedCoreBase
+    public partial class Link : NamedCoreBase
     {
         private LinkEnd FEndA;
         private LinkEnd FEndB;

@@ -1,7 +1,5 @@
 using System;
-using FendaTor.MindPad.Types;
 using FendaTor.MindPad.DataModel;
-using FendaTor.MindPad.DataModel.Cnst;
 using System.Collections;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
@@ -13,7 +11,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// Summary description for LinkCollection.
 	/// </summary>
 	[Serializable]
-	public class LinkCollection: CoreCollection, ILinkCollection
+	public partial class LinkCollection: CoreCollection, ILinkCollection
 	{
 		/// <summary>
 		/// After the base step, tells the owning project about the new link. The check is on the

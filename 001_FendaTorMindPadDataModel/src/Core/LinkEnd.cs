@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 namespace FendaTor.MindPad.DataModel.Core
 {
     [Serializable]
-    public class LinkEnd : CoreBase, ILinkEnd
+    public partial class LinkEnd : CoreBase, ILinkEnd
     {
         private Frame FConnectedFrame;
         private Link FLink;

@@ -11,7 +11,7 @@ namespace FendaTor.MindPad.DataModel.Core
     /// ownership, duplicate-name rules and change hooks all come from CoreCollection.
     /// </summary>
     [Serializable]
-    public class LinkEndCollection : CoreCollection
+    public partial class LinkEndCollection : CoreCollection
     {
         public int Add(LinkEnd Element)
         {

@@ -1,5 +1,4 @@
 using System;
-using FendaTor.MindPad.DataModel.Cnst;
 using Borland.Delphi;
 using Borland.Delphi.System;
 
@@ -8,7 +7,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// <summary>
 	/// Summary description for LinkEventArgs.
 	/// </summary>                         
-	public class LinkEventArgs : EventArgs
+	public partial class LinkEventArgs : EventArgs
 	{
 		/// <summary>
 		/// Carries one link to event handlers; the constructor value can be replaced through the

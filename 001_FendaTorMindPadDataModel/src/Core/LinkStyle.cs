@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
-using FendaTor.MindPad.Types;
-using FendaTor.MindPad.DataModel.Cnst;
 using Borland.Delphi;
 using Borland.Delphi.System;
 
@@ -14,7 +12,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// </summary>
 	[Serializable]
 	[TypeConverter(typeof(LinkStyleConverter))]
-	public class LinkStyle: ICloneable
+	public partial class LinkStyle: ICloneable
 	{
 		private LinkBrushStyle FBrushStyle;
 		private Color FColor;

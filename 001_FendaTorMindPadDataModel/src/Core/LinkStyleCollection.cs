@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using FendaTor.MindPad.Types;
-using FendaTor.MindPad.DataModel.Cnst;
 using Borland.Delphi;
 using Borland.Delphi.System;
 using System.Collections;
@@ -12,7 +10,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// Summary description for LinkStyleCollection.
 	/// </summary>
 	[Serializable]
-	public class LinkStyleCollection : CollectionBase 
+	public partial class LinkStyleCollection : CollectionBase 
 	{
 		/// <summary>
 		/// The project this collection belongs to, fixed at construction.

@@ -7,7 +7,7 @@ namespace FendaTor.MindPad.DataModel.Core
     /// <summary>
     /// Provides method to convert LinkStyle to and from string
     /// </summary>
-    public class LinkStyleConverter : TypeConverter
+    public partial class LinkStyleConverter : TypeConverter
     {
         #region TypeConverter Members
 

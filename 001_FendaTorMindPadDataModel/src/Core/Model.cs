@@ -34,6 +34,13 @@ namespace FendaTor.MindPad.DataModel.Core
 		{
 			FFileName = fname;
 		}
+
+		private void _Initialize()
+		{
+			FFrameClasses = new FrameClassCollection(this, typeof(FrameClass), false);
+			FChildModels = new ModelCollection();
+			FIdentity = ModelIdentity.Empty.Clone() as ModelIdentity;
+		}
 		#endregion
 
 		#region Ctor
@@ -135,7 +142,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		public static ModelIdentity GetIdentity(string fileName) 
 		{
 			ModelIdentity result = null;
-			IStorage stor = new ZipStorage(fileName, StorageMode.smRead) as IStorage;
+			IStorage stor = new ZipStorage(fileName, StorageMode.Open) as IStorage;
 			try
 			{
 				Model mdl = stor.GetObject("Model") as Model;

@@ -12,7 +12,7 @@ using Borland.Delphi;
 namespace FendaTor.MindPad.DataModel.Core
 {
 	[Serializable()]
-	public class ModelCollection : CollectionBase, IModelCollection
+	public partial class ModelCollection : CollectionBase, IModelCollection
 	{
 		static ModelCollection()
 		{
@@ -59,7 +59,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// FrameClass collection class.
 	/// </summary>
 	[Serializable()]
-	public class FrameClassCollection : CoreCollection, IFrameClassCollection
+	public partial class FrameClassCollection : CoreCollection, IFrameClassCollection
 	{
 		protected override void SetOwner(CoreBase AOwner)
 		{

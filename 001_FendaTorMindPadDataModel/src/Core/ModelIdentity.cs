@@ -8,7 +8,7 @@ using Borland.Delphi;
 namespace FendaTor.MindPad.DataModel.Core
 {
 	[Serializable]
-	public class ModelIdentity : ICloneable
+	public partial class ModelIdentity : ICloneable
 	{
 		#region Fields
 

@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// Typed list over InnerList, which bypasses CollectionBase's OnInsert and OnRemove hooks.
 	/// Duplicates are allowed, and lookups compare with Equals.
 	/// </summary>
-	public class ModelIdentityCollection : CollectionBase
+	public partial class ModelIdentityCollection : CollectionBase
 	{
 		[System.Runtime.CompilerServices.IndexerName("Items")] 
 		[System.ComponentModel.BrowsableAttribute(false)] public ModelIdentity this[int idx] {get{ return InnerList[idx] as ModelIdentity; } }

@@ -15,7 +15,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// <summary>
 	/// Singleton class which control Models in its domain(application, other process, machine)
 	/// </summary>
-	public sealed class ModelManager : IModelManager
+	public sealed partial class ModelManager : IModelManager
 	{
 		#region fields
 
@@ -156,7 +156,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		{
 			IStorage stor;
 			string path = Path.Combine(FModelsFolder, mdl.FileName);
-			stor = new ZipStorage(path, StorageMode.smCreate) as IStorage;
+			stor = new ZipStorage(path, StorageMode.Create) as IStorage;
 			try 
 			{
 				stor.AddObject(mdl, "Model");
@@ -198,7 +198,7 @@ namespace FendaTor.MindPad.DataModel.Core
 			{
 				string path = Path.Combine(FModelsFolder, fileName);
 				result = null;
-				IStorage stor = new ZipStorage(path, StorageMode.smRead) as IStorage;
+				IStorage stor = new ZipStorage(path, StorageMode.Open) as IStorage;
 				try 
 				{
 					result = stor.GetObject("Model") as Model;
@@ -385,6 +385,8 @@ namespace FendaTor.MindPad.DataModel.Core
 				mdl = FModelMap[fn] as Model;
 			else
 				mdl = OpenModel(fn);
+			// As in DoLoadModel: the load's cache entries would count as defined names.
+			FFrameClassCache.Clear();
 			InstallModel(mdl);
 		}
 

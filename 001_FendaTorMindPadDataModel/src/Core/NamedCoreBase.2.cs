@@ -8,7 +8,6 @@ using Borland.Vcl.Registry;
 using Borland.Vcl.Exceptions;
 
 namespace FendaTor.MindPad.DataModel.Core {
-	[Serializable()]
 	public partial class NamedCoreBase :CoreBase,INamedCoreBase {
 	}
 }

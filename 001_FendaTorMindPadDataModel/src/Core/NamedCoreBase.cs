@@ -6,7 +6,7 @@ using System;
 	/// NameChanged after.
 	/// </summary>
 	[Serializable()]
-	public class NamedCoreBase
+	public partial class NamedCoreBase
 		: CoreBase, INamedCoreBase
 	{
 		protected virtual void OnNameChanging(RenameCoreBaseEventArgs e)

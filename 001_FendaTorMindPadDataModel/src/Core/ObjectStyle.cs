@@ -11,7 +11,7 @@ namespace FendaTor.MindPad.DataModel.Core
     /// </summary>
     [Serializable]
     [TypeConverter("FendaTor.MindPad.DataModel.Types.ObjectStyleConverter")]
-    public class ObjectStyle : ICloneable
+    public partial class ObjectStyle : ICloneable
     {
         private Color FBackColor;
         private Color FBorderColor;

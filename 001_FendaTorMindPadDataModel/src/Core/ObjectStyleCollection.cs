@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.DataModel.Core
     /// Represents collection of object styles.
     /// </summary>
     [Serializable]
-    public class ObjectStyleCollection : CollectionBase
+    public partial class ObjectStyleCollection : CollectionBase
     {
         private Project FOwner;
 

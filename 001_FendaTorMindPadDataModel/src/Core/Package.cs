@@ -3,6 +3,17 @@ using FendaTor.MindPad.DataModel.Core;
 
 namespace FendaTor.MindPad.DataModel.Core {
 	/// <summary>
+	/// Unit initialisation: runs Types.Unit's, which registers the attribute types.
+	/// </summary>
+	public class Unit
+	{
+		static Unit()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Types.Unit).TypeHandle);
+		}
+	}
+
+	/// <summary>
 	/// Internal, so it is visible only inside this assembly.
 	/// </summary>
 	internal enum AncestorLocation : byte {

@@ -21,7 +21,6 @@ using Borland.Vcl.Withs;
 using FendaTor.MindPad.DataModel.Types;
 
 namespace FendaTor.MindPad.DataModel.Core {
-	[Serializable()]
 	public partial class Project :NamedCoreBase,IDeserializationCallback{
 	}
 }

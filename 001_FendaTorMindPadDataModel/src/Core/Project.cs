@@ -12,7 +12,7 @@ using System.Drawing;
 	/// persisted.
 	/// </summary>
 	[Serializable()]
-	public class Project
+	public partial class Project
 		: NamedCoreBase, System.Runtime.Serialization.IDeserializationCallback
 	{
 		/// <summary>

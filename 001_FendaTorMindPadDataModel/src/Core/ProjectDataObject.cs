@@ -10,7 +10,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// of its ends were selected too.
 	/// </summary>
 	[Serializable] 
-	internal class ProjectDataObject
+	internal partial class ProjectDataObject
 	{
 		FrameCollection FFrames;
 		LinkCollection FLinks;

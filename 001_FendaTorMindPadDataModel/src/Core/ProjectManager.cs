@@ -12,7 +12,7 @@ namespace FendaTor.MindPad.DataModel.Core
     /// the previous one.
     /// </summary>
     [Guid("FE6F7A96-275A-49BF-9199-D14DC14D9F01")]
-    public sealed class ProjectManager
+    public sealed partial class ProjectManager
     {
         private static Project FProject;
 

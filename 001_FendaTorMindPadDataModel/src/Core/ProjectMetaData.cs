@@ -14,7 +14,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// 
 	/// </summary>
 	[Serializable]
-	public sealed class ProjectMetaData : ICloneable
+	public sealed partial class ProjectMetaData : ICloneable
 	{
 		private String FAuthor;
 		private Color FBackColor;

@@ -7,9 +7,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// Hidden from COM, like the RenameCoreBaseDelegate that carries these arguments.
 	/// </summary>
 	[ComVisible(false)]
-	public class RenameCoreBaseEventArgs:EventArgs
+	public partial class RenameCoreBaseEventArgs:EventArgs
 	{
-		public RenameCoreBaseEventArgs(NamedCoreBase AObject,string AOldName,string ANewName):base() {
-		}
 	}
 }

@@ -6,8 +6,7 @@ using System.Runtime.InteropServices;
 	/// <summary>
 	/// Carries the renamed object with its old and new names, and is read-only once created.
 	/// </summary>
-	[ComVisibleAttribute(false)]
-	public class RenameCoreBaseEventArgs
+	public partial class RenameCoreBaseEventArgs
 		: EventArgs
 	{
 		public RenameCoreBaseEventArgs(NamedCoreBase AObject, string AOldName, string ANewName)

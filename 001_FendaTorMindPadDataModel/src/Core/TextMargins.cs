@@ -10,7 +10,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// </summary>
 	[Serializable]
 	[TypeConverter(typeof(TextMarginsConverter))]
-	public class TextMargins
+	public partial class TextMargins
 	{
 		/// <summary>
 		/// Unsigned, so a margin is never negative. Constructor order is top, left, right, bottom.

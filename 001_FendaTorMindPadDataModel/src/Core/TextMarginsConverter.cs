@@ -14,7 +14,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	/// <summary>
 	/// Summary description for TextMarginsConverter.
 	/// </summary>
-	public class TextMarginsConverter : TypeConverter
+	public partial class TextMarginsConverter : TypeConverter
 	{
 
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
@@ -78,14 +78,14 @@ namespace FendaTor.MindPad.DataModel.Core
             if (destinationType.Equals(typeof(string))) 
             {
                 TextMargins tm = value as TextMargins;
-                object[] args = new object[4];
+                object[] args = new object[5];
                 args[0] = tm.Top;
                 args[1] = tm.Left;
                 args[2] = tm.Right;
                 args[3] = tm.Bottom;
-                // Output always uses "; ", so this text reads back through ConvertFrom only when
-                // the culture's list separator starts with ';'.
-                return String.Format("{0}; {1}; {2}; {3}", args);
+                args[4] = (culture ?? CultureInfo.CurrentCulture).TextInfo.ListSeparator[0];
+                // Output uses the culture's list separator, which ConvertFrom splits on.
+                return String.Format("{0}{4} {1}{4} {2}{4} {3}", args);
             }
             return base.ConvertTo (context, culture, value, destinationType);
         }
@@ -106,7 +106,7 @@ namespace FendaTor.MindPad.DataModel.Core
         }
 
         public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, 
-            object value, Attribute[] attributes)
+            object value, System.Attribute[] attributes)
         {
             // No attribute filter is applied, so the four properties are listed despite
             // Browsable(false); the sort fixes the order shown.

@@ -3,7 +3,7 @@ using System.Text;
 
 namespace FendaTor.MindPad.DataModel.Core
 {
-	public sealed class Utils
+	public sealed partial class Utils
 	{
 		public static string GetExceptionsChainMessage(Exception ex)
 		{

@@ -7,7 +7,7 @@ namespace FendaTor.MindPad.DataModel.Organization
     /// Portfolio is the main data collection for MindMap data. The collection contains
     /// multiple projects representing one or more open documents.
     /// </summary>
-    public class Portfolio : CoreBase, IPortfolio
+    public partial class Portfolio : CoreBase, IPortfolio
     {
     }
 }

@@ -5,7 +5,7 @@ namespace FendaTor.MindPad.DataModel.Organization
 	/// <summary>
 	/// Declares no members. Everything comes from CoreBase, which must also satisfy IPortfolio.
 	/// </summary>
-	public class Portfolio : CoreBase, IPortfolio
+	public partial class Portfolio : CoreBase, IPortfolio
 	{
 	}
 }

@@ -3,4 +3,11 @@ using FendaTor.MindPad.DataModel.Core;
 
 namespace FendaTor.MindPad.DataModel.Organization
 {
+	public interface IPortfolio
+	{
+	}
+
+	public class Unit
+	{
+	}
 }

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 namespace FendaTor.MindPad.DataModel.OrganizationHelpers
 {
 	[XmlRoot("Models")]
-	public class ModelManagerInfo
+	public partial class ModelManagerInfo
 	{
 		private ModelInfo FModelInfo;
 
@@ -27,7 +27,7 @@ namespace FendaTor.MindPad.DataModel.OrganizationHelpers
 		}
 	}
 
-	public class ModelInfo
+	public partial class ModelInfo
 	{
 		#region Private fields
 		private string FAuthor;
@@ -112,7 +112,7 @@ namespace FendaTor.MindPad.DataModel.OrganizationHelpers
 		#endregion
 	}
 
-	public class ModelInfoCollection : System.Collections.CollectionBase
+	public partial class ModelInfoCollection : System.Collections.CollectionBase
 	{
 		[Browsable(false)]
 		public ModelInfo this[int idx]

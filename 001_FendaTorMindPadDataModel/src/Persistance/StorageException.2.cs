@@ -2,17 +2,8 @@ using System;
 
 namespace FendaTor.MindPad.DataModel.Persistance
 {
-    public class StorageException : Exception
+    public partial class StorageException : Exception
     {
-        public StorageException()
-        {
-        }
-
-        public StorageException(string message)
-            : base(message)
-        {
-        }
-
         /// <summary>
         /// Keeps the underlying failure as InnerException when wrapping a lower-level error.
         /// </summary>

@@ -11,7 +11,7 @@ namespace FendaTor.MindPad.DataModel.Persistance
 	/// <summary>
 	/// ZipStorage implements storage based on ZIP archive.
 	/// </summary>
-	public class ZipStorage : IStorage, IDisposable
+	public partial class ZipStorage : IStorage, IDisposable
 	{
 		private String FRoot;
 		private String FTempPath;
@@ -128,7 +128,13 @@ namespace FendaTor.MindPad.DataModel.Persistance
 			Directory.CreateDirectory(FTempPath);
 			FRoot = storagePath;
 			FNames = new ArrayList();
-			DecompressToTemp();
+			try {
+				DecompressToTemp();
+			} catch {
+				// The caller never gets this storage to close, so its temp folder goes now.
+				Close();
+				throw;
+			}
 		}
 
 		/// <summary>

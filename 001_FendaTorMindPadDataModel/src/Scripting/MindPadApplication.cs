@@ -10,7 +10,7 @@ namespace FendaTor.MindPad.DataModel.Scripting {
 	/// </summary>
 	[Guid("DFE25240-2ADA-4698-9FBE-1E809C356685")]
 	[ProgId("MindPad.Application")]
-	public sealed class MindPadApplication :IMindPadApplication {
+	public sealed partial class MindPadApplication :IMindPadApplication {
 
 		public Core.FrameClass get_FrameClasses(string Name){
 			return Core.ModelManager.FindFrameClassByName(Name);

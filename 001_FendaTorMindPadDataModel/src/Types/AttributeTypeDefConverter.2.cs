@@ -5,7 +5,7 @@ namespace FendaTor.MindPad.DataModel.Types
     /// <summary>
     /// Conversions not overridden here behave as in the base TypeConverter.
     /// </summary>
-    public class AttributeTypeDefConverter : TypeConverter
+    public partial class AttributeTypeDefConverter : TypeConverter
     {
     }
 }

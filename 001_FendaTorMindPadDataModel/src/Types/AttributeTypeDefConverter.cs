@@ -4,7 +4,7 @@ using System.Diagnostics;
 using FendaTor.MindPad.DataModel.Types;
 
 namespace FendaTor.MindPad.DataModel.Types {
-	public class AttributeTypeDefConverter : TypeConverter {
+	public partial class AttributeTypeDefConverter : TypeConverter {
 		#region TypeConverter Overrides
 		
 		/// <summary>

@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     /// This is free text; new attributes start as an empty string.
     /// </summary>
     [Serializable]
-    public class StringTypeDef : IAttributeTypeDef {
+    public partial class StringTypeDef : IAttributeTypeDef {
         public StringTypeDef() {
         }
 
@@ -37,7 +37,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
 
     [Serializable]
-    public sealed class AttributeTypeManager {
+    public sealed partial class AttributeTypeManager {
         /// <summary>
         /// The registry is static, so every AttributeTypeManager instance sees the same lists.
         /// </summary>
@@ -76,10 +76,7 @@ namespace FendaTor.MindPad.DataModel.Types {
         }
     }
 
-    public class AttributeTypeDefCollection : CollectionBase {
-        public AttributeTypeDefCollection() {
-        }
-
+    public partial class AttributeTypeDefCollection : CollectionBase {
         /// <summary>
         /// Exposes the indexer under the name "Items" instead of the default "Item".
         /// </summary>
@@ -113,7 +110,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
 
     [Serializable]
-    public class BooleanTypeDef : IAttributeTypeDef {
+    public partial class BooleanTypeDef : IAttributeTypeDef {
         public BooleanTypeDef() {
         }
 
@@ -139,7 +136,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
 
     [Serializable]
-    public class ColorTypeDef : IAttributeTypeDef {
+    public partial class ColorTypeDef : IAttributeTypeDef {
         public ColorTypeDef() {
         }
 
@@ -165,7 +162,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
 
     [Serializable]
-    public class DateTimeTypeDef : IAttributeTypeDef {
+    public partial class DateTimeTypeDef : IAttributeTypeDef {
         private static DateTime FDefaultDate;
 
         static DateTimeTypeDef() {
@@ -199,7 +196,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
 
     [Serializable]
-    public class FileNameTypeDef : IAttributeTypeDef {
+    public partial class FileNameTypeDef : IAttributeTypeDef {
         public FileNameTypeDef() {
         }
 
@@ -225,7 +222,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
 
     [Serializable]
-    public class FloatTypeDef : IAttributeTypeDef {
+    public partial class FloatTypeDef : IAttributeTypeDef {
         public FloatTypeDef() {
         }
 
@@ -236,7 +233,7 @@ namespace FendaTor.MindPad.DataModel.Types {
         }
 
         public Type GetTypeConverter() {
-            return typeof(DoubleConverter);
+            return typeof(SingleConverter);
         }
 
         public Type GetTypeEditor() {
@@ -253,7 +250,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
 
     [Serializable]
-    public class FolderNameTypeDef : IAttributeTypeDef {
+    public partial class FolderNameTypeDef : IAttributeTypeDef {
         public FolderNameTypeDef() {
         }
 
@@ -280,7 +277,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
 
     [Serializable]
-    public class FontTypeDef : IAttributeTypeDef {
+    public partial class FontTypeDef : IAttributeTypeDef {
         public FontTypeDef() {
         }
 

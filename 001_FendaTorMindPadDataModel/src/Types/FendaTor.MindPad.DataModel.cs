@@ -2,12 +2,11 @@ namespace FendaTor.MindPad.DataModel.Types {
     using System.Windows.Forms;
     using System.Drawing;
     using System.ComponentModel;
-    using FendaTor.MindPad.Types;
     using FendaTor.MindPad.DataModel.Core;
     
     
     [System.Serializable()]
-    public class HyperlinkTypeDef : System.Object, IAttributeTypeDef {
+    public partial class HyperlinkTypeDef : System.Object, IAttributeTypeDef {
         
         public object GetDefaultValue() {
             return new DataModel.Hyperlink.Hyperlink("");
@@ -33,7 +32,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
     
     [System.Serializable()]
-    public class ImageTypeDef : System.Object, IAttributeTypeDef {
+    public partial class ImageTypeDef : System.Object, IAttributeTypeDef {
         
         /// <summary>
         /// No image is attached until the user picks one, so code reading this value must allow
@@ -61,7 +60,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
     
     [System.SerializableAttribute()]
-    public class IntegerTypeDef : System.Object, IAttributeTypeDef {
+    public partial class IntegerTypeDef : System.Object, IAttributeTypeDef {
         
         public object GetDefaultValue() {
             return 0;
@@ -87,7 +86,7 @@ namespace FendaTor.MindPad.DataModel.Types {
     }
     
     [System.Serializable()]
-    public class ObjectStyleRefTypeDef : System.Object, IAttributeTypeDef {
+    public partial class ObjectStyleRefTypeDef : System.Object, IAttributeTypeDef {
         
         public object GetDefaultValue() {
             return "";
@@ -112,7 +111,7 @@ namespace FendaTor.MindPad.DataModel.Types {
         }
     }
     
-    internal class ObjectStyleRefTypeConverter : TypeConverter
+    internal partial class ObjectStyleRefTypeConverter : TypeConverter
     {
         /// <summary>
         /// Names are read from whichever project is current when the list is requested, so they

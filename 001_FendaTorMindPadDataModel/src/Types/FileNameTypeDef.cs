@@ -3,7 +3,6 @@ using System.Windows.Forms.Design;
 
 namespace FendaTor.MindPad.DataModel.Types
 {
-	[Serializable()]
 	public partial class FileNameTypeDef : IAttributeTypeDef
 	{
 	}

@@ -4,7 +4,6 @@ using System.Windows.Forms.Design;
 
 namespace FendaTor.MindPad.DataModel.Types
 {
-	[Serializable()]
 	public partial class FontTypeDef : IAttributeTypeDef
 	{
 	}

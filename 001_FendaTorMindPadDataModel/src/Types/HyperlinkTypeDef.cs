@@ -2,7 +2,6 @@ using System;
 
 namespace FendaTor.MindPad.DataModel.Types
 {
-	[Serializable()]
 	public partial class HyperlinkTypeDef : IAttributeTypeDef
 	{
 	}

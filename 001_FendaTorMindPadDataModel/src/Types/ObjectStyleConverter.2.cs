@@ -5,7 +5,7 @@ namespace FendaTor.MindPad.DataModel.Types
     /// <summary>
     /// Any conversion not overridden here falls back to the base TypeConverter behaviour.
     /// </summary>
-    public class ObjectStyleConverter : TypeConverter
+    public partial class ObjectStyleConverter : TypeConverter
     {
     }
 }

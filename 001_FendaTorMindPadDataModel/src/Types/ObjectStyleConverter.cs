@@ -11,7 +11,7 @@ namespace FendaTor.MindPad.DataModel.Types
 	/// Maps an ObjectStyle to its ID and back through the styles of ProjectManager.CurrentProject,
 	/// and offers those styles as a drop-down list.
 	/// </summary>
-	public class ObjectStyleConverter : TypeConverter
+	public partial class ObjectStyleConverter : TypeConverter
 	{
 		public override bool  CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 		{

@@ -8,7 +8,7 @@ namespace FendaTor.MindPad.DataModel.Types
 	/// <summary>
 	/// It overrides nothing, so every conversion behaves as in TypeConverter.
 	/// </summary>
-	internal class ObjectStyleRefTypeConverter: TypeConverter
+	internal partial class ObjectStyleRefTypeConverter: TypeConverter
 	{
 	}
 }

@@ -3,7 +3,6 @@ using FendaTor.MindPad.DataModel.Core;
 
 namespace FendaTor.MindPad.DataModel.Types
 {
-	[Serializable()]
 	public partial class ObjectStyleRefTypeDef : IAttributeTypeDef
 	{
 	}

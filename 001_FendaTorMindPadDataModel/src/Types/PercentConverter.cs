@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.DataModel.Types
 	/// Converts between text such as "45.5%" and a double, using the given culture or, if none, the
 	/// current one.
 	/// </summary>
-	class PercentConverter : TypeConverter
+	partial class PercentConverter : TypeConverter
 	{
 		private	void  CheckRange(double value)
 		{

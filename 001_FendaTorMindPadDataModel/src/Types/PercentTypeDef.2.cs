@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using FendaTor.MindPad.Types;
 
 namespace FendaTor.MindPad.DataModel.Types
 {
@@ -8,8 +7,7 @@ namespace FendaTor.MindPad.DataModel.Types
     /// Serializable lets runtime formatters persist instances, so every field must itself be
     /// serializable.
     /// </summary>
-    [Serializable()]
-    public class PercentTypeDef : IAttributeTypeDef
+    public partial class PercentTypeDef : IAttributeTypeDef
     {
     }
 
@@ -18,7 +16,7 @@ namespace FendaTor.MindPad.DataModel.Types
     /// out of an array to return values that are assignable to strongly typed
     /// properties of our components.
     /// </summary>
-    internal class PercentConverter : TypeConverter
+    internal partial class PercentConverter : TypeConverter
     {
     }
 

@@ -7,7 +7,7 @@ namespace FendaTor.MindPad.DataModel.Types
 	/// Percentage held as a double. PercentConverter accepts only 0 to 100 when parsing text.
 	/// </summary>
 	[Serializable] 
-	public class PercentTypeDef : IAttributeTypeDef
+	public partial class PercentTypeDef : IAttributeTypeDef
 	{
 		public	object  GetDefaultValue()
 		{

@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.DataModel.Types
 	/// PointConverter.
 	/// </summary>
 	[Serializable] 
-	public class PointTypeDef : IAttributeTypeDef
+	public partial class PointTypeDef : IAttributeTypeDef
 	{
 		public	object  GetDefaultValue()
 		{

@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.DataModel.Types
 	/// SizeConverter.
 	/// </summary>
 	[Serializable] 
-	public class SizeTypeDef : IAttributeTypeDef
+	public partial class SizeTypeDef : IAttributeTypeDef
 	{
 		public	object  GetDefaultValue()
 		{

@@ -8,7 +8,7 @@ namespace FendaTor.MindPad.DataModel.Types
 	/// Attribute type for a TimeSpan, converted through the framework's TimeSpanConverter.
 	/// </summary>
 	[Serializable] 
-	public class TimeSpanTypeDef : IAttributeTypeDef
+	public partial class TimeSpanTypeDef : IAttributeTypeDef
 	{
 		/// <summary>
 		/// One-hour default built once. TimeSpan is a value type, so each call returns its own

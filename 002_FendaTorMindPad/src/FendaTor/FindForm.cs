@@ -11,7 +11,7 @@ namespace FindReplaceForm {
 /// <summary>
 /// Summary description for FindForm.
 /// </summary>
-public class FindForm : System.Windows.Forms.Form {
+public partial class FindForm : System.Windows.Forms.Form {
     private System.ComponentModel.Container MP_components;
     private System.Windows.Forms.Label Label1;
     private System.Windows.Forms.TextBox tbFindText;
@@ -145,14 +145,14 @@ public class FindForm : System.Windows.Forms.Form {
             if (this.chbWholeWord.Checked)
                 result |= FindTextOptions.WholeWord;
             if (this.chbReverseSearch.Checked)
-                result |= FindTextOptions.Backward;
+                result |= FindTextOptions.Reverse;
             return result;
         }
         [param: In]
         set {
             this.chbCaseSensitive.Checked = (value & FindTextOptions.CaseSensitive) != 0;
             this.chbWholeWord.Checked = (value & FindTextOptions.WholeWord) != 0;
-            this.chbReverseSearch.Checked = (value & FindTextOptions.Backward) != 0;
+            this.chbReverseSearch.Checked = (value & FindTextOptions.Reverse) != 0;
         }
     }
     [Browsable(false)]

@@ -17,7 +17,7 @@ namespace LineCapAdjustForm {
 /// <summary>
 /// Summary description for LineCapAdjustForm.
 /// </summary>
-public class LineCapAdjustForm : System.Windows.Forms.Form {
+public partial class LineCapAdjustForm : System.Windows.Forms.Form {
     private System.ComponentModel.Container MP_components;
     private System.Windows.Forms.PropertyGrid grid;
     private System.Windows.Forms.Splitter Splitter1;
@@ -153,7 +153,7 @@ public class LineCapAdjustForm : System.Windows.Forms.Form {
             CustomLineCap cap;
             // Plain keeps the pen's default ends. Every other style gets a cap built for the
             // current width.
-            if (TestCapStyle != LinkCapStyle.lcsPlain) {
+            if (TestCapStyle != LinkCapStyle.NoneCap) {
                 cap =
                  CapOptions.CreateLineCap(TestCapStyle,
                                           i);
@@ -286,19 +286,19 @@ public class LineCapAdjustForm : System.Windows.Forms.Form {
     internal void ShowUpProp() {
         // Plain has no shape settings to edit. A style not listed here leaves the grid as it is.
         switch (TestCapStyle) {
-            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.lcsPlain:
+            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.NoneCap:
                 this.grid.SelectedObject = null;
                 break;
-            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.lcsPoint:
+            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.PointCap:
                 this.grid.SelectedObject = CapOptions.PointCapParams;
                 break;
-            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.lcsDiamond:
+            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.DiamondCap:
                 this.grid.SelectedObject = CapOptions.DiamondCapParams;
                 break;
-            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.lcsArrow:
+            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.ArrowCap:
                 this.grid.SelectedObject = CapOptions.ArrowCapParams;
                 break;
-            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.lcsFilledArrow:
+            case FendaTor.MindPad.DataModel.Core.LinkCapStyle.FilledArrowCap:
                 this.grid.SelectedObject = CapOptions.FilledArrowCapParams;
                 break;
         }

@@ -3821,7 +3821,7 @@ namespace FendaTor.MindPad.MainForm
 		{
 			for (int i = 0; i < frame1.Degree; i++)
 			{
-				Link link = frame1.LinkEnds.get_Items(i).Link;
+				Link link = frame1.LinkEnds[i].Link;
 				if ((Object.Equals(link.EndA.ConnectedFrame, frame1) && Object.Equals(link.EndB.ConnectedFrame, frame2))
 					|| (Object.Equals(link.EndA.ConnectedFrame, frame2) && Object.Equals(link.EndB.ConnectedFrame, frame1)))
 					return true;
@@ -3896,7 +3896,7 @@ namespace FendaTor.MindPad.MainForm
 
 				for (int j = 0; j < Project.Frames.Count; j++)
 				{
-					if (Project.Frames.get_Items(j)["Style"].ToString() == styleId)
+					if (Project.Frames[j]["Style"].ToString() == styleId)
 					{
 						errors.Append("Frame style \"" + styleId + "\" is assigned to frame(s)");
 						errors.Append("\r\n");
@@ -3951,7 +3951,7 @@ namespace FendaTor.MindPad.MainForm
 
 				for (int j = 0; j < Project.Links.Count; j++)
 				{
-					if (Project.Links.get_Items(j).StyleID == styleId)
+					if (Project.Links[j].StyleID == styleId)
 					{
 						errors.Append("\"" + styleId + "\" is assigned to link(s)");
 						errors.Append("\r\n");
@@ -4106,7 +4106,7 @@ namespace FendaTor.MindPad.MainForm
 			{
 				for (int i = 0; i < oFrame.Degree; i++)
 				{
-					Link link = oFrame.LinkEnds.get_Items(i).Link;
+					Link link = oFrame.LinkEnds[i].Link;
 					if (Object.Equals(link.EndB.ConnectedFrame, oFrame))
 					{
 						if (parentFrame == null)
@@ -4396,7 +4396,7 @@ namespace FendaTor.MindPad.MainForm
 				throw new ArgumentNullException("parentFrame");
 
 			Rectangle parentRect = new Rectangle((Point)parentFrame["Location"], (Size)parentFrame["Size"]);
-			Point location = findLocationForNewFrame(parentRect, (Size)frameClass.get_Items("Size").DefaultValue);
+			Point location = findLocationForNewFrame(parentRect, (Size)frameClass["Size"].DefaultValue);
 			Frame newFrame = AddFrame(frameClass, location, false);
 
 			if (useChildStyle)

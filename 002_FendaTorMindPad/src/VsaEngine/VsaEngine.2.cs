@@ -7,7 +7,6 @@ namespace FendaTor.MindPad.VsaEngine
     using System.Reflection.Emit;
     using Microsoft.Vsa;
     using Microsoft.VisualBasic.Vsa;
-    using Microsoft.Vsa.Vb.CodeDOMProcessor;
 
     using Borland.Delphi;
     using Borland.Delphi.System;
@@ -21,19 +20,19 @@ namespace FendaTor.MindPad.VsaEngine
     /// <summary>
     /// Represents VsaEngineException
     /// </summary>
-    public class VsaEngineException : Exception
+    public partial class VsaEngineException : Exception
     {
     }
     /// <summary>
     /// Represents VsaCompileException
     /// </summary>
-    public class VsaCompileException : VsaEngineException
+    public partial class VsaCompileException : VsaEngineException
     {
     }
     /// <summary>
     /// Represents VsaRuntimeException
     /// </summary>
-    public class VsaRuntimeException : VsaEngineException
+    public partial class VsaRuntimeException : VsaEngineException
     {
     }
 }

@@ -12,7 +12,7 @@ namespace FendaTor.MindPad.VsaEngine
     /// <summary>
     /// Summary description for VsaEngine.
     /// </summary>
-    public class VsaEngine : IVsaSite, IDisposable
+    public partial class VsaEngine : IVsaSite, IDisposable
     {
         private string FCompileErrors = "";
         private IVsaEngine FEngine;
@@ -361,7 +361,7 @@ namespace FendaTor.MindPad.VsaEngine
 	/// <summary>
 	/// Summary description for VsaEngineException.
 	/// </summary>
-	public class VsaEngineException : Exception
+	public partial class VsaEngineException : Exception
 	{
 		public VsaEngineException()
 			: base() { }
@@ -376,7 +376,7 @@ namespace FendaTor.MindPad.VsaEngine
 	/// <summary>
 	/// Summary description for VsaCompileException
 	/// </summary>
-	public class VsaCompileException : VsaEngineException
+	public partial class VsaCompileException : VsaEngineException
 	{
 		public VsaCompileException()
 			: base() { }
@@ -391,7 +391,7 @@ namespace FendaTor.MindPad.VsaEngine
 	/// <summary>
 	/// Summary description for VsaRuntimeException
 	/// </summary>
-	public class VsaRuntimeException : VsaEngineException
+	public partial class VsaRuntimeException : VsaEngineException
 	{
 		public VsaRuntimeException()
 			: base() { }

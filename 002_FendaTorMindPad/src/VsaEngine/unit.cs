@@ -1,11 +1,9 @@
 namespace FendaTor.MindPad.VsaEngine;
 
-using FendaTor.MindPad.ExtMenus;
 using FendaTor.MindPad.DataModel.Scripting;
 using Microsoft.Vsa;
 using System.Resources;
 using System.Windows.Forms;
-using cdvOle;
 using static Borland.Delphi.Unit;
 using static FendaTor.MindPad.DataModel.Scripting.Unit;
 using static Borland.Delphi.System.Unit;

@@ -149,13 +149,13 @@ namespace FendaTor.MindPad.Gui.BaseViews
 			// Any other brush style keeps the pen's default solid dash.
 			switch(linkbrushstyle)
 			{
-				case LinkBrushStyle.lbsSolid:
+				case LinkBrushStyle.Solid:
 					pen.DashStyle=DashStyle.Solid;
 					break;
-				case LinkBrushStyle.lbsDash:
+				case LinkBrushStyle.Dashed:
 					pen.DashStyle=DashStyle.Dash;
 					break;
-				case LinkBrushStyle.lbsDot:
+				case LinkBrushStyle.Dotted:
 					pen.DashStyle=DashStyle.Dot;
 					break;
 			}
@@ -163,7 +163,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
 			// Caps are built on every paint from the current width and disposed once the line is
 			// drawn.
 			CustomLineCap clstart;
-			if(linkstyle.StartCap!= ArrowCap.acNone)
+			if(linkstyle.StartCap!= LinkCapStyle.NoneCap)
 			{
 				clstart=FCapSettings.CreateLineCap(linkstyle.StartCap,linkstyle.Width);
 				pen.CustomStartCap=clstart;
@@ -172,7 +172,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
 				clstart=null;
 			
 			CustomLineCap clEnd;
-			if(linkstyle.EndCap!=ArrowCap.acNone)
+			if(linkstyle.EndCap!=LinkCapStyle.NoneCap)
 			{
 				clEnd=FCapSettings.CreateLineCap(linkstyle.EndCap,linkstyle.Width);
 				pen.CustomEndCap=clEnd;

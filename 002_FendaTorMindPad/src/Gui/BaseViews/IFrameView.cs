@@ -30,5 +30,14 @@ namespace FendaTor.MindPad.Gui.BaseViews
         /// </summary>
         
         void SetFrame([In] Frame f);
+
+        Frame BaseFrame { get; }
+        IProjectView Owner { get; set; }
+        Rectangle ClientRectangle { get; }
+        int Left { get; }
+        int Top { get; }
+        int Width { get; }
+        int Height { get; }
+        GraphicsPath OutlinePath { get; }
     }
 }

@@ -29,5 +29,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
         /// </summary>
         
         void SetLink(Link l);
+
+        Link BaseLink { get; }
     }
 }

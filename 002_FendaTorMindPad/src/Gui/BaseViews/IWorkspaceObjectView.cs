@@ -26,6 +26,8 @@ namespace FendaTor.MindPad.Gui.BaseViews
         /// Paint, so each can be called alone.
         /// </summary>
         void PaintSelection(Graphics g);
+
+        bool IsSelected { get; set; }
     }
 
 }

@@ -15,14 +15,14 @@ namespace FendaTor.MindPad.Gui.BaseViews
     /// <summary>
     /// Represents a collection of FrameView objects...
     /// </summary>
-    public class FrameViewCollection : CollectionBase
+    public partial class FrameViewCollection : CollectionBase
     {
     }
 
     /// <summary>
     /// Represents a collection of LinkView objects...
     /// </summary>
-    public class LinkViewCollection : CollectionBase
+    public partial class LinkViewCollection : CollectionBase
     {
     }
 }

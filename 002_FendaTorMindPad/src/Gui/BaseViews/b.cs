@@ -8,7 +8,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
     /// Typed frame-view list in insertion order. These indexes are the first part of the
     /// WorkspaceObjectCollection index range.
     /// </summary>
-    public class FrameViewCollection : System.Collections.CollectionBase
+    public partial class FrameViewCollection : System.Collections.CollectionBase
     {
         [System.Runtime.CompilerServices.IndexerName("Items")]
         [System.ComponentModel.Browsable(false)]
@@ -62,7 +62,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
     }
 
 
-    public class LinkViewCollection : System.Collections.CollectionBase
+    public partial class LinkViewCollection : System.Collections.CollectionBase
     {
         [System.Runtime.CompilerServices.IndexerName("Items")]
         [System.ComponentModel.Browsable(false)]

@@ -18,5 +18,6 @@ namespace FendaTor.MindPad.Gui.Commands
         /// </summary>
         /// <param name="prj">The project on which the cmd is acting.</param>
         void Undo(Project prj);
+        System.Collections.Specialized.NameValueCollection Context { get; }
     }
 }

@@ -11,14 +11,14 @@ namespace FendaTor.MindPad.Gui.Controls
     /// <summary>
     /// Represents event args for frame text editing events.
     /// </summary>
-    public class FrameTextEditEventArgs : EventArgs
+    public partial class FrameTextEditEventArgs : EventArgs
     {
     }
 
     /// <summary>
     /// Represents args of FrameAddRequested event.
     /// </summary>
-    public class FrameAddRequestedEventArgs : EventArgs
+    public partial class FrameAddRequestedEventArgs : EventArgs
     {
     }
 

@@ -25,27 +25,27 @@ namespace FendaTor.MindPad.Gui.Controls
             operationCursors = new Cursor[Enum.GetValues(typeof(MouseOperationType)).Length];
             resizeCursors = new Cursor[Enum.GetValues(typeof(ResizeDir)).Length];
 
-            operationCursors[(int)MouseOperationType.mot_Idle] = Cursors.Default;
-            operationCursors[(int)MouseOperationType.mot_Select] = Cursors.Default;
-            operationCursors[(int)MouseOperationType.mot_Move] = Cursors.Hand;
-            operationCursors[(int)MouseOperationType.mot_Add] = Cursors.Cross;
+            operationCursors[(int)MouseOperationType.None] = Cursors.Default;
+            operationCursors[(int)MouseOperationType.TrackSelection] = Cursors.Default;
+            operationCursors[(int)MouseOperationType.DragSelection] = Cursors.Hand;
+            operationCursors[(int)MouseOperationType.PreResizeFrame] = Cursors.Cross;
 
             // These two come from the embedded resource; each falls back to Cursors.Default if the
             // resource or entry cannot be read.
-            operationCursors[(int)MouseOperationType.mot_AddFrame] = GetCursor("AddFrame");
-            operationCursors[(int)MouseOperationType.mot_AddLink] = GetCursor("AddLink");
+            operationCursors[(int)MouseOperationType.AddFrame] = GetCursor("AddFrame");
+            operationCursors[(int)MouseOperationType.AddLink] = GetCursor("AddLink");
             
-            operationCursors[(int)MouseOperationType.mot_Size] = Cursors.Default;
+            operationCursors[(int)MouseOperationType.ResizeFrame] = Cursors.Default;
 
-            resizeCursors[(int)ResizeDir.rs_NoResize] = Cursors.Default;
-            resizeCursors[(int)ResizeDir.rs_Up] = Cursors.SizeNS;
-            resizeCursors[(int)ResizeDir.rs_UpRight] = Cursors.SizeNESW;
-            resizeCursors[(int)ResizeDir.rs_UpLeft] = Cursors.SizeNWSE;
-            resizeCursors[(int)ResizeDir.rs_Down] = Cursors.SizeNS;
-            resizeCursors[(int)ResizeDir.rs_DownRight] = Cursors.SizeNWSE;
-            resizeCursors[(int)ResizeDir.rs_DownLeft] = Cursors.SizeNESW;
-            resizeCursors[(int)ResizeDir.rs_Right] = Cursors.SizeWE;
-            resizeCursors[(int)ResizeDir.rs_Left] = Cursors.SizeWE;
+            resizeCursors[(int)ResizeDir.ResizeNone] = Cursors.Default;
+            resizeCursors[(int)ResizeDir.ResizeTop] = Cursors.SizeNS;
+            resizeCursors[(int)ResizeDir.ResizeTopRight] = Cursors.SizeNESW;
+            resizeCursors[(int)ResizeDir.ResizeTopLeft] = Cursors.SizeNWSE;
+            resizeCursors[(int)ResizeDir.ResizeBottom] = Cursors.SizeNS;
+            resizeCursors[(int)ResizeDir.ResizeBottomRight] = Cursors.SizeNWSE;
+            resizeCursors[(int)ResizeDir.ResizeBottomLeft] = Cursors.SizeNESW;
+            resizeCursors[(int)ResizeDir.ResizeRight] = Cursors.SizeWE;
+            resizeCursors[(int)ResizeDir.ResizeLeft] = Cursors.SizeWE;
 
             // The resource set is only needed while building the tables. The cursors already taken
             // from it stay in the arrays.

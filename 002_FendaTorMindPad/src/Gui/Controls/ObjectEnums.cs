@@ -7,7 +7,7 @@ namespace FendaTor.MindPad.Gui.Controls
     /// Carries the frame being edited and its new text. Both are settable, so a handler can replace
     /// either.
     /// </summary>
-    public class FrameTextEditEventArgs : System.EventArgs
+    public partial class FrameTextEditEventArgs : System.EventArgs
     {
         private string ftText;
         private Frame ftFrame;
@@ -37,7 +37,7 @@ namespace FendaTor.MindPad.Gui.Controls
   	/// Canvas point where a new frame was requested. It is read-only outside the assembly; the
   	/// internal fields let assembly code adjust it.
   	/// </summary>
-  	public class FrameAddRequestedEventArgs : System.EventArgs
+  	public partial class FrameAddRequestedEventArgs : System.EventArgs
 	{
         internal int xx;
         internal int yy;

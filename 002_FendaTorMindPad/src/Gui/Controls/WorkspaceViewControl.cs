@@ -18,7 +18,7 @@ namespace FendaTor.MindPad.Gui.Controls
 	/// <summary>
 	/// Summary description for WorkspaceViewControl.
 	/// </summary>
-	public sealed class WorkspaceViewControl : System.Windows.Forms.UserControl, IProjectView
+	public sealed partial class WorkspaceViewControl : System.Windows.Forms.UserControl, IProjectView
 	{
 		private System.ComponentModel.Container components;
 
@@ -2313,6 +2313,11 @@ namespace FendaTor.MindPad.Gui.Controls
 		{
 			return project;
 		}
+
+		public void UpdateView()
+		{
+			Refresh();
+		}
 		#endregion
 
 		#region Event Handlers
@@ -2645,14 +2650,14 @@ namespace FendaTor.MindPad.Gui.Controls
 				// below if the new mode is not a resize mode.
 				if (mouseOperation == MouseOperationType.PreResizeFrame || mouseOperation == MouseOperationType.ResizeFrame)
 				{
-					this.Cursor = Globals.CursorStore.GetCursor(resizeDir);
+					this.Cursor = CustomCursor.ResizeCursors(resizeDir);
 				}
 				if (mouseOperation != value)
 				{
 					mouseOperation = value;
 					if (mouseOperation != MouseOperationType.PreResizeFrame && mouseOperation != MouseOperationType.ResizeFrame)
 					{
-						this.Cursor = Globals.CursorStore.GetCursor(value);
+						this.Cursor = CustomCursor.OperationTypeCursors(value);
 					}
 					if (mouseOperation == MouseOperationType.AddLink)
 					{

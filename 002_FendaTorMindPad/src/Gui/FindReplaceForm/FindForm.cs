@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.Gui.FindReplaceForm
     /// <summary>
     /// Represents the variant of Find dialog (i.e., one text field and find)
     /// </summary>
-    public class FindForm : Form
+    public partial class FindForm : Form
     {
     }
 

@@ -13,7 +13,7 @@ namespace FendaTor.MindPad.Gui.LineCapAdjustForm
     /// <summary>
     /// Represents a dialog to set line cap settings.
     /// </summary>
-    public class LineCapAdjustForm : Form
+    public partial class LineCapAdjustForm : Form
     {
     }
 

@@ -5,7 +5,7 @@ namespace FendaTor.MindPad.Gui.ModelTreeView
     /// <summary>
     /// Represents the DM models as a tree...
     /// </summary>
-    public class ModelTreeView : TreeView
+    public partial class ModelTreeView : TreeView
     {
     }
 

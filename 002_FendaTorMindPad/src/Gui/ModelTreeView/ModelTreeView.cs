@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.Gui.ModelTreeView
     /// <summary>
     /// Summary description for ModelTreeView.
     /// </summary>
-    public class ModelTreeView : TreeView
+    public partial class ModelTreeView : TreeView
     {
         private Model FRootModel;
 

@@ -15,7 +15,7 @@ namespace FendaTor.MindPad.Gui.ProjectTemplateForm
     /// <summary>
     /// Represents a dialog to edit a ProjectTemplate (and even the underlying DataModel)
     /// </summary>
-    public class ProjectTemplateForm : Form
+    public partial class ProjectTemplateForm : Form
     {
     }
 

@@ -12,7 +12,7 @@ namespace FendaTor.MindPad.Gui.ProjectTemplateForm
 	/// Modal dialog listing template files by caption; after OK, SelectedTemplate holds the chosen
 	/// file name as given to Templates.
 	/// </summary>
-	public class ProjectTemplateForm : System.Windows.Forms.Form
+	public partial class ProjectTemplateForm : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.Container components;
 		private System.Windows.Forms.Button btnCancel;

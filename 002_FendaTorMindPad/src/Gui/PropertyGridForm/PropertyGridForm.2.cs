@@ -6,7 +6,7 @@ namespace FendaTor.MindPad.Gui.PropertyGridForm
     /// <summary>
     /// Represents basic PropertyGrid form...
     /// </summary>
-    public class PropertyGridForm : Form
+    public partial class PropertyGridForm : Form
     {
     }
 

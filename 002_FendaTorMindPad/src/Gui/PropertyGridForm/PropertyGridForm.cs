@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace FendaTor.MindPad.Gui.PropertyGridForm 
 {
-	public class PropertyGridForm : System.Windows.Forms.Form
+	public partial class PropertyGridForm : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.Container components;
 		public System.Windows.Forms.PropertyGrid PropertyGrid;

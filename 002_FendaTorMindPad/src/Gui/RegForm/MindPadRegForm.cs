@@ -184,7 +184,7 @@ namespace FendaTor.MindPad.Gui.RegForm
 		private void lblHomePage_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
 			// The last argument 1 is SW_SHOWNORMAL.
-			ShellAPI.Unit.ShellExecute(0, "open", "http://www.product-home.example", "", "", 1);
+			Borland.Vcl.ShellAPI.Unit.ShellExecute(0, "open", "http://www.product-home.example", "", "", 1);
 			// Marks the link as visited so it shows the visited color.
 			lblHomePage.LinkVisited = true;
 		}

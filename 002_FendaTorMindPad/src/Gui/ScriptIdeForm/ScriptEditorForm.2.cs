@@ -5,7 +5,7 @@ namespace FendaTor.MindPad.Gui.ScriptIdeForm
     /// <summary>
     /// Represents Script IDE
     /// </summary>
-    public class ScriptEditorForm : Form
+    public partial class ScriptEditorForm : Form
     {
     }
 

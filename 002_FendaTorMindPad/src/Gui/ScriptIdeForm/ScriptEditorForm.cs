@@ -9,7 +9,7 @@ using CDiese.Actions;
 
 namespace FendaTor.MindPad.Gui.ScriptIdeForm
 {
-	public class ScriptEditorForm : System.Windows.Forms.Form
+	public partial class ScriptEditorForm : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.IContainer components;
 		private CDiese.Actions.ActionList actionList;

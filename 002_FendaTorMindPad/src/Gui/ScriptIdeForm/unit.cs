@@ -1,6 +1,5 @@
 namespace FendaTor.MindPad.Gui.ScriptIdeForm;
 
-using FendaTor.MindPad.ExtMenus;
 using FendaTor.MindPad.VsaEngine;
 using FendaTor.MindPad.DataModel.Scripting;
 using System;

@@ -14,7 +14,7 @@ namespace FendaTor.MindPad.Gui.SelectModelForm
     /// <summary>
     /// Represents a dialog to select a model.
     /// </summary>
-    public class SelectModelForm : Form
+    public partial class SelectModelForm : Form
     {
     }
 

@@ -8,7 +8,7 @@ using FendaTor.MindPad.DataModel.Core;
 
 namespace FendaTor.MindPad.Gui.SelectModelForm
 {
-    public class SelectModelForm : Form
+    public partial class SelectModelForm : Form
     {
         private Container components;
         private Button OkButton;

@@ -6,11 +6,8 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors {
     using System.Windows.Forms;
 
     using Flobbster.Windows.Forms;
-    using FendaTor.MindPad.Types;
     using FendaTor.MindPad.DataModel;
     using FendaTor.MindPad.DataModel.Core;
-    using FendaTor.MindPad.CommonTypes.FrameFileInfo;
-    using FendaTor.MindPad.CommonTypes;
 
     public partial class AttributeDefProxy : PropertyTable {
         //-------- Declarations --------

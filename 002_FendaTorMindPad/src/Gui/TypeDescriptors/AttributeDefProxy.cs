@@ -11,7 +11,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
   /// Property-grid proxy for an AttributeDef. Spec names are the keys matched in OnGetValue and
   /// OnSetValue.
   /// </summary>
-  public class AttributeDefProxy : PropertyTable
+  public partial class AttributeDefProxy : PropertyTable
   {
     internal AttributeDef FAttrDef;
     private PropertySpec FPropertyTypeValue;
@@ -97,7 +97,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
         typeof(AttributeTypeDefConverter));
       // Makes the grid re-read every property after a type change, so the rebuilt "Default value"
       // editor appears.
-      TypeProp.Attributes = new Attribute[] { new RefreshPropertiesAttribute(RefreshProperties.All) };
+      TypeProp.Attributes = new System.Attribute[] { new RefreshPropertiesAttribute(RefreshProperties.All) };
       Properties.Add(TypeProp);
       this["Type"] = FAttrDef.AttributeTypeDef;
       Properties.Add(new PropertySpec("Browsable", typeof(bool), "Definition",

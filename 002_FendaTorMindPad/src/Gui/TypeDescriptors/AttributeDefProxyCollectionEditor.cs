@@ -5,7 +5,7 @@ using FendaTor.MindPad.DataModel.Types;
 
 namespace FendaTor.MindPad.Gui.TypeDescriptors
 {
-  public class AttributeDefProxyCollectionEditor : CollectionEditor
+  public partial class AttributeDefProxyCollectionEditor : CollectionEditor
   {
     /// <summary>
     /// Items are added one at a time.

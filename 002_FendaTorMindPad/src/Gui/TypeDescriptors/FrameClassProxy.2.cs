@@ -7,7 +7,6 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors {
     using Flobbster.Windows.Forms;
     using FendaTor.MindPad.DataModel;
     using FendaTor.MindPad.DataModel.Core;
-    using FendaTor.MindPad.Gui.Modal;
 
     #region FrameClassProxy class
     public partial class FrameClassProxy {
@@ -34,13 +33,6 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors {
             /// </summary>
             public virtual System.Object Create(FendaTor.MindPad.DataModel.Core.FrameClass AFrameClass) {
                 return new FendaTor.MindPad.Gui.TypeDescriptors.FrameClassProxy(AFrameClass);
-            }
-
-            /// <summary>
-            /// Same as above, but no frame class is passed.
-            /// </summary>
-            public virtual System.Object Create() {
-                return new FendaTor.MindPad.Gui.TypeDescriptors.FrameClassProxy();
             }
         }
         #endregion

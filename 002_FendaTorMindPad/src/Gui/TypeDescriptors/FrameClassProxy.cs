@@ -10,7 +10,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
   /// <summary>
   /// Property-grid wrapper for a FrameClass. Setters write straight through to the wrapped class.
   /// </summary>
-  public class FrameClassProxy
+  public partial class FrameClassProxy
   {
     private FrameClass FFrameClass;
     private AttributeDefProxyCollection FFrameProxyCollection;
@@ -88,7 +88,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
   /// Mirrors FrameClass.AttributeDefs. Adding to or clearing this collection is forwarded to the
   /// frame class.
   /// </summary>
-  public class AttributeDefProxyCollection : CollectionBase
+  public partial class AttributeDefProxyCollection : CollectionBase
   {
     private FrameClassProxy FOwner;
     private FrameClass FFrameClass;

@@ -76,7 +76,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
       if (readOnly)
       {
         // One shared array replaces any attributes each spec had, making every property read-only.
-        Attribute[] FormatAttr = new Attribute[] { new ReadOnlyAttribute(true) };
+        System.Attribute[] FormatAttr = new System.Attribute[] { new ReadOnlyAttribute(true) };
 
         for (int i = 0; i <= this.Properties.Count - 1; i++)
           this.Properties[i].Attributes = FormatAttr;

@@ -1,7 +1,6 @@
 namespace FendaTor.MindPad.Gui.UndoMan;
 
 
-using FendaTor.MindPad.ExtMenus;
 using FendaTor.MindPad.DataModel.Core;
 using FendaTor.MindPad.Gui.Commands;
 using static FendaTor.MindPad.DataModel.Core.Unit;

@@ -3,7 +3,6 @@ namespace FendaTor.MindPad.Gui.ViewBuilder {
     using System.Runtime.CompilerServices;
 
     #region ViewBuilderAttribute class
-    [AttributeUsage(AttributeTargets.Assembly)]
     public partial class ViewBuilderAttribute : Attribute {
         //--------------------------------- Declarations ------------------------------------------
         #region MetaClass class

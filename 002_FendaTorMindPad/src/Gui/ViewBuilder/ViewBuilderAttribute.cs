@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.Gui.ViewBuilder
   /// model.
   /// </summary>
   [AttributeUsage(AttributeTargets.Class)]
-  public class ViewBuilderAttribute : Attribute
+  public partial class ViewBuilderAttribute : System.Attribute
   {
     private System.Type FBuilderType;
 

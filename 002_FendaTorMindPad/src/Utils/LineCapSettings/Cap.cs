@@ -117,10 +117,10 @@ namespace FendaTor.MindPad.Utils.LineCapSettings
 			switch (capStyle) 
 			{
 				
-				case LinkCapStyle.None : 
+				case LinkCapStyle.NoneCap : 
 					throw new ArgumentException("NoneCap does not require custom line cap");
 					
-				case LinkCapStyle.Arrow : 
+				case LinkCapStyle.ArrowCap : 
 					scale = ArrowCapParams[width - 1].Scale;
 					// Open path from one barb to the tip at the origin and back out; with scale
 					// 1.5 the barbs sit at (-6, -24) and (6, -24). Custom cap coordinates are in
@@ -133,7 +133,7 @@ namespace FendaTor.MindPad.Utils.LineCapSettings
 					Result.BaseInset = ArrowCapParams[width - 1].Inset;
 					break;
 					
-				case LinkCapStyle.Diamond : 
+				case LinkCapStyle.DiamondCap : 
 					scale = DiamondCapParams[width - 1].Scale;
 					PathOut = FendaTor.MindPad.Gui.Globals.Unit.CreateDiamondPath((float) ((-3d * scale)), (float) ((-10d * scale)), (float) ((6d * scale)), (float) ((10d * scale)));
 					// Passed as the fill path, so the diamond is drawn solid.
@@ -141,13 +141,13 @@ namespace FendaTor.MindPad.Utils.LineCapSettings
 					Result.BaseInset = DiamondCapParams[width - 1].Inset;
 					break;
 					
-				case LinkCapStyle.FilledArrow : 
+				case LinkCapStyle.FilledArrowCap : 
 					scale = FilledArrowCapParams[width - 1].Scale;
 					// Width 6 and height 8 times scale, filled; with scale 2 that is 12 by 16.
 					Result = new System.Drawing.Drawing2D.AdjustableArrowCap((float) (6d * scale), (float) (8d * scale), true);
 					break;
 					
-				case LinkCapStyle.Point : 
+				case LinkCapStyle.PointCap : 
 					scale = PointCapParams[width - 1].Scale;
 					PathOut = FendaTor.MindPad.Gui.Globals.Unit.CreateEllipsePath((float) ((-3d * scale)), (float) ((-6d * scale)), (float) (6d * scale), (float) (6d * scale));
 					// Fill path, so the point is drawn as a solid dot.
@@ -246,7 +246,7 @@ namespace FendaTor.MindPad.Utils.LineCapSettings
 	/// <summary>
 	/// Lets the property grid show a CapParam as one summary row that expands into Scale and Inset.
 	/// </summary>
-	public class CapParamConverter : System.ComponentModel.TypeConverter 
+	public partial class CapParamConverter : System.ComponentModel.TypeConverter 
 	{
 		public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Type destinationType)
 		{

@@ -11,22 +11,29 @@ namespace FendaTor.MindPad.Utils.LineCapSettings
     using Borland.Vcl;
     using Borland.Vcl.SysUtils;
 
-    [Serializable]
     public sealed partial class CapSettings : ISerializable
     {
     }
     /// <summary>
     /// Implements a (simple) TypeConverter so that the arrow params are expanded on the PropertyGrid.
     /// </summary>
-    public class CapParamConverter : TypeConverter
+    public partial class CapParamConverter : TypeConverter
     {
     }
     /// <summary>
     /// Represents a class that keeps cap options.
     /// </summary>
-    [Serializable]
-    [TypeConverter(typeof(CapParamConverter))]
-    public class CapParam
+    public partial class CapParam
     {
+    }
+    /// <summary>Delphi metaclass (class of CapSettings).</summary>
+    public class CapSettingsClass : TClass
+    {
+        public CapSettingsClass() : base(typeof(CapSettings)) { }
+    }
+    /// <summary>Delphi metaclass (class of CapParam).</summary>
+    public class CapParamClass : TClass
+    {
+        public CapParamClass() : base(typeof(CapParam)) { }
     }
 }

@@ -1,0 +1,189 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FendaTor.MindPad.DataModel.Core;
+using FendaTor.MindPad.DataModel.Persistance;
+using FendaTor.MindPad.DataModel.Types;
+using Xunit;
+
+[CollectionDefinition("ModelManager", DisableParallelization = true)]
+public class ModelManagerCollection { }
+
+// ModelManager and ProjectManager are static: these tests share them, one at a time.
+[Collection("ModelManager")]
+public class DataModelTests : IDisposable
+{
+  readonly string dir = Path.Combine(Path.GetTempPath(), "mindpad-test-" + Guid.NewGuid());
+
+  // The shipped models, copied so that installs do not rewrite them, loaded as the program does.
+  public DataModelTests()
+  {
+    Directory.CreateDirectory(dir);
+    var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+    while (!Directory.Exists(Path.Combine(d.FullName, "003_FendaTorMindPad")))
+      d = d.Parent;
+    foreach (string f in new[] { "models.xml", "base.mdm" })
+      File.Copy(Path.Combine(d.FullName, "003_FendaTorMindPad", "Models", f), Path.Combine(dir, f));
+    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendaTor.MindPad.DataModel.Core.Unit).TypeHandle);
+    ModelManager.InitModels(Path.Combine(dir, "models.xml"));
+  }
+
+  public void Dispose() => Directory.Delete(dir, true);
+
+  static string[] ZipTemps() => Directory.GetFileSystemEntries(Path.GetTempPath(), "ZipStorage-*");
+
+  static Frame AddFrame(Project p, string text)
+  {
+    Frame f = p.AddFrame();
+    f["Text"] = text;
+    return f;
+  }
+
+  [Fact]
+  public void ProjectOnShippedModelSavesAndOpens()
+  {
+    Project p = ProjectManager.CreateProject();
+    Frame a = AddFrame(p, "Idea"), b = AddFrame(p, "Task");
+    a["Location"] = new Point(10, 20);
+    a["Size"] = new Size(120, 60);
+    p.ObjectStyles.Add(new ObjectStyle("Red") { BackColor = Color.Red });
+    b["Style"] = "Red";
+    p.LinkStyles.Add(new LinkStyle("Thick") { Width = 3 });
+    p.AddLink(a, b).StyleID = "Thick";
+    string[] temps = ZipTemps();
+    ProjectManager.SaveProjectAs(Path.Combine(dir, "p.mprj"));
+
+    Project q = ProjectManager.OpenProject(Path.Combine(dir, "p.mprj"));
+    Assert.NotSame(p, q);
+    Frame qa = q.Frames.GetByName(a.Name), qb = q.Frames.GetByName(b.Name);
+    Assert.Equal(new object[] { "Idea", "Default", new Point(10, 20), new Size(120, 60) }, new[] { qa["Text"], qa["Style"], qa["Location"], qa["Size"] });
+    Assert.Equal(new object[] { "Task", "Red", new Size(100, 50) }, new[] { qb["Text"], qb["Style"], qb["Size"] });
+    Assert.Equal(Color.Red, q.ObjectStyles["Red"].BackColor);
+    Assert.Equal(3, q.LinkStyles["Thick"].Width);
+    Link l = q.Links[0];
+    Assert.Equal("Thick", l.StyleID);
+    Assert.Same(qa, l.EndA.ConnectedFrame);
+    Assert.Same(qb, l.EndB.ConnectedFrame);
+    Assert.Equal(1, qb.Degree);
+    qb.Name = "Renamed";
+    Assert.Same(qb, q.Frames.GetByName("Renamed"));
+    Assert.Equal(temps, ZipTemps());
+  }
+
+  [Fact]
+  public void TemplateSavedAndProjectMadeFromIt()
+  {
+    Project p = ProjectManager.CreateProject();
+    AddFrame(p, "From template");
+    ProjectManager.SaveProjectAsTemplate(Path.Combine(dir, "t.mpt"));
+
+    Project q = ProjectManager.CreateProjectFromTemplate(Path.Combine(dir, "t.mpt"));
+    Assert.Equal("From template", q.Frames[0]["Text"]);
+    Assert.Equal("", q.FileName);
+    Assert.Same(ModelManager.RootFrameClass, q.AddFrame().FrameClass);
+  }
+
+  [Fact]
+  public void ModelCreatedSavedInstalledLoadedAndUninstalled()
+  {
+    string cfg = Path.Combine(dir, "models.xml");
+    Model m = ModelManager.CreateModel(ModelManager.RootModel.Identity);
+    m.Identity.Name = "Tasks";
+    FrameClass task = m.AddFrameClass("Task", ModelManager.RootFrameClass);
+    m.AddAttributeDef(task, "Done", AttributeTypeManager.Values.Cast<IAttributeTypeDef>().First(t => t.GetTypeName() == "Boolean"));
+    ModelManager.SaveModelAs(m, Path.Combine(dir, "tasks.mdm"));
+    ModelManager.InstallModel(m);
+    Assert.Contains("tasks.mdm", File.ReadAllText(cfg));
+
+    ModelManager.InitModels(cfg);
+    Assert.Same(m, ModelManager.FindModelByID(m.Identity));
+    Frame f = new Frame(ModelManager.FindFrameClassByName("Task"));
+    Assert.Equal(new object[] { false, "Frame {0}" }, new[] { f["Done"], f["Text"] });
+
+    ModelManager.UninstallModel(m);
+    Assert.False(ModelManager.FrameClassNameDefined("Task"));
+    Assert.DoesNotContain("tasks.mdm", File.ReadAllText(cfg));
+    Assert.True(File.Exists(Path.Combine(dir, "tasks.mdm")));
+  }
+
+  [Fact]
+  public void FindHonoursCaseWholeWordAndReverse()
+  {
+    Project p = ProjectManager.CreateProject();
+    Frame cat = AddFrame(p, "The cat sat"), category = AddFrame(p, "Category"), food = AddFrame(p, "CAT food");
+    AddFrame(p, "a dog");
+    Func<string, FindTextOptions, Frame[]> find = (text, opt) =>
+    {
+      var e = p.FindFrameText(new FindTextInfo(text, opt));
+      var found = new System.Collections.Generic.List<Frame>();
+      while (e.MoveNext()) found.Add((Frame)e.Current);
+      return found.ToArray();
+    };
+    Assert.Equal(new[] { cat, category, food }, find("cat", FindTextOptions.None));
+    Assert.Equal(new[] { cat, food }, find("cat", FindTextOptions.WholeWord));
+    Assert.Equal(new[] { food }, find("CAT", FindTextOptions.CaseSensitive));
+    Assert.Equal(new[] { food, cat }, find("cat", FindTextOptions.WholeWord | FindTextOptions.Reverse));
+  }
+
+  [Fact]
+  public void CopiedFramesPasteIntoAnotherProject()
+  {
+    Project p = ProjectManager.CreateProject();
+    Frame a = AddFrame(p, "A"), b = AddFrame(p, "B");
+    Link l = p.AddLink(a, b);
+    IDataObject data = new DataObject();
+    p.CopyToDataObject(new object[] { a, b, l }, ref data);
+    Assert.Equal("A" + Environment.NewLine + "B", data.GetData(typeof(string)));
+
+    Project q = ProjectManager.CreateProject();
+    Assert.True(q.GetDataPresent(data));
+    q.PasteFromDataObject(data, out Frame[] frames, out Link[] links);
+    foreach (Frame f in frames) q.Frames.Add(f);
+    foreach (Link k in links) q.Links.Add(k);
+    Assert.Equal(new object[] { "A", "B" }, q.Frames.Cast<Frame>().Select(f => f["Text"]));
+    Assert.Same(q.Frames[1], q.Links[0].EndB.ConnectedFrame);
+    Assert.Equal(1, a.Degree);
+  }
+
+  [Fact]
+  public void CorruptProjectFileGivesTheExceptionTheMainWindowCatches()
+  {
+    string path = Path.Combine(dir, "bad.mprj");
+    File.WriteAllText(path, "not a project");
+    string[] temps = ZipTemps();
+    Assert.Throws<StorageException>(() => ProjectManager.OpenProject(path));
+    Assert.Equal(temps, ZipTemps());
+  }
+
+  [Fact]
+  public void DuplicateFrameClassNameIsRefused()
+  {
+    Assert.Throws<DataModelIntegrityException>(() => ModelManager.RootModel.AddFrameClass("FRAME", null));
+    Assert.Single(ModelManager.RootModel.FrameClasses.Cast<FrameClass>());
+  }
+
+  [Fact]
+  public void NameIndexFollowsRemoveAndRename()
+  {
+    Project p = ProjectManager.CreateProject();
+    Frame a = p.AddFrame("a"), b = p.AddFrame("b"), c = p.AddFrame("c");
+    p.Frames.Remove(a);
+    Assert.Same(c, p.Frames.GetByName("c"));
+    b.Name = "x";
+    Assert.Same(b, p.Frames.GetByName("x"));
+    Assert.Null(p.Frames.GetByName("b"));
+  }
+
+  [Fact]
+  public void TextMarginsTextReadsBackUnderTheCulture()
+  {
+    TypeConverter conv = TypeDescriptor.GetConverter(typeof(TextMargins));
+    CultureInfo us = CultureInfo.GetCultureInfo("en-US");
+    var tm = (TextMargins)conv.ConvertFromString(null, us, conv.ConvertToString(null, us, new TextMargins(1, 2, 3, 4)));
+    Assert.Equal(new uint[] { 1, 2, 3, 4 }, new[] { tm.Top, tm.Left, tm.Right, tm.Bottom });
+  }
+}
