@@ -22,14 +22,7 @@ public class DataModelTests : IDisposable
   // The shipped models, copied so that installs do not rewrite them, loaded as the program does.
   public DataModelTests()
   {
-    Directory.CreateDirectory(dir);
-    var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-    while (!Directory.Exists(Path.Combine(d.FullName, "003_FendaTorMindPad")))
-      d = d.Parent;
-    foreach (string f in new[] { "models.xml", "base.mdm" })
-      File.Copy(Path.Combine(d.FullName, "003_FendaTorMindPad", "Models", f), Path.Combine(dir, f));
-    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendaTor.MindPad.DataModel.Core.Unit).TypeHandle);
-    ModelManager.InitModels(Path.Combine(dir, "models.xml"));
+    TestServices.LoadShippedModels(dir);
   }
 
   public void Dispose() => Directory.Delete(dir, true);

@@ -125,7 +125,11 @@ namespace CDiese.Actions
       pending.RemoveAll(b =>
       {
         if (b.Parent == null) return false;
-        if (toolBars.Add(b.Parent)) b.Parent.ButtonClick += OnToolBarButtonClick;
+        if (!toolBars.Add(b.Parent)) return true;
+        b.Parent.ButtonClick += OnToolBarButtonClick;
+        // A Windows toolbar never takes the focus (handlers read the focused control); Mono's does.
+        typeof(Control).GetMethod("SetStyle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+          .Invoke(b.Parent, new object[] { ControlStyles.Selectable, false });
         return true;
       });
       if (pending.Count > 0 != idleHooked)

@@ -74,6 +74,7 @@ namespace vbWindowsUI
     private void OnDrawItem(object sender, DrawItemEventArgs e)
     {
       MenuItem item = (MenuItem)sender;
+      if (!item.Visible) return; // Mono asks hidden items to draw too, over a visible one
       Graphics g = e.Graphics;
       Rectangle r = e.Bounds;
       bool selected = (e.State & DrawItemState.Selected) != 0 || (e.State & DrawItemState.HotLight) != 0;

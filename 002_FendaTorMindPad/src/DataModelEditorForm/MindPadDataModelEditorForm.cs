@@ -595,7 +595,6 @@ namespace FendaTor.MindPad.DataModelEditorForm
 			this.btnModelProperties.Enabled = false;
 			this.btnModelProperties.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
 			this.btnModelProperties.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnModelProperties.ImageIndex = 7;
 			this.btnModelProperties.ImageList = this.ActionImageList;
 			this.btnModelProperties.Location = new System.Drawing.Point(208, 1);
 			this.btnModelProperties.Name = "btnModelProperties";

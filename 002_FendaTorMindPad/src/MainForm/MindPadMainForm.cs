@@ -2617,14 +2617,15 @@ namespace FendaTor.MindPad.MainForm
 				{
 					System.Drawing.Imaging.ImageFormat iFormat;
 					string extension = Path.GetExtension(dlg.FileName).ToLower();
-					// Any extension other than .jpg, .jpeg, .bmp or .tiff, including .gif, is
-					// saved as PNG.
+					// Any extension other than .jpg, .jpeg, .bmp, .gif or .tiff is saved as PNG.
 					if (extension == ".jpg" || extension == ".jpeg")
 						iFormat = System.Drawing.Imaging.ImageFormat.Jpeg;
 					else if (extension == ".bmp")
 						iFormat = System.Drawing.Imaging.ImageFormat.Bmp;
 					else if (extension == ".tiff")
 						iFormat = System.Drawing.Imaging.ImageFormat.Tiff;
+					else if (extension == ".gif")
+						iFormat = System.Drawing.Imaging.ImageFormat.Gif;
 					else
 						iFormat = System.Drawing.Imaging.ImageFormat.Png;
 		

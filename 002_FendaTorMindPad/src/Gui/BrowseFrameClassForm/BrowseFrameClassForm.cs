@@ -105,13 +105,14 @@ namespace FendaTor.MindPad.Gui.BrowseFrameClassForm
         }
 
         /// <summary>
-        /// Null while no class is selected.
+        /// Null while no class is selected. Kept here: Mono drops the tree's selection with its handle when the dialog closes.
         /// </summary>
         [Browsable(false)]
-        public FrameClass SelectedFrameClass => FrameClassTreeView.SelectedFrameClass;
+        public FrameClass SelectedFrameClass { get; private set; }
 
         private void FrameClassTreeView_SelectedFrameClassChanged(object Sender, FendaTor.MindPad.Gui.FrameClassTreeView.FrameClassTreeViewEventArgs e)
         {
+            SelectedFrameClass = e.SelectedFrameClass;
             OkButton.Enabled = e.SelectedFrameClass != null;
         }
 

@@ -82,9 +82,8 @@ namespace FendaTor.MindPad.Gui.FrameClassTreeView
             set
             {
                 SelectedNode = get_NodeFromFrameClass(value);
-                // Selecting no node raises no AfterSelect.
-                if (value == null)
-                    ChangeSelection(null);
+                // No AfterSelect comes for no node, nor before the handle exists.
+                ChangeSelection(SelectedFrameClass);
             }
         }
 
@@ -137,6 +136,7 @@ namespace FendaTor.MindPad.Gui.FrameClassTreeView
         /// </summary>
         public void RefreshNode(TreeNode node)
         {
+            FrameClass selected = SelectedFrameClass;
             BeginUpdate();
             try
             {
@@ -166,6 +166,8 @@ namespace FendaTor.MindPad.Gui.FrameClassTreeView
             {
                 EndUpdate();
             }
+            // The selected node may have been removed with its parent; select its class anew.
+            SelectedNode = get_NodeFromFrameClass(selected);
             ChangeSelection(SelectedFrameClass);
         }
 

@@ -643,6 +643,7 @@ namespace FendaTor.MindPad.Gui.ScriptIdeForm
 		{
 			// An empty name makes the next Save ask for a path.
 			this.fileName = "";
+			txtScript.Text = "";
 			SetProjectModified(false);
 		}
 		//* ďđîńëóřęŕ ŕęöčč: "ęîďčđîâŕíčĺ âűäĺëĺííîăî â đĺäŕęňîđĺ  â áóôĺđ îáěĺíŕ"

@@ -1,0 +1,145 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using FendaTor.MindPad.DataModel.Core;
+using FendaTor.MindPad.DataModel.Types;
+using FendaTor.MindPad.Gui.Commands;
+using FendaTor.MindPad.Gui.TypeDescriptors;
+using FendaTor.MindPad.MainForm;
+using Xunit;
+using UndoMan = FendaTor.MindPad.Gui.UndoMan.UndoMan;
+using ClassTree = FendaTor.MindPad.Gui.FrameClassTreeView.FrameClassTreeView;
+using BrowseForm = FendaTor.MindPad.Gui.BrowseFrameClassForm.BrowseFrameClassForm;
+
+// UndoMan, ModelManager and ProjectManager are static, so these run with the other model tests.
+[Collection("ModelManager")]
+public class GuiClassesTests : IDisposable
+{
+  readonly string dir = Path.Combine(Path.GetTempPath(), "mindpad-gui-" + Guid.NewGuid());
+
+  public void Dispose()
+  {
+    if (Directory.Exists(dir)) Directory.Delete(dir, true);
+  }
+
+  // Two frames of a class built here, joined by a link, and an empty undo history.
+  static Project NewProject(out Frame a, out Frame b)
+  {
+    Model m = ModelManager.CreateModel(null);
+    FrameClass fc = m.AddFrameClass("GuiTestBox", null);
+    m.AddAttributeDef(fc, "Text", new StringTypeDef());
+    m.AddAttributeDef(fc, "Style", new StringTypeDef());
+    Project prj = new Project();
+    a = prj.AddFrame(fc);
+    b = prj.AddFrame(fc);
+    prj.AddLink(a, b);
+    UndoMan.Reset();
+    return prj;
+  }
+
+  [Fact]
+  public void FrameEditAttributeCommandIsUndone()
+  {
+    Project prj = NewProject(out Frame a, out Frame b);
+    a["Text"] = "old";
+    UndoMan.Do(prj, new FrameEditAttributeCommand(a, "Text", "new"));
+    UndoMan.Commit();
+    Assert.Equal("new", a["Text"]);
+    UndoMan.Undo(prj);
+    Assert.Equal("old", a["Text"]);
+  }
+
+  [Fact]
+  public void FrameDeleteCommandTakesLinksAndUndoRestoresThem()
+  {
+    Project prj = NewProject(out Frame a, out Frame b);
+    Link lnk = prj.Links[0];
+    UndoMan.Do(prj, new FrameDeleteCommand(a));
+    UndoMan.Commit();
+    Assert.False(prj.Frames.Contains(a));
+    Assert.Equal(0, prj.Links.Count);
+    Assert.Equal(0, b.Degree);
+    UndoMan.Undo(prj);
+    Assert.True(prj.Frames.Contains(a));
+    Assert.Same(lnk, prj.Links[0]);
+    Assert.Same(a, lnk.EndA.ConnectedFrame);
+    Assert.Same(b, lnk.EndB.ConnectedFrame);
+  }
+
+  [Fact]
+  public void PrintHelperTilesTheProjectRowByRow()
+  {
+    PrintHelper pages = new PrintHelper(new Rectangle(10, 20, 250, 150), new SizeF(100, 100));
+    Assert.Equal(6, pages.PageCount);
+    Assert.Equal(0, pages.CurrentPage);
+    Assert.Equal(new RectangleF(110, 120, 100, 100), pages[4]);
+  }
+
+  [Fact]
+  public void FrameClassTreeAndBrowseFormListTheShippedModel()
+  {
+    TestServices.LoadShippedModels(dir);
+    FrameClass root = ModelManager.RootFrameClass;
+    Model child = ModelManager.CreateModel(ModelManager.RootModel.Identity);
+    FrameClass own = child.AddFrameClass("GuiTestOwn", root);
+    try
+    {
+      ClassTree tree = new ClassTree();
+      tree.ActiveModel = child;
+      Assert.Equal(root.Name, tree.Nodes[0].Text);
+      Assert.Equal(Color.Blue, tree.Nodes[0].ForeColor);
+      Assert.Equal(Color.Black, tree.get_NodeFromFrameClass(own).ForeColor);
+      tree.ActiveModel = ModelManager.RootModel;
+      Assert.Equal(Color.Black, tree.Nodes[0].ForeColor);
+      Assert.Equal(Color.DarkGray, tree.get_NodeFromFrameClass(own).ForeColor);
+
+      using (BrowseForm dlg = new BrowseForm(ModelManager.RootModel.FrameClasses))
+      {
+        ClassTree t = null;
+        foreach (Control c in dlg.Controls)
+          if (c is ClassTree) t = (ClassTree)c;
+        Assert.Equal(2, t.GetNodeCount(true));
+        t.SelectedFrameClass = own;
+        Assert.Same(own, dlg.SelectedFrameClass);
+      }
+    }
+    finally
+    {
+      child.RemoveFrameClass(own);
+    }
+  }
+
+  [Fact]
+  public void FrameProxyEditInGridChangesTheFrame()
+  {
+    TestServices.LoadShippedModels(dir);
+    Project prj = ProjectManager.CreateProject();
+    UndoMan.Reset();
+    Frame fr = prj.AddFrame();
+    fr["Text"] = "old";
+    using (PropertyGrid grid = new PropertyGrid())
+    {
+      grid.SelectedObject = new FrameProxy(fr);
+      GridItem item = grid.SelectedGridItem;
+      while (item.Parent != null) item = item.Parent;
+      item = Find(item, "Text");
+      item.PropertyDescriptor.SetValue(grid.SelectedObject, "edited");
+    }
+    Assert.Equal("edited", fr["Text"]);
+    UndoMan.Undo(prj);
+    Assert.Equal("old", fr["Text"]);
+  }
+
+  static GridItem Find(GridItem item, string label)
+  {
+    if (item.Label == label) return item;
+    foreach (GridItem x in item.GridItems)
+    {
+      GridItem found = Find(x, label);
+      if (found != null) return found;
+    }
+    return null;
+  }
+}

@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FendaTor.MindPad.DataModel.Core;
+using FendaTor.MindPad.DataModel.Hyperlink;
+using FendaTor.MindPad.Gui.Controls;
+using FendaTor.MindPad.Gui.UndoMan;
+using FendaTor.MindPad.MainForm;
+using Xunit;
+
+// Main window jobs 14-24. The form runs expired (read-only); the jobs that this turns off are
+// driven below the licence check: the workspace with ReadOnly lifted, and the form's handlers.
+[Collection("ModelManager")]
+public class MainWindowEditTests : IDisposable
+{
+  const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+  readonly string dir = Path.Combine(Path.GetTempPath(), "mp-edit-" + Guid.NewGuid());
+  readonly MindPadMainForm form;
+  readonly WorkspaceViewControl view;
+
+  public MainWindowEditTests()
+  {
+    TestServices.LoadShippedModels(dir);
+    form = new MindPadMainForm(new TestServices.Services());
+    form.Show();
+    Application.DoEvents();
+    view = Get<WorkspaceViewControl>(form, "workspaceView");
+  }
+
+  readonly string path = Environment.GetEnvironmentVariable("PATH");
+  public void Dispose()
+  {
+    Environment.SetEnvironmentVariable("PATH", path);
+    form.Dispose();
+    Directory.Delete(dir, true);
+  }
+
+  static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+  object Call(string name, params object[] args) =>
+    typeof(MindPadMainForm).GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == (args.Length == 0 ? 2 : args.Length))
+      .Invoke(form, args.Length == 0 ? new object[] { form, EventArgs.Empty } : args);
+  Project Project => ProjectManager.CurrentProject;
+  Frame AddFrame(int x, int y) => (Frame)Call("AddFrame", Project.DefaultFrameClass, new Point(x, y), true);
+  void Mouse(string what, Point logical, MouseButtons b = MouseButtons.Left)
+  {
+    Point p = view.LogicalToClient(logical);
+    typeof(Control).GetMethod(what, Any).Invoke(view, new object[] { new MouseEventArgs(b, 1, p.X, p.Y, 0) });
+  }
+  void Click(Point logical) { Mouse("OnMouseDown", logical); Mouse("OnMouseUp", logical); }
+
+  // Runs body; each modal window that opens meanwhile goes to the next action (the rest are closed).
+  static void WithDialogs(Action body, params Action<Form>[] acts)
+  {
+    var seen = new List<Form>();
+    Exception err = null;
+    var t = new Timer { Interval = 50 };
+    t.Tick += (s, e) =>
+    {
+      Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && !seen.Contains(x));
+      if (f == null) return;
+      seen.Add(f);
+      try { if (seen.Count <= acts.Length) acts[seen.Count - 1](f); else f.Close(); }
+      catch (Exception x) { err = x; f.Close(); }
+    };
+    t.Start();
+    try { body(); } finally { t.Dispose(); }
+    if (err != null) throw err;
+    Assert.Equal(acts.Length, seen.Count);
+  }
+  // A stand-in xdg-open on PATH that logs what the program asks the desktop to open.
+  string[] Opened(Action body, int n)
+  {
+    string bin = Path.Combine(dir, "bin"), log = Path.Combine(dir, "opened.txt");
+    Directory.CreateDirectory(bin);
+    File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + log + "'\n");
+    System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+    Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+    body();
+    for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < n); i++)
+      System.Threading.Thread.Sleep(50);
+    return File.ReadAllLines(log);
+  }
+  static T Find<T>(Control c) where T : Control =>
+    c as T ?? c.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(x => x != null);
+
+  [Fact]
+  public void StyleListsShowAddPickApplyAndDelete()
+  {
+    Call("actionViewFrameStyles_Execute");
+    Assert.True(Get<Panel>(form, "pnlFrameStyles").Visible);
+    var lb = Get<ListBox>(form, "lbFrameStyles");
+    int n = Project.ObjectStyles.Count;
+    Call("actionAddFrameStyle_Execute");
+    Assert.Equal(n + 1, lb.Items.Count);
+    lb.SelectedIndex = n;
+    var picked = (FendaTor.MindPad.Gui.TypeDescriptors.FrameStyleProxy)Get<PropertyGrid>(form, "grid").SelectedObject;
+    Assert.Equal("Style_" + (n + 1), picked.FrameStyle.ID);
+
+    Frame f = AddFrame(300, 300);
+    view.Selection = new object[] { f };
+    Call("miFrameStyle_Click", Get<ContextMenu>(form, "cmFrameStyles").MenuItems[n], EventArgs.Empty);
+    Assert.Equal("Style_" + (n + 1), f["Style"]);
+    UndoMan.Undo(Project);
+
+    lb.SelectedIndex = n;
+    lb.Focus();
+    Call("actionDeleteStyles_Execute");
+    Assert.Equal(n, Project.ObjectStyles.Count);
+    Assert.Equal(n, lb.Items.Count);
+
+    Frame g = AddFrame(500, 300);
+    Link l = (Link)Call("AddLink", f, g, true, false);
+    Call("actionAddLinkStyle_Execute");
+    view.Selection = new object[] { l };
+    var cm = Get<ContextMenu>(form, "cmLinkStyles");
+    Call("miLinkStyle_Click", cm.MenuItems[cm.MenuItems.Count - 1], EventArgs.Empty);
+    Assert.Equal("LinkStyle_" + Project.LinkStyles.Count, l.StyleID);
+  }
+
+  [Fact]
+  public void FrameClassOfNewFramesFromToolBarDropDown()
+  {
+    FrameClass fc = ModelManager.RootModel.FrameClasses[ModelManager.RootModel.FrameClasses.Count - 1];
+    WithDialogs(() => Call("workspaceToolBar_ButtonDropDown", form, new ToolBarButtonClickEventArgs(Get<ToolBarButton>(form, "tbbAddFrame"))),
+      d => { Find<FendaTor.MindPad.Gui.FrameClassTreeView.FrameClassTreeView>(d).SelectedFrameClass = fc; Get<Button>(d, "OkButton").PerformClick(); });
+    Assert.Same(fc, Project.DefaultFrameClass);
+    Assert.Equal(MouseOperationType.AddFrame, view.MouseOperation);
+  }
+
+  [Fact]
+  public void ModesClicksAndKeysAddFramesAndLinks()
+  {
+    view.ReadOnly = false;
+    Call("actionAddFrame_Execute");
+    Assert.True(Get<CDiese.Actions.Action>(form, "actionAddFrame").Checked);
+    Mouse("OnMouseDown", new Point(400, 400));
+    Frame a = Project.Frames[0];
+    Assert.Equal(MouseOperationType.None, view.MouseOperation);
+    Frame b = AddFrame(700, 400);
+
+    Call("actionAddLink_Execute");
+    Click(new Point(400, 400));
+    Click(new Point(700, 400));
+    Assert.Equal(1, Project.Links.Count);
+
+    view.FocusedFrame = b;
+    typeof(Control).GetMethod("OnKeyDown", Any).Invoke(view, new object[] { new KeyEventArgs(Keys.Insert) });
+    Assert.Equal(3, Project.Frames.Count);
+    Assert.Equal(2, Project.Links.Count);
+    view.FocusedFrame = view.SelectedFrames[0];
+    typeof(Control).GetMethod("OnKeyDown", Any).Invoke(view, new object[] { new KeyEventArgs(Keys.Enter) });
+    Assert.Equal(4, Project.Frames.Count);
+    Assert.Equal(3, Project.Links.Count);
+
+    view.Selection = new object[] { a, Project.Frames[3] };
+    Call("workspaceView_HotKeyPress", view, new KeyEventArgs(Keys.L));
+    Assert.Equal(4, Project.Links.Count);
+  }
+
+  [Fact]
+  public void TypeTextMoveAndResizeFrame()
+  {
+    view.ReadOnly = false;
+    Frame f = AddFrame(400, 400);
+    view.Selection = new object[] { f };
+    view.FocusedFrame = f;
+    Call("workspaceView_KeyPress", view, new KeyPressEventArgs('H'));
+    Get<TextBox>(view, "editBox").Text = "Hello";
+    view.EndEdit();
+    Assert.Equal("Hello", f["Text"]);
+
+    Point loc = (Point)f["Location"];
+    Size size = (Size)f["Size"];
+    Point mid = loc + new Size(size.Width / 2, size.Height / 2);
+    Mouse("OnMouseDown", mid);
+    Mouse("OnMouseMove", mid + new Size(20, 10));
+    Mouse("OnMouseUp", mid + new Size(20, 10));
+    Assert.Equal(loc + new Size(20, 10), f["Location"]);
+
+    Point corner = (Point)f["Location"] + size;
+    Mouse("OnMouseMove", corner, MouseButtons.None);
+    Mouse("OnMouseDown", corner);
+    Mouse("OnMouseMove", corner + new Size(30, 6));
+    Mouse("OnMouseUp", corner + new Size(30, 6));
+    Assert.Equal(size + new Size(30, 6), f["Size"]);
+    UndoMan.Undo(Project);
+    Assert.Equal(size, f["Size"]);
+  }
+
+  [Fact]
+  public void HyperlinkAddEditOpenAndDelete()
+  {
+    Frame f = AddFrame(400, 400);
+    view.Selection = new object[] { f };
+    Call("cmWorkspace_Popup");
+    Assert.True(Get<CDiese.Actions.Action>(form, "actionAddHyperlink").Visible);
+    WithDialogs(() => Call("actionAddHyperlink_Execute"), d => { Find<TextBox>(d).Text = "www.example.org"; d.AcceptButton.PerformClick(); });
+    Assert.Equal(HyperlinkType.WebAddress, ((Hyperlink)f["Hyperlink"]).LinkType);
+
+    Call("cmWorkspace_Popup");
+    var edit = Get<CDiese.Actions.Action>(form, "actionEditHyperlink");
+    Assert.True(edit.Visible);
+    edit.Enabled = true;
+    WithDialogs(() => Get<MenuItem>(form, "miWorkspaceEditHyperlink").PerformClick(),
+      d => { Assert.Equal("www.example.org", Find<TextBox>(d).Text); Find<TextBox>(d).Text = dir; d.AcceptButton.PerformClick(); });
+    Assert.Equal(HyperlinkType.Folder, ((Hyperlink)f["Hyperlink"]).LinkType);
+
+    Call("cmWorkspace_Popup");
+    Assert.Equal(new[] { dir }, Opened(() => Call("actionHyperlink_Execute"), 1));
+    Call("actionDeleteHyperlink_Execute");
+    Assert.Equal(HyperlinkType.None, ((Hyperlink)f["Hyperlink"]).LinkType);
+  }
+
+  [Fact]
+  public void PropertyGridEditsFramesAndLinksThroughUndo()
+  {
+    Frame f = AddFrame(400, 400), g = AddFrame(700, 400);
+    Link l = (Link)Call("AddLink", f, g, true, false);
+    Call("actionAddLinkStyle_Execute");
+    var grid = Get<PropertyGrid>(form, "grid");
+    view.Selection = new object[] { f };
+    TypeDescriptor.GetProperties(grid.SelectedObject)["Text"].SetValue(grid.SelectedObject, "Grid text");
+    Assert.Equal("Grid text", f["Text"]);
+    UndoMan.Undo(Project);
+    Assert.NotEqual("Grid text", f["Text"]);
+
+    view.Selection = new object[] { l };
+    LinkStyle ls = Project.LinkStyles["LinkStyle_" + Project.LinkStyles.Count];
+    TypeDescriptor.GetProperties(grid.SelectedObject)["Style"].SetValue(grid.SelectedObject, ls);
+    Assert.Equal(ls.ID, l.StyleID);
+  }
+
+  [Fact]
+  public void LineCapsFormSavesOpensAndPreviews()
+  {
+    string file = Path.Combine(dir, "ArrowCapOptions.dat");
+    Bitmap preview = null;
+    WithDialogs(() => Call("miAdj_Click"), d =>
+    {
+      var caps = Get<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions");
+      caps.ArrowCapParams[0].Scale = 3;
+      d.GetType().GetField("FileName", Any).SetValue(d, file);
+      Get<MenuItem>(d, "MenuItem6").PerformClick();
+      caps.ArrowCapParams[0].Scale = 1;
+      d.GetType().GetMethod("LoadData", Any).Invoke(d, new object[] { file });
+      Assert.Equal(3, Get<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions").ArrowCapParams[0].Scale);
+      Get<ComboBox>(d, "cbCapStyle").SelectedItem = LinkCapStyle.ArrowCap;
+      var pnl = Get<Panel>(d, "pnlPreview");
+      preview = new Bitmap(pnl.Width, pnl.Height);
+      pnl.DrawToBitmap(preview, new Rectangle(Point.Empty, pnl.Size));
+      Get<MenuItem>(d, "MenuItem5").PerformClick();
+    });
+    Assert.Equal(Color.Black.ToArgb(), preview.GetPixel(preview.Width / 2, 55).ToArgb());
+    Call("miTest_Click");
+    Assert.Equal(new Point(300, 300), view.ViewOrigin);
+  }
+
+  [Fact]
+  public void HelpOpensContentsHomePageMailAndOrder()
+  {
+    string chm = Path.Combine(Path.GetTempPath(), "MindPad.chm");
+    File.WriteAllText(chm, "");
+    string[] opened;
+    try { opened = Opened(() => { foreach (string h in new[] { "OnHelpContent", "OnHomePage", "OnEmailSupport", "OnOrder" }) Call(h); }, 4); }
+    finally { File.Delete(chm); }
+    Assert.Contains(chm, opened);
+    Assert.Contains(opened, o => o.StartsWith("mailto:support@"));
+    Assert.Contains(opened, o => o.Contains("ordering.htm"));
+    Assert.Equal(4, opened.Length);
+  }
+
+  [Fact]
+  public void RegisterWritesKeyAndAsksForRestart()
+  {
+    string sub = new FendaTor.MindPad.Apps.AppGlobals(dir).CommonRegistryKey;
+    new FendaTor.MindPad.Apps.RegInfo(-1, "").RegisterKey("TEST-KEY");
+    using (var k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(sub, true))
+    {
+      Assert.Equal("TEST-KEY", k.GetValue("Key"));
+      k.DeleteValue("Key");
+    }
+    string asked = null;
+    WithDialogs(() => Call("OnRegister"),
+      d => { Get<TextBox>(d, "tbKey").Text = "TEST-KEY"; Get<Button>(d, "btnOk").PerformClick(); },
+      d => { asked = d.Text; d.Close(); });
+    Assert.Equal("Registration", asked);
+  }
+
+  [Fact]
+  public void AboutShowsTheLicenceState()
+  {
+    string state = null;
+    WithDialogs(() => Call("OnAbout"), d => { state = Get<Label>(d, "lblRegState").Text; d.Close(); });
+    Assert.Equal("EXPIRED - Running in read only mode", state);
+  }
+}
