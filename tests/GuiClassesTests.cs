@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using FendaTor.MindPad.DataModel.Core;
 using FendaTor.MindPad.DataModel.Types;
@@ -97,9 +98,7 @@ public class GuiClassesTests : IDisposable
 
       using (BrowseForm dlg = new BrowseForm(ModelManager.RootModel.FrameClasses))
       {
-        ClassTree t = null;
-        foreach (Control c in dlg.Controls)
-          if (c is ClassTree) t = (ClassTree)c;
+        ClassTree t = TestServices.All(dlg).OfType<ClassTree>().Last();
         Assert.Equal(2, t.GetNodeCount(true));
         t.SelectedFrameClass = own;
         Assert.Same(own, dlg.SelectedFrameClass);

@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using FendaTor.MindPad.DataModel.Core;
 using FendaTor.MindPad.DataModel.Hyperlink;
@@ -12,13 +10,13 @@ using FendaTor.MindPad.Gui.Controls;
 using FendaTor.MindPad.Gui.UndoMan;
 using FendaTor.MindPad.MainForm;
 using Xunit;
+using static TestServices;
 
 // Main window jobs 14-24. The form runs expired (read-only); the jobs that this turns off are
 // driven below the licence check: the workspace with ReadOnly lifted, and the form's handlers.
 [Collection("ModelManager")]
 public class MainWindowEditTests : IDisposable
 {
-  const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
   readonly string dir = Path.Combine(Path.GetTempPath(), "mp-edit-" + Guid.NewGuid());
   readonly MindPadMainForm form;
   readonly WorkspaceViewControl view;
@@ -29,7 +27,7 @@ public class MainWindowEditTests : IDisposable
     form = new MindPadMainForm(new TestServices.Services());
     form.Show();
     Application.DoEvents();
-    view = Get<WorkspaceViewControl>(form, "workspaceView");
+    view = Field<WorkspaceViewControl>(form, "workspaceView");
   }
 
   readonly string path = Environment.GetEnvironmentVariable("PATH");
@@ -40,38 +38,16 @@ public class MainWindowEditTests : IDisposable
     Directory.Delete(dir, true);
   }
 
-  static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-  object Call(string name, params object[] args) =>
-    typeof(MindPadMainForm).GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == (args.Length == 0 ? 2 : args.Length))
-      .Invoke(form, args.Length == 0 ? new object[] { form, EventArgs.Empty } : args);
+  object Call(string name, params object[] args) => TestServices.Call(form, name, args);
   Project Project => ProjectManager.CurrentProject;
   Frame AddFrame(int x, int y) => (Frame)Call("AddFrame", Project.DefaultFrameClass, new Point(x, y), true);
   void Mouse(string what, Point logical, MouseButtons b = MouseButtons.Left)
   {
     Point p = view.LogicalToClient(logical);
-    typeof(Control).GetMethod(what, Any).Invoke(view, new object[] { new MouseEventArgs(b, 1, p.X, p.Y, 0) });
+    TestServices.Call(view, what, new MouseEventArgs(b, 1, p.X, p.Y, 0));
   }
   void Click(Point logical) { Mouse("OnMouseDown", logical); Mouse("OnMouseUp", logical); }
 
-  // Runs body; each modal window that opens meanwhile goes to the next action (the rest are closed).
-  static void WithDialogs(Action body, params Action<Form>[] acts)
-  {
-    var seen = new List<Form>();
-    Exception err = null;
-    var t = new Timer { Interval = 50 };
-    t.Tick += (s, e) =>
-    {
-      Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && !seen.Contains(x));
-      if (f == null) return;
-      seen.Add(f);
-      try { if (seen.Count <= acts.Length) acts[seen.Count - 1](f); else f.Close(); }
-      catch (Exception x) { err = x; f.Close(); }
-    };
-    t.Start();
-    try { body(); } finally { t.Dispose(); }
-    if (err != null) throw err;
-    Assert.Equal(acts.Length, seen.Count);
-  }
   // A stand-in xdg-open on PATH that logs what the program asks the desktop to open.
   string[] Opened(Action body, int n)
   {
@@ -85,25 +61,23 @@ public class MainWindowEditTests : IDisposable
       System.Threading.Thread.Sleep(50);
     return File.ReadAllLines(log);
   }
-  static T Find<T>(Control c) where T : Control =>
-    c as T ?? c.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(x => x != null);
 
   [Fact]
   public void StyleListsShowAddPickApplyAndDelete()
   {
     Call("actionViewFrameStyles_Execute");
-    Assert.True(Get<Panel>(form, "pnlFrameStyles").Visible);
-    var lb = Get<ListBox>(form, "lbFrameStyles");
+    Assert.True(Field<Panel>(form, "pnlFrameStyles").Visible);
+    var lb = Field<ListBox>(form, "lbFrameStyles");
     int n = Project.ObjectStyles.Count;
     Call("actionAddFrameStyle_Execute");
     Assert.Equal(n + 1, lb.Items.Count);
     lb.SelectedIndex = n;
-    var picked = (FendaTor.MindPad.Gui.TypeDescriptors.FrameStyleProxy)Get<PropertyGrid>(form, "grid").SelectedObject;
+    var picked = (FendaTor.MindPad.Gui.TypeDescriptors.FrameStyleProxy)Field<PropertyGrid>(form, "grid").SelectedObject;
     Assert.Equal("Style_" + (n + 1), picked.FrameStyle.ID);
 
     Frame f = AddFrame(300, 300);
     view.Selection = new object[] { f };
-    Call("miFrameStyle_Click", Get<ContextMenu>(form, "cmFrameStyles").MenuItems[n], EventArgs.Empty);
+    Call("miFrameStyle_Click", Field<ContextMenu>(form, "cmFrameStyles").MenuItems[n], EventArgs.Empty);
     Assert.Equal("Style_" + (n + 1), f["Style"]);
     UndoMan.Undo(Project);
 
@@ -117,7 +91,7 @@ public class MainWindowEditTests : IDisposable
     Link l = (Link)Call("AddLink", f, g, true, false);
     Call("actionAddLinkStyle_Execute");
     view.Selection = new object[] { l };
-    var cm = Get<ContextMenu>(form, "cmLinkStyles");
+    var cm = Field<ContextMenu>(form, "cmLinkStyles");
     Call("miLinkStyle_Click", cm.MenuItems[cm.MenuItems.Count - 1], EventArgs.Empty);
     Assert.Equal("LinkStyle_" + Project.LinkStyles.Count, l.StyleID);
   }
@@ -126,8 +100,8 @@ public class MainWindowEditTests : IDisposable
   public void FrameClassOfNewFramesFromToolBarDropDown()
   {
     FrameClass fc = ModelManager.RootModel.FrameClasses[ModelManager.RootModel.FrameClasses.Count - 1];
-    WithDialogs(() => Call("workspaceToolBar_ButtonDropDown", form, new ToolBarButtonClickEventArgs(Get<ToolBarButton>(form, "tbbAddFrame"))),
-      d => { Find<FendaTor.MindPad.Gui.FrameClassTreeView.FrameClassTreeView>(d).SelectedFrameClass = fc; Get<Button>(d, "OkButton").PerformClick(); });
+    WithDialogs(() => Call("workspaceToolBar_ButtonDropDown", form, new ToolBarButtonClickEventArgs(Field<ToolBarButton>(form, "tbbAddFrame"))),
+      d => { All(d).OfType<FendaTor.MindPad.Gui.FrameClassTreeView.FrameClassTreeView>().First().SelectedFrameClass = fc; Field<Button>(d, "OkButton").PerformClick(); });
     Assert.Same(fc, Project.DefaultFrameClass);
     Assert.Equal(MouseOperationType.AddFrame, view.MouseOperation);
   }
@@ -137,7 +111,7 @@ public class MainWindowEditTests : IDisposable
   {
     view.ReadOnly = false;
     Call("actionAddFrame_Execute");
-    Assert.True(Get<CDiese.Actions.Action>(form, "actionAddFrame").Checked);
+    Assert.True(Field<CDiese.Actions.Action>(form, "actionAddFrame").Checked);
     Mouse("OnMouseDown", new Point(400, 400));
     Frame a = Project.Frames[0];
     Assert.Equal(MouseOperationType.None, view.MouseOperation);
@@ -149,11 +123,11 @@ public class MainWindowEditTests : IDisposable
     Assert.Equal(1, Project.Links.Count);
 
     view.FocusedFrame = b;
-    typeof(Control).GetMethod("OnKeyDown", Any).Invoke(view, new object[] { new KeyEventArgs(Keys.Insert) });
+    TestServices.Call(view, "OnKeyDown", new KeyEventArgs(Keys.Insert));
     Assert.Equal(3, Project.Frames.Count);
     Assert.Equal(2, Project.Links.Count);
     view.FocusedFrame = view.SelectedFrames[0];
-    typeof(Control).GetMethod("OnKeyDown", Any).Invoke(view, new object[] { new KeyEventArgs(Keys.Enter) });
+    TestServices.Call(view, "OnKeyDown", new KeyEventArgs(Keys.Enter));
     Assert.Equal(4, Project.Frames.Count);
     Assert.Equal(3, Project.Links.Count);
 
@@ -170,7 +144,7 @@ public class MainWindowEditTests : IDisposable
     view.Selection = new object[] { f };
     view.FocusedFrame = f;
     Call("workspaceView_KeyPress", view, new KeyPressEventArgs('H'));
-    Get<TextBox>(view, "editBox").Text = "Hello";
+    Field<TextBox>(view, "editBox").Text = "Hello";
     view.EndEdit();
     Assert.Equal("Hello", f["Text"]);
 
@@ -198,16 +172,16 @@ public class MainWindowEditTests : IDisposable
     Frame f = AddFrame(400, 400);
     view.Selection = new object[] { f };
     Call("cmWorkspace_Popup");
-    Assert.True(Get<CDiese.Actions.Action>(form, "actionAddHyperlink").Visible);
-    WithDialogs(() => Call("actionAddHyperlink_Execute"), d => { Find<TextBox>(d).Text = "www.example.org"; d.AcceptButton.PerformClick(); });
+    Assert.True(Field<CDiese.Actions.Action>(form, "actionAddHyperlink").Visible);
+    WithDialogs(() => Call("actionAddHyperlink_Execute"), d => { All(d).OfType<TextBox>().First().Text = "www.example.org"; d.AcceptButton.PerformClick(); });
     Assert.Equal(HyperlinkType.WebAddress, ((Hyperlink)f["Hyperlink"]).LinkType);
 
     Call("cmWorkspace_Popup");
-    var edit = Get<CDiese.Actions.Action>(form, "actionEditHyperlink");
+    var edit = Field<CDiese.Actions.Action>(form, "actionEditHyperlink");
     Assert.True(edit.Visible);
     edit.Enabled = true;
-    WithDialogs(() => Get<MenuItem>(form, "miWorkspaceEditHyperlink").PerformClick(),
-      d => { Assert.Equal("www.example.org", Find<TextBox>(d).Text); Find<TextBox>(d).Text = dir; d.AcceptButton.PerformClick(); });
+    WithDialogs(() => Field<MenuItem>(form, "miWorkspaceEditHyperlink").PerformClick(),
+      d => { var box = All(d).OfType<TextBox>().First(); Assert.Equal("www.example.org", box.Text); box.Text = dir; d.AcceptButton.PerformClick(); });
     Assert.Equal(HyperlinkType.Folder, ((Hyperlink)f["Hyperlink"]).LinkType);
 
     Call("cmWorkspace_Popup");
@@ -222,7 +196,7 @@ public class MainWindowEditTests : IDisposable
     Frame f = AddFrame(400, 400), g = AddFrame(700, 400);
     Link l = (Link)Call("AddLink", f, g, true, false);
     Call("actionAddLinkStyle_Execute");
-    var grid = Get<PropertyGrid>(form, "grid");
+    var grid = Field<PropertyGrid>(form, "grid");
     view.Selection = new object[] { f };
     TypeDescriptor.GetProperties(grid.SelectedObject)["Text"].SetValue(grid.SelectedObject, "Grid text");
     Assert.Equal("Grid text", f["Text"]);
@@ -242,18 +216,18 @@ public class MainWindowEditTests : IDisposable
     Bitmap preview = null;
     WithDialogs(() => Call("miAdj_Click"), d =>
     {
-      var caps = Get<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions");
+      var caps = Field<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions");
       caps.ArrowCapParams[0].Scale = 3;
       d.GetType().GetField("FileName", Any).SetValue(d, file);
-      Get<MenuItem>(d, "MenuItem6").PerformClick();
+      Field<MenuItem>(d, "MenuItem6").PerformClick();
       caps.ArrowCapParams[0].Scale = 1;
-      d.GetType().GetMethod("LoadData", Any).Invoke(d, new object[] { file });
-      Assert.Equal(3, Get<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions").ArrowCapParams[0].Scale);
-      Get<ComboBox>(d, "cbCapStyle").SelectedItem = LinkCapStyle.ArrowCap;
-      var pnl = Get<Panel>(d, "pnlPreview");
+      TestServices.Call(d, "LoadData", file);
+      Assert.Equal(3, Field<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions").ArrowCapParams[0].Scale);
+      Field<ComboBox>(d, "cbCapStyle").SelectedItem = LinkCapStyle.ArrowCap;
+      var pnl = Field<Panel>(d, "pnlPreview");
       preview = new Bitmap(pnl.Width, pnl.Height);
       pnl.DrawToBitmap(preview, new Rectangle(Point.Empty, pnl.Size));
-      Get<MenuItem>(d, "MenuItem5").PerformClick();
+      Field<MenuItem>(d, "MenuItem5").PerformClick();
     });
     Assert.Equal(Color.Black.ToArgb(), preview.GetPixel(preview.Width / 2, 55).ToArgb());
     Call("miTest_Click");
@@ -286,7 +260,7 @@ public class MainWindowEditTests : IDisposable
     }
     string asked = null;
     WithDialogs(() => Call("OnRegister"),
-      d => { Get<TextBox>(d, "tbKey").Text = "TEST-KEY"; Get<Button>(d, "btnOk").PerformClick(); },
+      d => { Field<TextBox>(d, "tbKey").Text = "TEST-KEY"; Field<Button>(d, "btnOk").PerformClick(); },
       d => { asked = d.Text; d.Close(); });
     Assert.Equal("Registration", asked);
   }
@@ -295,7 +269,7 @@ public class MainWindowEditTests : IDisposable
   public void AboutShowsTheLicenceState()
   {
     string state = null;
-    WithDialogs(() => Call("OnAbout"), d => { state = Get<Label>(d, "lblRegState").Text; d.Close(); });
+    WithDialogs(() => Call("OnAbout"), d => { state = Field<Label>(d, "lblRegState").Text; d.Close(); });
     Assert.Equal("EXPIRED - Running in read only mode", state);
   }
 }

@@ -1,17 +1,16 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using FendaTor.MindPad.DataModel.Core;
 using FendaTor.MindPad.Gui.Controls;
 using FendaTor.MindPad.MainForm;
 using Xunit;
+using static TestServices;
 
 // Main-window jobs 4-13 and 25 through the form's own handlers (the licence leaves it read-only).
 [Collection("ModelManager")]
@@ -27,7 +26,7 @@ public class MainWindowFileTests : IDisposable
     Call("OnFileNew");
     // Mono's file dialog stalls in a crowded /tmp (TestServices' ProjectsFolder) with the image filter.
     foreach (string d in new[] { "ofdOpenFileDialog", "sfdSaveFileDialog" })
-      ((FileDialog)Field(d)).InitialDirectory = dir;
+      Field<FileDialog>(form, d).InitialDirectory = dir;
   }
 
   public void Dispose()
@@ -36,43 +35,25 @@ public class MainWindowFileTests : IDisposable
     Directory.Delete(dir, true);
   }
 
-  object Call(string handler, object sender = null, EventArgs e = null) =>
-    typeof(MindPadMainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { sender ?? form, e ?? EventArgs.Empty });
-  object Field(string name) => typeof(MindPadMainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-  WorkspaceViewControl View => (WorkspaceViewControl)Field("workspaceView");
+  object Call(string handler, object sender = null, EventArgs e = null) => TestServices.Call(form, handler, sender ?? form, e ?? EventArgs.Empty);
+  WorkspaceViewControl View => Field<WorkspaceViewControl>(form, "workspaceView");
   static Project P => ProjectManager.CurrentProject;
   string[] Texts => P.Frames.Cast<Frame>().Select(f => (string)f["Text"]).ToArray();
 
   // Adds a frame as a click in add-frame mode does: FrameAddCommand through UndoMan.
   Frame Add(string text, int x = 300, int y = 300)
   {
-    var f = (Frame)typeof(MindPadMainForm).GetMethod("AddFrame", BindingFlags.NonPublic | BindingFlags.Instance)
-      .Invoke(form, new object[] { ModelManager.RootFrameClass, new Point(x, y), true });
+    var f = (Frame)TestServices.Call(form, "AddFrame", ModelManager.RootFrameClass, new Point(x, y), true);
     f["Text"] = text;
     return f;
   }
 
-  static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-
-  // Answers the next modal window (file dialog, prompt, message box) from a timer in its modal loop.
-  static void Answer(Action<Form> act)
-  {
-    var t = new Timer { Interval = 50 };
-    t.Tick += (s, e) =>
-    {
-      Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
-      if (f == null) return;
-      t.Dispose();
-      act(f);
-    };
-    t.Start();
-  }
-
-  static void AnswerFile(string path) => Answer(f =>
+  // Types path into a file dialog and presses its Save or Open button.
+  static Action<Form> AnswerFile(string path) => f =>
   {
     All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
     All(f).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-  });
+  };
 
   [Fact]
   public void Job4_TemplateSavedUnderPromptedNameMakesNewProjects()
@@ -80,23 +61,20 @@ public class MainWindowFileTests : IDisposable
     string name = "Default", file = Path.Combine(Path.GetTempPath(), name + ".mpt");
     File.Delete(file);
     Add("From template");
-    Answer(f => { All(f).OfType<TextBox>().Single().Text = name; f.DialogResult = DialogResult.OK; });
-    Call("OnSaveProjectAsTemplate");
-    Answer(f => f.DialogResult = DialogResult.Yes); // "not saved, continue anyway?"
+    WithDialogs(() => Call("OnSaveProjectAsTemplate"), f => { All(f).OfType<TextBox>().Single().Text = name; f.DialogResult = DialogResult.OK; });
     try
     {
       Assert.True(File.Exists(file));
-      Call("OnFileNew");
+      WithDialogs(() => Call("OnFileNew"), f => f.DialogResult = DialogResult.Yes); // "not saved, continue anyway?"
       Assert.Equal(new[] { "From template" }, Texts);
       Assert.Equal("", P.FileName);
-      Answer(f =>
+      P.Frames.Clear();
+      WithDialogs(() => Call("OnNewProjectFromTemplate"), f =>
       {
         var lb = All(f).OfType<ListBox>().Single();
         lb.SelectedIndex = lb.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == name);
         f.DialogResult = DialogResult.OK;
       });
-      P.Frames.Clear();
-      Call("OnNewProjectFromTemplate");
       Assert.Equal(new[] { "From template" }, Texts);
     }
     finally { File.Delete(file); }
@@ -107,14 +85,12 @@ public class MainWindowFileTests : IDisposable
   {
     string file = Path.Combine(dir, "p.mprj");
     Add("First");
-    AnswerFile(file);
-    Call("OnSaveProjectAs");
+    WithDialogs(() => Call("OnSaveProjectAs"), AnswerFile(file));
     Add("Second");
     Call("OnSaveProject");
     Call("OnFileNew");
     Assert.Empty(Texts);
-    AnswerFile(file);
-    Call("OnOpenProject");
+    WithDialogs(() => Call("OnOpenProject"), AnswerFile(file));
     Assert.Equal(new[] { "First", "Second" }, Texts);
     Assert.Equal(file, P.FileName);
   }
@@ -126,8 +102,7 @@ public class MainWindowFileTests : IDisposable
     foreach (var (ext, format) in new[] { ("png", ImageFormat.Png), ("jpg", ImageFormat.Jpeg), ("bmp", ImageFormat.Bmp), ("gif", ImageFormat.Gif) })
     {
       string file = Path.Combine(dir, "shot." + ext);
-      AnswerFile(file);
-      Call("OnExportImageToFile");
+      WithDialogs(() => Call("OnExportImageToFile"), AnswerFile(file));
       using (Image img = Image.FromFile(file))
         Assert.Equal(format.Guid, img.RawFormat.Guid);
     }
@@ -152,8 +127,7 @@ public class MainWindowFileTests : IDisposable
     }
     Assert.Equal(3, pages);
     var begin = new PrintEventArgs();
-    Answer(f => f.DialogResult = DialogResult.OK); // "Mind pad has expired!"
-    Call("OnBeginPrint", null, begin);
+    WithDialogs(() => Call("OnBeginPrint", null, begin), f => f.DialogResult = DialogResult.OK); // "Mind pad has expired!"
     Assert.True(begin.Cancel);
   }
 
@@ -192,8 +166,7 @@ public class MainWindowFileTests : IDisposable
   public void Job11_ProjectOptionsShowTheMetaData()
   {
     object shown = null;
-    Answer(f => { shown = ((FendaTor.MindPad.Gui.PropertyGridForm.PropertyGridForm)f).EditObject; f.DialogResult = DialogResult.OK; });
-    Call("OnProjectOptions");
+    WithDialogs(() => Call("OnProjectOptions"), f => { shown = ((FendaTor.MindPad.Gui.PropertyGridForm.PropertyGridForm)f).EditObject; f.DialogResult = DialogResult.OK; });
     Assert.Same(P.MetaData, shown);
   }
 
@@ -201,14 +174,13 @@ public class MainWindowFileTests : IDisposable
   public void Job12_FindAndFindNextFocusMatches()
   {
     Frame cat = Add("The cat"), category = Add("Category", 600), food = Add("CAT food", 900);
-    Answer(f =>
+    WithDialogs(() => Call("actionFind_Execute"), f =>
     {
       var find = (FendaTor.MindPad.Gui.FindReplaceForm.FindForm)f;
       find.FindText = "cat";
       find.FindOptions = FindTextOptions.WholeWord | FindTextOptions.Reverse;
       f.DialogResult = DialogResult.OK;
     });
-    Call("actionFind_Execute");
     Assert.Same(food, View.FocusedFrame);
     Call("actionFindNext_Execute");
     Assert.Same(cat, View.FocusedFrame);
@@ -219,7 +191,7 @@ public class MainWindowFileTests : IDisposable
   {
     foreach (var (action, scale) in new[] { ("10", 0.1f), ("25", 0.25f), ("50", 0.5f), ("150", 1.5f), ("200", 2f), ("100", 1f) })
     {
-      Call("OnWorkspaceScaleChange", Field("actionWorkspaceScale" + action));
+      Call("OnWorkspaceScaleChange", Field<object>(form, "actionWorkspaceScale" + action));
       Assert.Equal(scale, View.WorkspaceScale);
     }
   }
@@ -229,11 +201,9 @@ public class MainWindowFileTests : IDisposable
   {
     Add("Unsaved");
     var e = new CancelEventArgs();
-    Answer(f => f.DialogResult = DialogResult.No);
-    Call("MindPadMainForm_Closing", null, e);
+    WithDialogs(() => Call("MindPadMainForm_Closing", null, e), f => f.DialogResult = DialogResult.No);
     Assert.True(e.Cancel);
-    Answer(f => f.DialogResult = DialogResult.Yes);
-    Call("MindPadMainForm_Closing", null, e);
+    WithDialogs(() => Call("MindPadMainForm_Closing", null, e), f => f.DialogResult = DialogResult.Yes);
     Assert.False(e.Cancel);
   }
 }

@@ -14,6 +14,7 @@ using FendaTor.MindPad.Gui.FrameClassTreeView;
 using FendaTor.MindPad.Gui.ModelTreeView;
 using FendaTor.MindPad.Gui.TypeDescriptors;
 using Xunit;
+using static TestServices;
 
 // The model editor as 003 starts it (expired), shown over a copy of the shipped models. Its handlers
 // run by reflection; the boxes and dialogs they open are answered by pressing their buttons.
@@ -31,9 +32,9 @@ public class ModelEditorTests : IDisposable
     TestServices.LoadShippedModels(dir);
     editor = new MindPadDataModelEditorForm(new TestServices.Services { ModelsFolder = dir });
     editor.Show();
-    models = Field<ModelTreeView>("ModelTreeView");
-    classes = Field<FrameClassTreeView>("FrameClassTreeView");
-    grid = Field<PropertyGrid>("PropertyGrid");
+    models = Field<ModelTreeView>(editor, "ModelTreeView");
+    classes = Field<FrameClassTreeView>(editor, "FrameClassTreeView");
+    grid = Field<PropertyGrid>(editor, "PropertyGrid");
   }
 
   public void Dispose()
@@ -44,31 +45,20 @@ public class ModelEditorTests : IDisposable
     Directory.Delete(dir, true);
   }
 
-  T Field<T>(string name) => (T)typeof(MindPadDataModelEditorForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
-
-  void Run(string handler, EventArgs e = null) =>
-    typeof(MindPadDataModelEditorForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { null, e ?? EventArgs.Empty });
+  void Run(string handler, EventArgs e = null) => Call(editor, handler, null, e ?? EventArgs.Empty);
 
   // Runs the handler, pressing one of buttons ("Yes|OK") on each modal box it opens after typing text
   // into its text boxes; gives back each box's "caption:message".
   List<string> Answering(string buttons, string handler, string text = null)
   {
     var seen = new List<string>();
-    using (var t = new System.Windows.Forms.Timer { Interval = 50 })
+    Dialogs(() => Run(handler), (f, i) =>
     {
-      t.Tick += (s, e) =>
-      {
-        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-        {
-          seen.Add(f.Text + ":" + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
-          foreach (TextBox b in f.Controls.OfType<TextBox>().Where(b => text != null))
-            b.Text = text;
-          f.Controls.OfType<Button>().FirstOrDefault(b => buttons.Split('|').Contains(b.Text.Replace("&", "")))?.PerformClick();
-        }
-      };
-      t.Start();
-      Run(handler);
-    }
+      seen.Add(f.Text + ":" + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+      foreach (TextBox b in f.Controls.OfType<TextBox>().Where(b => text != null))
+        b.Text = text;
+      f.Controls.OfType<Button>().FirstOrDefault(b => buttons.Split('|').Contains(b.Text.Replace("&", "")))?.PerformClick();
+    });
     return seen;
   }
 
@@ -99,7 +89,7 @@ public class ModelEditorTests : IDisposable
   public void ChildModelCreatedSavedUninstalledAndInstalled()
   {
     models.SelectedNode = models.Nodes[0];
-    Field<SaveFileDialog>("SaveFileDialog").FileName = "Tasks.mdm";
+    Field<SaveFileDialog>(editor, "SaveFileDialog").FileName = "Tasks.mdm";
     Answering("Save", "actCreateModel_Execute");
     Model m = editor.ActiveModel;
     Assert.Equal("Tasks", m.Identity.Name);
@@ -119,7 +109,7 @@ public class ModelEditorTests : IDisposable
     Assert.False(ModelManager.ModelAttached(m));
     Assert.Empty(models.Nodes[0].Nodes);
 
-    Field<OpenFileDialog>("OpenFileDialog").FileName = "Tasks.mdm";
+    Field<OpenFileDialog>(editor, "OpenFileDialog").FileName = "Tasks.mdm";
     Answering("Open", "actInstallModel_Execute");
     Assert.True(ModelManager.ModelAttached(m));
     Assert.Equal("Tasks", models.Nodes[0].Nodes[0].Text);
@@ -130,7 +120,7 @@ public class ModelEditorTests : IDisposable
   {
     Directory.CreateDirectory(Path.Combine(dir, "other"));
     File.Copy(Path.Combine(dir, "base.mdm"), Path.Combine(dir, "other", "x.mdm"));
-    Field<OpenFileDialog>("OpenFileDialog").FileName = Path.Combine(dir, "other", "x.mdm");
+    Field<OpenFileDialog>(editor, "OpenFileDialog").FileName = Path.Combine(dir, "other", "x.mdm");
     var e = Assert.Throws<TargetInvocationException>(() => Answering("Open", "actInstallModel_Execute"));
     Assert.IsType<DataModelException>(e.InnerException);
   }
@@ -164,8 +154,7 @@ public class ModelEditorTests : IDisposable
     EditRoot();
     Run("actAddFrameClass_Execute");
     var fcp = (FrameClassProxy)grid.SelectedObject;
-    var item = (AttributeDefProxy)typeof(AttributeDefProxyCollectionEditor).GetMethod("CreateInstance", BindingFlags.NonPublic | BindingFlags.Instance)
-      .Invoke(new AttributeDefProxyCollectionEditor(typeof(AttributeDefProxyCollection)), new object[] { typeof(AttributeDefProxy) });
+    var item = (AttributeDefProxy)Call(new AttributeDefProxyCollectionEditor(typeof(AttributeDefProxyCollection)), "CreateInstance", typeof(AttributeDefProxy));
     fcp.AttributeDefProxies.Add(item);
     PropertyDescriptorCollection props = TypeDescriptor.GetProperties(item);
     props["Name"].SetValue(item, "Done");

@@ -1,11 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using FendaTor.MindPad.DataModel.Core;
 using FendaTor.MindPad.VsaEngine;
 using Xunit;
+using static TestServices;
 
 // Scripts run as the Macros menu and the script editor run them: new VsaEngine(code).
 [Collection("ModelManager")]
@@ -34,15 +34,6 @@ public class ScriptingTests : IDisposable
   }
 
   static string Code() => string.Format(AddsFrame, ModelManager.RootFrameClass.Name);
-
-  static object Call(object target, string name, object sender = null)
-  {
-    target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new[] { sender, EventArgs.Empty });
-    return target;
-  }
-
-  static T Field<T>(object target, string name)
-    => (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
   [Fact]
   public void ScriptChangesCurrentProjectThroughApplication()
@@ -91,7 +82,7 @@ public class ScriptingTests : IDisposable
       MenuItem item = Assert.Single(menu.MenuItems[0].MenuItems.Cast<MenuItem>());
       Assert.Equal("Add Frame", item.Text);
       Assert.False(item.Enabled);
-      Call(form, "miDemoScript_Execute", item);
+      Call(form, "miDemoScript_Execute", item, EventArgs.Empty);
     }
     Assert.Equal("From script", Assert.Single(p.Frames.Cast<Frame>())["Text"]);
   }
@@ -107,17 +98,17 @@ public class ScriptingTests : IDisposable
       TextBox text = Field<TextBox>(form, "txtScript");
       text.Text = Code();
       Assert.True(form.Modified);
-      form.GetType().GetMethod("SaveFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
+      Call(form, "SaveFile", path);
       Assert.False(form.Modified);
-      Call(form, "actionFileNew_Execute");
+      Call(form, "actionFileNew_Execute", null, EventArgs.Empty);
       Assert.Equal("", text.Text);
       Assert.False(form.Modified);
-      form.GetType().GetMethod("OpenFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
+      Call(form, "OpenFile", path);
       Assert.Equal(Code(), text.Text);
       text.AppendText("' edited\r\n");
-      Call(form, "actionFileSave_Execute");
+      Call(form, "actionFileSave_Execute", null, EventArgs.Empty);
       Project p = ProjectManager.CreateProject();
-      Call(form, "actionScriptRun_Execute");
+      Call(form, "actionScriptRun_Execute", null, EventArgs.Empty);
       Assert.Single(p.Frames.Cast<Frame>());
     }
     Assert.EndsWith("' edited\r\n", File.ReadAllText(path));

@@ -38,8 +38,7 @@ public class StartTests
   {
     var app = (MindPadMainApplication)FormatterServices.GetUninitializedObject(typeof(MindPadMainApplication));
     var args = typeof(MindPadMainApplication).GetField("FCmdLineArgs", BindingFlags.NonPublic | BindingFlags.Instance);
-    var hasSwitch = typeof(MindPadMainApplication).GetMethod("HasSwitch", BindingFlags.NonPublic | BindingFlags.Instance);
-    Func<string[], bool> run = a => { args.SetValue(app, a); return (bool)hasSwitch.Invoke(app, new object[] { "editor" }); };
+    Func<string[], bool> run = a => { args.SetValue(app, a); return (bool)TestServices.Call(app, "HasSwitch", "editor"); };
     Assert.True(run(new[] { "MindPad.exe", "/editor" }));
     Assert.True(run(new[] { "MindPad.exe", "-editor" }));
     Assert.False(run(new[] { "MindPad.exe", "p.mprj" }));

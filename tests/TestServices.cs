@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FendaTor.MindPad.AppInterface;
 
@@ -43,4 +46,40 @@ internal static class TestServices
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendaTor.MindPad.DataModel.Core.Unit).TypeHandle);
     FendaTor.MindPad.DataModel.Core.ModelManager.InitModels(Path.Combine(dir, "models.xml"));
   }
+
+  internal const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+  internal static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, Any).GetValue(target);
+
+  // Invokes target's (private) method name with args, a handler with (target, EventArgs.Empty) when none are given.
+  internal static object Call(object target, string name, params object[] args) =>
+    target.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == (args.Length == 0 ? 2 : args.Length))
+      .Invoke(target, args.Length == 0 ? new object[] { target, EventArgs.Empty } : args);
+
+  internal static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+  // Runs body; a timer in its modal loops hands each modal window that opens meanwhile to answer, with the
+  // number of windows before it. Gives back the windows seen.
+  internal static List<Form> Dialogs(Action body, Action<Form, int> answer)
+  {
+    var seen = new List<Form>();
+    Exception err = null;
+    var t = new Timer { Interval = 50 };
+    t.Tick += (s, e) =>
+    {
+      Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && !seen.Contains(x));
+      if (f == null) return;
+      seen.Add(f);
+      try { answer(f, seen.Count - 1); }
+      catch (Exception x) { err = x; f.Close(); }
+    };
+    t.Start();
+    try { body(); } finally { t.Dispose(); }
+    if (err != null) throw err;
+    return seen;
+  }
+
+  // Runs body; each modal window that opens meanwhile goes to the next action (the rest are closed).
+  internal static void WithDialogs(Action body, params Action<Form>[] acts) =>
+    Xunit.Assert.Equal(acts.Length, Dialogs(body, (f, i) => { if (i < acts.Length) acts[i](f); else f.Close(); }).Count);
 }
