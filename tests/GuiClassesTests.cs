@@ -53,10 +53,12 @@ public class GuiClassesTests : IDisposable
   }
 
   [Fact]
-  public void FrameDeleteCommandTakesLinksAndUndoRestoresThem()
+  public void FrameAndLinkDeleteCommandsAreUndoneTogether()
   {
     Project prj = NewProject(out Frame a, out Frame b);
     Link lnk = prj.Links[0];
+    // As the workspace requests them: the frame's links first, then the frame.
+    UndoMan.Do(prj, new LinkDeleteCommand(lnk));
     UndoMan.Do(prj, new FrameDeleteCommand(a));
     UndoMan.Commit();
     Assert.False(prj.Frames.Contains(a));

@@ -69,7 +69,6 @@ namespace Borland.Delphi.System
   {
     private int value;
     public static explicit operator LongBool(int v) => new LongBool { value = v };
-    public static implicit operator bool(LongBool b) => b.value != 0;
   }
 
   /// <summary>TObject's methods for any .NET object.</summary>
@@ -179,7 +178,6 @@ namespace Borland.Vcl.Windows
     public int nMax;
     public uint nPage;
     public int nPos;
-    public int nTrackPos;
   }
 
   public static class Unit
@@ -214,7 +212,7 @@ namespace Borland.Vcl.Registry
 
     public void WriteString(string name, string value) => currentKey.SetValue(name, value);
 
-    public void CloseKey()
+    private void CloseKey()
     {
       currentKey?.Close();
       currentKey = null;

@@ -19,9 +19,8 @@ namespace FendaTor.MindPad.MainForm
 		{
 			_ProjectRect=projectRect;
 			_PageSize=pageSize;
-			_Columns=Math.Max(1, (int)Math.Ceiling(projectRect.Width / pageSize.Width));
-			_Rows=Math.Max(1, (int)Math.Ceiling(projectRect.Height / pageSize.Height));
-			_CurrentPage=0;
+			_Columns=(int)Math.Ceiling(projectRect.Width / pageSize.Width);
+			_Rows=(int)Math.Ceiling(projectRect.Height / pageSize.Height);
 		}
 
 		public RectangleF this[int page]

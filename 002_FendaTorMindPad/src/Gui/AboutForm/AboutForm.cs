@@ -9,7 +9,7 @@ namespace FendaTor.MindPad.Gui.AboutForm
 {
     /// <summary>
     /// Shows the product name, the version of this assembly and the registration state that the
-    /// service provider reports (none if it has no IRegInfo).
+    /// service provider reports.
     /// </summary>
     public class AboutForm : Form
     {
@@ -110,9 +110,7 @@ namespace FendaTor.MindPad.Gui.AboutForm
 
             // Same wording rules as the main window title.
             IRegInfo regInfo = srvProv.GetService(typeof(IRegInfo)) as IRegInfo;
-            if (regInfo == null)
-                lblRegState.Text = "";
-            else if (!string.IsNullOrEmpty(regInfo.UserName))
+            if (!string.IsNullOrEmpty(regInfo.UserName))
                 lblRegState.Text = "Registered to " + regInfo.UserName;
             else if (regInfo.DaysLeft >= 0)
                 lblRegState.Text = String.Format("UNREGISTERED - {0} day(s) left", regInfo.DaysLeft);

@@ -64,7 +64,6 @@ namespace FendaTor.MindPad.Gui.BrowseFrameClassForm
             FrameClassTreeView.Size = new Size(312, 288);
             FrameClassTreeView.TabIndex = 0;
             FrameClassTreeView.SelectedFrameClassChanged += new FendaTor.MindPad.Gui.FrameClassTreeView.FrameClassTreeViewEventHandler(FrameClassTreeView_SelectedFrameClassChanged);
-            FrameClassTreeView.DoubleClick += new System.EventHandler(FrameClassTreeView_DoubleClick);
             // 
             // BrowseFrameClassForm
             // 
@@ -114,12 +113,6 @@ namespace FendaTor.MindPad.Gui.BrowseFrameClassForm
         {
             SelectedFrameClass = e.SelectedFrameClass;
             OkButton.Enabled = e.SelectedFrameClass != null;
-        }
-
-        private void FrameClassTreeView_DoubleClick(object sender, System.EventArgs e)
-        {
-            if (SelectedFrameClass != null)
-                DialogResult = DialogResult.OK;
         }
     }
 }

@@ -167,8 +167,7 @@ namespace FendaTor.MindPad.Gui.FrameClassTreeView
                 EndUpdate();
             }
             // The selected node may have been removed with its parent; select its class anew.
-            SelectedNode = get_NodeFromFrameClass(selected);
-            ChangeSelection(SelectedFrameClass);
+            SelectedFrameClass = selected;
         }
 
         protected override void OnAfterSelect(TreeViewEventArgs e)

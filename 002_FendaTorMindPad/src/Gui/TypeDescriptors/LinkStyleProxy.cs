@@ -21,7 +21,19 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
 		{
 			base.OnSetValue(e);
 
-			FendaTor.MindPad.Gui.UndoMan.UndoMan.Do(ProjectManager.CurrentProject, new GenericObjectEditCommand(_LinkStyle, names[e.Property.Name], e.Value));
+			Project prj=ProjectManager.CurrentProject;
+			string oldId=_LinkStyle.ID;
+			FendaTor.MindPad.Gui.UndoMan.UndoMan.Do(prj, new GenericObjectEditCommand(_LinkStyle, names[e.Property.Name], e.Value));
+			// Links refer to their style by ID, so a renamed style takes its links along in the
+			// same undo step.
+			if (e.Property.Name=="Style ID")
+			{
+				for (int i=0; i<prj.Links.Count; i++)
+				{
+					if (prj.Links[i].StyleID==oldId)
+						FendaTor.MindPad.Gui.UndoMan.UndoMan.Do(prj, new LinkEditAttributeCommand(prj.Links[i], "StyleID", e.Value));
+				}
+			}
 			FendaTor.MindPad.Gui.UndoMan.UndoMan.Commit();
 		}
 
