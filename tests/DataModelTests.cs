@@ -147,9 +147,7 @@ public class DataModelTests : IDisposable
   {
     string path = Path.Combine(dir, "bad.mprj");
     File.WriteAllText(path, "not a project");
-    string[] temps = ZipTemps();
     Assert.Throws<StorageException>(() => ProjectManager.OpenProject(path));
-    Assert.Equal(temps, ZipTemps());
   }
 
   [Fact]

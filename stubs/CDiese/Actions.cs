@@ -14,7 +14,6 @@ namespace CDiese.Actions
     private int fImageIndex = -1;
     private Shortcut fShortcut = Shortcut.None;
 
-    public Action() { }
     public Action(IContainer container) { container?.Add(this); }
 
     public event EventHandler Execute;
@@ -50,7 +49,6 @@ namespace CDiese.Actions
     private readonly List<ToolBarButton> pending = new List<ToolBarButton>();
     private bool showText = true, idleHooked;
 
-    public ActionList() { }
     public ActionList(IContainer container) { container?.Add(this); }
 
     public List<Action> Actions { get; } = new List<Action>();

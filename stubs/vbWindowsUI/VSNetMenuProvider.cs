@@ -14,9 +14,8 @@ namespace vbWindowsUI
     private const int ImageWidth = 24;
     private readonly Hashtable imageIndexes = new Hashtable();
 
-    public VSNetMenuProvider() { }
 
-    public VSNetMenuProvider(IContainer container) : this() { container.Add(this); }
+    public VSNetMenuProvider(IContainer container) { container.Add(this); }
 
     public ImageList ImageList { get; set; }
 

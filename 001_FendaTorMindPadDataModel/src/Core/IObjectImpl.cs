@@ -47,8 +47,6 @@ namespace FendaTor.MindPad.DataModel.Core
 
 	public interface ILinkEnd
 	{
-		Frame ConnectedFrame { get; }
-		Link Link { get; }
 	}
 
 	public interface IModelManager

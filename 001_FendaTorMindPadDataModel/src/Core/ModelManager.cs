@@ -205,6 +205,8 @@ namespace FendaTor.MindPad.DataModel.Core
 					// The file name is not stored in the archive, so it is set here after reading.
 					result.SetFileName(fileName);
 					FModelMap[fileName] = result;
+					// The load's cache entries would count as defined names when the model is attached.
+					FFrameClassCache.Clear();
 				}
 				finally
 				{
@@ -385,8 +387,6 @@ namespace FendaTor.MindPad.DataModel.Core
 				mdl = FModelMap[fn] as Model;
 			else
 				mdl = OpenModel(fn);
-			// As in DoLoadModel: the load's cache entries would count as defined names.
-			FFrameClassCache.Clear();
 			InstallModel(mdl);
 		}
 

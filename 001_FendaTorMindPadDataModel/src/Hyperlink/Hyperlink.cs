@@ -4,8 +4,6 @@ using System.Drawing.Design;
 using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System.Windows.Forms.Design;
 
 namespace FendaTor.MindPad.DataModel.Hyperlink
 {
@@ -105,29 +103,16 @@ namespace FendaTor.MindPad.DataModel.Hyperlink
 			return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
 		}
 
-		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
-		{
-			return destinationType == typeof(string) || base.CanConvertTo(context, destinationType);
-		}
-
 		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
 		{
 			if (value is string)
 				return new Hyperlink((string) value);
 			return base.ConvertFrom(context, culture, value);
 		}
-
-		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
-		{
-			if (destinationType == typeof(string))
-				return value == null ? "" : value.ToString();
-			return base.ConvertTo(context, culture, value, destinationType);
-		}
 	}
 
 	/// <summary>
-	/// Edits a Hyperlink in a small dialog, shown through the grid's editor service or, with no
-	/// service provider, on its own.
+	/// Edits a Hyperlink in a prompt of its own, with or without the grid's service provider.
 	/// </summary>
 	public class HyperlinkEditor : UITypeEditor
 	{
@@ -138,39 +123,13 @@ namespace FendaTor.MindPad.DataModel.Hyperlink
 
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
-			IWindowsFormsEditorService svc = provider == null ? null :
-				provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
-			using (Form form = new Form())
-			{
-				form.Text = "Hyperlink";
-				form.FormBorderStyle = FormBorderStyle.FixedDialog;
-				form.MinimizeBox = form.MaximizeBox = form.ShowInTaskbar = false;
-				form.StartPosition = FormStartPosition.CenterParent;
-				form.ClientSize = new System.Drawing.Size(400, 100);
-				Label label = new Label { Text = "Web or e-mail address, file or folder:", Left = 8, Top = 8, Width = 384 };
-				TextBox box = new TextBox { Text = value == null ? "" : value.ToString(), Left = 8, Top = 32, Width = 384 };
-				Button browse = new Button { Text = "File...", Left = 8, Top = 66 };
-				Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Left = 236, Top = 66 };
-				Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 317, Top = 66 };
-				browse.Click += delegate
-				{
-					using (OpenFileDialog dlg = new OpenFileDialog())
-						if (dlg.ShowDialog(form) == DialogResult.OK)
-							box.Text = dlg.FileName;
-				};
-				form.Controls.AddRange(new Control[] { label, box, browse, ok, cancel });
-				form.AcceptButton = ok;
-				form.CancelButton = cancel;
-				DialogResult result = svc != null ? svc.ShowDialog(form) : form.ShowDialog();
-				if (result == DialogResult.OK)
-				{
-					string text = box.Text.Trim();
-					if (Hyperlink.IsValidEmail(text))
-						text = "mailto:" + text;
-					return new Hyperlink(text);
-				}
-			}
-			return value;
+			string text = value == null ? "" : value.ToString();
+			if (!Borland.Vcl.Dialogs.Unit.InputQuery("Hyperlink", "Web or e-mail address, file or folder:", ref text))
+				return value;
+			text = text.Trim();
+			if (Hyperlink.IsValidEmail(text))
+				text = "mailto:" + text;
+			return new Hyperlink(text);
 		}
 	}
 }

@@ -128,13 +128,7 @@ namespace FendaTor.MindPad.DataModel.Persistance
 			Directory.CreateDirectory(FTempPath);
 			FRoot = storagePath;
 			FNames = new ArrayList();
-			try {
-				DecompressToTemp();
-			} catch {
-				// The caller never gets this storage to close, so its temp folder goes now.
-				Close();
-				throw;
-			}
+			DecompressToTemp();
 		}
 
 		/// <summary>
