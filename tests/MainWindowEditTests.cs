@@ -30,10 +30,8 @@ public class MainWindowEditTests : IDisposable
     view = Field<WorkspaceViewControl>(form, "workspaceView");
   }
 
-  readonly string path = Environment.GetEnvironmentVariable("PATH");
   public void Dispose()
   {
-    Environment.SetEnvironmentVariable("PATH", path);
     form.Dispose();
     Directory.Delete(dir, true);
   }
@@ -47,20 +45,6 @@ public class MainWindowEditTests : IDisposable
     TestServices.Call(view, what, new MouseEventArgs(b, 1, p.X, p.Y, 0));
   }
   void Click(Point logical) { Mouse("OnMouseDown", logical); Mouse("OnMouseUp", logical); }
-
-  // A stand-in xdg-open on PATH that logs what the program asks the desktop to open.
-  string[] Opened(Action body, int n)
-  {
-    string bin = Path.Combine(dir, "bin"), log = Path.Combine(dir, "opened.txt");
-    Directory.CreateDirectory(bin);
-    File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + log + "'\n");
-    System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-    Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-    body();
-    for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < n); i++)
-      System.Threading.Thread.Sleep(50);
-    return File.ReadAllLines(log);
-  }
 
   [Fact]
   public void StyleListsShowAddPickApplyAndDelete()
@@ -185,7 +169,7 @@ public class MainWindowEditTests : IDisposable
     Assert.Equal(HyperlinkType.Folder, ((Hyperlink)f["Hyperlink"]).LinkType);
 
     Call("cmWorkspace_Popup");
-    Assert.Equal(new[] { dir }, Opened(() => Call("actionHyperlink_Execute"), 1));
+    Assert.Equal(new[] { dir }, Opened(dir, () => Call("actionHyperlink_Execute"), 1));
     Call("actionDeleteHyperlink_Execute");
     Assert.Equal(HyperlinkType.None, ((Hyperlink)f["Hyperlink"]).LinkType);
   }
@@ -240,7 +224,7 @@ public class MainWindowEditTests : IDisposable
     string chm = Path.Combine(Path.GetTempPath(), "MindPad.chm");
     File.WriteAllText(chm, "");
     string[] opened;
-    try { opened = Opened(() => { foreach (string h in new[] { "OnHelpContent", "OnHomePage", "OnEmailSupport", "OnOrder" }) Call(h); }, 4); }
+    try { opened = Opened(dir, () => { foreach (string h in new[] { "OnHelpContent", "OnHomePage", "OnEmailSupport", "OnOrder" }) Call(h); }, 4); }
     finally { File.Delete(chm); }
     Assert.Contains(chm, opened);
     Assert.Contains(opened, o => o.StartsWith("mailto:support@"));

@@ -176,20 +176,9 @@ public class ModelEditorTests : IDisposable
     Assert.Equal(new[] { "Registration:", "Registration:Thank you for your registration.\r\nPlease, restart the application." },
       Answering("OK", "actRegister_Execute", "KEY-1"));
 
-    string bin = Path.Combine(dir, "bin"), opened = Path.Combine(dir, "opened"), path = Environment.GetEnvironmentVariable("PATH");
-    Directory.CreateDirectory(bin);
-    File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> " + opened + "\n");
-    Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-    Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-    try
-    {
-      Run("actHomePage_Execute"); Run("actSendEmail_Execute"); Run("actOrderOnline_Execute");
-      for (int i = 0; i < 50 && (!File.Exists(opened) || File.ReadAllLines(opened).Length < 3); i++)
-        Thread.Sleep(100);
-    }
-    finally { Environment.SetEnvironmentVariable("PATH", path); }
+    string[] opened = Opened(dir, () => { Run("actHomePage_Execute"); Run("actSendEmail_Execute"); Run("actOrderOnline_Execute"); }, 3);
     Assert.Equal(new[] { "http://www.product-site.example", "http://www.product-site.example/ordering.htm?mp_ver_1_1", "mailto:support@product-site.example?subject=MindPad_version_1_1" },
-      File.ReadAllLines(opened).OrderBy(l => l));
+      opened.OrderBy(l => l));
 
     Assert.Equal(new[] { "Mind Pad model editor:Exit data model editor?" }, Answering("No", "actExit_Execute"));
     Assert.True(editor.Visible);

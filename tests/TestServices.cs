@@ -82,4 +82,23 @@ internal static class TestServices
   // Runs body; each modal window that opens meanwhile goes to the next action (the rest are closed).
   internal static void WithDialogs(Action body, params Action<Form>[] acts) =>
     Xunit.Assert.Equal(acts.Length, Dialogs(body, (f, i) => { if (i < acts.Length) acts[i](f); else f.Close(); }).Count);
+
+  // Runs body with a stand-in xdg-open first on PATH that logs, under dir, what the program asks the
+  // desktop to open; waits for n lines and gives them back.
+  internal static string[] Opened(string dir, Action body, int n)
+  {
+    string bin = Path.Combine(dir, "bin"), log = Path.Combine(dir, "opened.txt"), path = Environment.GetEnvironmentVariable("PATH");
+    Directory.CreateDirectory(bin);
+    File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + log + "'\n");
+    System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+    Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+    try
+    {
+      body();
+      for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < n); i++)
+        System.Threading.Thread.Sleep(50);
+    }
+    finally { Environment.SetEnvironmentVariable("PATH", path); }
+    return File.ReadAllLines(log);
+  }
 }
