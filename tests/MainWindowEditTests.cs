@@ -80,14 +80,27 @@ public class MainWindowEditTests : IDisposable
     Assert.Equal("LinkStyle_" + Project.LinkStyles.Count, l.StyleID);
   }
 
+  // The arrow of Add frame, clicked on the toolbar, opens the frame class browser: Cancel keeps the
+  // class; a class of a second installed model, picked with OK, is the class of the next frames.
   [Fact]
   public void FrameClassOfNewFramesFromToolBarDropDown()
   {
-    FrameClass fc = ModelManager.RootModel.FrameClasses[ModelManager.RootModel.FrameClasses.Count - 1];
-    WithDialogs(() => Call("workspaceToolBar_ButtonDropDown", form, new ToolBarButtonClickEventArgs(Field<ToolBarButton>(form, "tbbAddFrame"))),
-      d => { All(d).OfType<FendaTor.MindPad.Gui.FrameClassTreeView.FrameClassTreeView>().First().SelectedFrameClass = fc; Field<Button>(d, "OkButton").PerformClick(); });
-    Assert.Same(fc, Project.DefaultFrameClass);
-    Assert.Equal(MouseOperationType.AddFrame, view.MouseOperation);
+    Model m = ModelManager.CreateModel(ModelManager.RootModel.Identity);
+    FrameClass task = m.AddFrameClass("Task", ModelManager.RootFrameClass);
+    ModelManager.SaveModelAs(m, Path.Combine(dir, "tasks.mdm"));
+    ModelManager.InstallModel(m);
+    FrameClass before = Project.DefaultFrameClass;
+    var bar = Field<ToolBar>(form, "workspaceToolBar");
+    Rectangle r = Field<ToolBarButton>(form, "tbbAddFrame").Rectangle;
+    var arrow = new MouseEventArgs(MouseButtons.Left, 1, r.Right - 3, r.Top + r.Height / 2, 0);
+    Action click = () => { TestServices.Call(bar, "OnMouseDown", arrow); TestServices.Call(bar, "OnMouseUp", arrow); };
+    WithDialogs(click, d => Field<Button>(d, "CancelBtn").PerformClick());
+    Assert.Same(before, Project.DefaultFrameClass);
+    WithDialogs(click, d => { All(d).OfType<FendaTor.MindPad.Gui.FrameClassTreeView.FrameClassTreeView>().First().SelectedFrameClass = task; Field<Button>(d, "OkButton").PerformClick(); });
+    view.ReadOnly = false;
+    Mouse("OnMouseDown", new Point(400, 400));
+    Assert.Same(task, Project.Frames[0].FrameClass);
+    ModelManager.UninstallModel(m);
   }
 
   [Fact]
@@ -250,10 +263,11 @@ public class MainWindowEditTests : IDisposable
   }
 
   [Fact]
-  public void AboutShowsTheLicenceState()
+  public void AboutShowsTheVersionAndTheLicenceState()
   {
-    string state = null;
-    WithDialogs(() => Call("OnAbout"), d => { state = Field<Label>(d, "lblRegState").Text; d.Close(); });
+    string version = null, state = null;
+    WithDialogs(() => Call("OnAbout"), d => { version = Field<Label>(d, "lblVersion").Text; state = Field<Label>(d, "lblRegState").Text; d.Close(); });
+    Assert.Equal("Version 1.1.0.0", version);
     Assert.Equal("EXPIRED - Running in read only mode", state);
   }
 }

@@ -184,10 +184,58 @@ namespace Borland.Vcl.Windows
   {
     public const uint HKEY_CURRENT_USER = 0x80000001;
 
-    /// <summary>Stands in for the Win32 call, which this platform lacks: no native scroll bar
-    /// exists to update, so it only answers the position.</summary>
+    /// <summary>Stands in for the Win32 call, as this platform draws no native scroll bars: the bar
+    /// (0 horizontal, 1 vertical) is a ScrollBar docked in the window that the handle names, set
+    /// from the fields that fMask names (SIF_RANGE 1, SIF_PAGE 2, SIF_POS 4; with
+    /// SIF_DISABLENOSCROLL 8 a bar whose page covers the range is disabled instead of hidden).
+    /// Answers the position, kept within the range less the page.</summary>
     public static int SetScrollInfo(uint hWnd, int bar, ref tagSCROLLINFO info, Borland.Delphi.System.LongBool redraw)
-      => info.nPos;
+    {
+      Control window = Control.FromHandle((IntPtr)hWnd);
+      if (window == null)
+        return 0;
+      string name = bar == 0 ? "SB_HORZ" : "SB_VERT";
+      Control host = window.Controls[name] ?? AddScrollBar(window, bar, name);
+      ScrollBar sb = (ScrollBar)host.Controls[0];
+      if ((info.fMask & 1) != 0)
+      {
+        sb.Maximum = info.nMax;
+        sb.Minimum = info.nMin;
+      }
+      if ((info.fMask & 2) != 0)
+        sb.LargeChange = (int)info.nPage;
+      int pos = (info.fMask & 4) != 0 ? info.nPos : sb.Value;
+      sb.Value = Math.Max(sb.Minimum, Math.Min(pos, sb.Maximum - Math.Max(sb.LargeChange - 1, 0)));
+      if ((info.fMask & 3) != 0)
+      {
+        sb.Enabled = sb.LargeChange <= sb.Maximum - sb.Minimum;
+        host.Visible = sb.Enabled || (info.fMask & 8) != 0;
+      }
+      return sb.Value;
+    }
+
+    // The user's scrolling reaches the window's WndProc as WM_HSCROLL / WM_VSCROLL, with the SB_ code
+    // (ScrollEventType has the same values) in the low word of wParam and the position in the high
+    // word; the bar then shows the position that the window set. Like a native bar it leaves the focus
+    // with the window. It sits in a plain host, which takes the messages that the ScrollBar itself
+    // sends its parent without the position.
+    private static Control AddScrollBar(Control window, int bar, string name)
+    {
+      ScrollBar sb = bar == 0 ? new HScrollBar() : (ScrollBar)new VScrollBar();
+      sb.Dock = DockStyle.Fill;
+      sb.GotFocus += (s, e) => window.Focus();
+      sb.Scroll += (s, e) =>
+      {
+        Message m = Message.Create(window.Handle, bar == 0 ? 0x114 : 0x115, (IntPtr)((int)e.Type | (e.NewValue & 0xFFFF) << 16), sb.Handle);
+        window.WindowTarget.OnMessage(ref m);
+        e.NewValue = sb.Value;
+      };
+      Control host = new Control { Name = name, Dock = bar == 0 ? DockStyle.Bottom : DockStyle.Right,
+        Width = SystemInformation.VerticalScrollBarWidth, Height = SystemInformation.HorizontalScrollBarHeight };
+      host.Controls.Add(sb);
+      window.Controls.Add(host);
+      return host;
+    }
   }
 }
 

@@ -1432,6 +1432,8 @@ namespace FendaTor.MindPad.MainForm
 			mainActionList.SetAction(tbbAddFrame, actionAddFrame);
 			tbbAddFrame.ImageIndex = 1;
 			tbbAddFrame.Style = System.Windows.Forms.ToolBarButtonStyle.DropDownButton;
+			// Mono's ToolBar raises ButtonDropDown only for a button with a menu; an empty menu shows nothing.
+			tbbAddFrame.DropDownMenu = new System.Windows.Forms.ContextMenu();
 			// 
 			// tbbAddLink
 			// 
