@@ -31,6 +31,19 @@ public class StartTests
     var f = FendaTor.MindPad.AppFactory.AppFactory.GetAppFactory();
     f.Init(Path.Combine(Path.GetTempPath(), "mp-nomodels-" + Guid.NewGuid()), "", -1);
     Assert.Equal("Application is not initialized properly", Assert.Throws<ApplicationException>(() => f.RunApplication()).Message);
+
+    // A main window that fails to build is shown, once, and ends the run instead of a loop with no window.
+    string dir = Path.Combine(Path.GetTempPath(), "mp-badmacro-" + Guid.NewGuid());
+    TestServices.LoadShippedModels(Path.Combine(dir, "Models"));
+    Directory.CreateDirectory(Path.Combine(dir, "Macros"));
+    File.WriteAllText(Path.Combine(dir, "Macros", ".mps"), "");
+    f.Init(dir, "", -1);
+    var stop = new System.Windows.Forms.Timer { Interval = 10000 };
+    stop.Tick += (s, e) => System.Windows.Forms.Application.ExitThread();
+    stop.Start();
+    Assert.Single(TestServices.Dialogs(() => Assert.Throws<ApplicationException>(() => f.RunApplication()), (d, i) => d.Close()));
+    stop.Dispose();
+    Directory.Delete(dir, true);
   }
 
   [Fact]

@@ -61,10 +61,16 @@ namespace FendaTor.MindPad.DataModel.Core
 			//defval value
 			FDefaultValue = info.GetValue("defval", FType.GetUnderlyingType());
 			FReadOnly = info.GetBoolean("readonly");
-			string aOwnerName = info.GetString("owner");
+			string aOwnerName = null;
+			// A definition saved without an owner has no "owner" entry and loads without one.
+			foreach (SerializationEntry aEntry in info)
+				if (aEntry.Name == "owner")
+					aOwnerName = (string) aEntry.Value;
 			// The owner is resolved by name through ModelManager, so its frame class must already
 			// be registered when definitions load. Otherwise loading throws.
-			if (ModelManager.FrameClassNameDefined(aOwnerName))
+			if (aOwnerName == null)
+				Trace.WriteLine(FName + " has no Owner", "AttributeDef");
+			else if (ModelManager.FrameClassNameDefined(aOwnerName))
 			{
 				Trace.WriteLine("FrameClass " + aOwnerName + " found", "AttributeDef");
 				FOwner = ModelManager.FindFrameClassByName(aOwnerName);

@@ -201,7 +201,7 @@ namespace FendaTor.MindPad.DataModel.Core
 			base.OnInsert(Index, Value);
 			if (Value == null)
 			{
-				new DataModelException("Element must not be null");
+				throw new DataModelException("Element must not be null");
 			}
 			// The order is name check, type check, then Adding. CollectionBase inserts only after
 			// OnInsert returns, so any exception here, including one thrown by an Adding handler,
@@ -227,6 +227,8 @@ namespace FendaTor.MindPad.DataModel.Core
 		{
 			INamedCoreBase aIntf;
 			base.OnInsertComplete(Index, Value);
+			// Elements from Index on moved up by one, and so must their recorded indexes.
+			ShiftIndexes(Index, 1);
 			aIntf = Value as INamedCoreBase;
 			// Unnamed elements are not indexed and cannot be found by GetByName.
 			if (aIntf != null && !string.IsNullOrEmpty(aIntf.Name))
@@ -277,10 +279,19 @@ namespace FendaTor.MindPad.DataModel.Core
 				aIntf.NameChanged -= Element_NameChanged;
 			}
 			// Later elements moved down by one, and so must their recorded indexes.
+			ShiftIndexes(Index, -1);
+		}
+
+		/// <summary>
+		/// Moves the recorded indexes from Index on by Delta, as an insert or a removal at Index
+		/// moved the elements there.
+		/// </summary>
+		private void ShiftIndexes(int Index, int Delta)
+		{
 			foreach (ArrayList aIdxSet in FNames.Values)
 				foreach (ClassID aCID in aIdxSet)
-					if (aCID.Idx > Index)
-						aCID.FIdx--;
+					if (aCID.Idx >= Index)
+						aCID.FIdx += Delta;
 		}
 		
 		/// <summary>
@@ -406,17 +417,12 @@ namespace FendaTor.MindPad.DataModel.Core
 		public void AddRange(CoreCollection Elements)
 		{
 			int i;
-			if (FAdding != null)
+			// Each element goes through the insert hooks, so names and types are checked, names
+			// are indexed, and Adding and Added are raised for it.
+			for (i = 0; i <= Elements.Count - 1; i++)
 			{
-				for (i = 0; i <= Elements.Count - 1; i++)
-				{
-					FAdding(this, new CoreCollectionEventArgs(Elements[i]));
-				}
+				List.Add(Elements[i]);
 			}
-			// Elements are appended to InnerList directly, so the insert hooks do not run. Names
-			// and types are not checked, names are not indexed, and Added is not raised; only
-			// Adding fires.
-			InnerList.AddRange(Elements);
 		}
 		
 		/// <summary>

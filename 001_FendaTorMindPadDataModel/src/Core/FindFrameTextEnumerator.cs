@@ -62,7 +62,6 @@ namespace FendaTor.MindPad.DataModel.Core
 #line 87 "DataModel\\Core\\FindFrameTextEnumerator.pas"
 							attrVal = attrVal.ToLower();
 #line 88 "DataModel\\Core\\FindFrameTextEnumerator.pas"
-						// Only the first occurrence in each attribute is tested.
 						i = attrVal.IndexOf(FInfo.Text);
 #line 89 "DataModel\\Core\\FindFrameTextEnumerator.pas"
 						if (i < 0)
@@ -74,6 +73,8 @@ namespace FendaTor.MindPad.DataModel.Core
 							FInfo.Options & FindTextOptions.WholeWord) == 
 							FindTextOptions.WholeWord) {
 #line 94 "DataModel\\Core\\FindFrameTextEnumerator.pas"
+							// Each occurrence is tested until one stands as a whole word.
+							do {
 							// The ends of the string count as whitespace. For "a cat" searched for
 							// "cat", i is 2, before is ' ', and 2 + 3 is not below 5, so after is
 							// ' '.
@@ -98,6 +99,8 @@ namespace FendaTor.MindPad.DataModel.Core
 							result = (
 								char.IsWhiteSpace(before) && 
 								char.IsWhiteSpace(after));
+							i = i < attrVal.Length ? attrVal.IndexOf(FInfo.Text, i + 1) : -1;
+							} while (!result && i >= 0);
 #line 103 "DataModel\\Core\\FindFrameTextEnumerator.pas"
 							// Stopping here keeps a later attribute from resetting result to
 							// false.

@@ -66,7 +66,7 @@ namespace FendaTor.MindPad.DataModel.Core
 			
 			FrameClass aFClass;
 			aFClass = NewFrameClass;
-			while (aFClass.Ancestor != null)
+			while (aFClass != null)
 			{
 				if (Equals(aFClass, this))
 				{
@@ -159,6 +159,10 @@ namespace FendaTor.MindPad.DataModel.Core
 				if (FAncestor != null && value != null)
 				{
 					throw new DataModelIntegrityException("FrameClass is already assigned to Ancestor");
+				}
+				if (value != null)
+				{
+					CheckHierarchyCycle(value);
 				}
 				
 				if (FAncestor != null)

@@ -12,7 +12,7 @@ namespace FendaTor.MindPad.DataModel.Core
         private string FStyleID;
 
         protected Link()
-            : this(null, null)
+            : base()
         {
 
         }

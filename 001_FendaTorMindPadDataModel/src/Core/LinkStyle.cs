@@ -39,10 +39,10 @@ namespace FendaTor.MindPad.DataModel.Core
 			set
 			{
 				// An ID is rejected when the check against "" gives 0. Once owned, a new ID must
-				// not already be in the collection.
+				// not already be in the collection; the style's own ID may be given again.
 				if (Borland.Delphi.System.Unit.__n5c13c701d68c16d38d30a747(value, "") == 0)
 					throw new DataModelException("Link style name could not be empty");
-				if (FOwner != null) FOwner.CheckIdExistsThrowInternal(value);
+				if (FOwner != null && value != FId) FOwner.CheckIdExistsThrowInternal(value);
 				FId = value;
 			}
 			get

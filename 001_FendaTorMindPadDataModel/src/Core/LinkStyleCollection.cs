@@ -48,6 +48,16 @@ namespace FendaTor.MindPad.DataModel.Core
 			(element as LinkStyle).FOwner = null;
 		}
 
+		/// <summary>
+		/// Clear releases every style as a removal does.
+		/// </summary>
+		protected override void OnClear()
+		{
+			base.OnClear();
+			foreach (LinkStyle ls in InnerList)
+				ls.FOwner = null;
+		}
+
 		internal void CheckIdExistsThrowInternal([In] string styleID)
 		{
 			if (IdExists(styleID))

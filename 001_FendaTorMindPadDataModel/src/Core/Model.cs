@@ -125,11 +125,15 @@ namespace FendaTor.MindPad.DataModel.Core
 			FFrameClasses.Remove(fc);
 			if (ModelManager.ModelAttached(this))
 				ModelManager.UnregisterFrameClass(fc);
-			// Derived frame classes are removed as well, including those owned by other models.
+			// Derived frame classes are removed as well, including those owned by other models. One
+			// that no model owns is only taken out of Children.
 			while (fc.Children.Count > 0)
 			{
 				Model mdl = fc.Children[0].Model;
-				mdl?.RemoveFrameClass(fc.Children[0]);
+				if (mdl != null)
+					mdl.RemoveFrameClass(fc.Children[0]);
+				else
+					fc.Children.Remove(fc.Children[0]);
 			}
 			FModified = true;
 		}

@@ -36,10 +36,12 @@ namespace FendaTor.MindPad.DataModel.Core
 		/// <summary>
 		/// Author and Name compare case-insensitively with the invariant culture. VendorUrl
 		/// compares exactly, with null equal to "". Versions compare by value. For example
-		/// ("Notes", "X", 1.0, null) equals ("NOTES", "x", 1.0, "").
+		/// ("Notes", "X", 1.0, null) equals ("NOTES", "x", 1.0, ""). Null equals only null.
 		/// </summary>
 		public static bool operator == ([In]ModelIdentity a, [In]ModelIdentity b) 
 		{
+			if ((object)a == null || (object)b == null)
+				return (object)a == (object)b;
 			return (FComparer.Compare(a.Author, b.Author) == 0) &&
 				(FComparer.Compare(a.Name, b.Name) == 0) &&
 				((a.VendorUrl ?? "") == (b.VendorUrl ?? "")) &&
@@ -48,6 +50,8 @@ namespace FendaTor.MindPad.DataModel.Core
 
 		public static bool operator != ([In]ModelIdentity a, [In]ModelIdentity b) 
 		{
+			if ((object)a == null || (object)b == null)
+				return (object)a != (object)b;
 			return (FComparer.Compare(a.Author, b.Author) != 0) ||
 				(FComparer.Compare(a.Name, b.Name) != 0) ||
 				((a.VendorUrl ?? "") != (b.VendorUrl ?? "")) || 

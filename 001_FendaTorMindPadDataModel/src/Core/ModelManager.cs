@@ -74,6 +74,7 @@ namespace FendaTor.MindPad.DataModel.Core
 			if (!ModelAttached(mdl))
 			{
 				Trace.WriteLine("Start attach model \"" + mdl.Identity.Name + "\"", "ModelManager");
+				Model oldRoot = FRoot;
 				if ((object)mdl.BaseModel != null)
 				{
 					Model baseMdl = FindModelByID(mdl.BaseModel);
@@ -89,8 +90,19 @@ namespace FendaTor.MindPad.DataModel.Core
 				else
 					FRoot = mdl;
 				Trace.WriteLine("Start resolve model \"" + mdl.Identity.Name + "\"", "ModelManager");
-				// Any frame class name already registered by an attached model makes this throw.
-				ResolveFrameClasses(mdl);
+				// Any frame class name already registered by an attached model makes this throw, and
+				// the model is then taken out of its base model or root again, so an install can be
+				// retried.
+				try
+				{
+					ResolveFrameClasses(mdl);
+				}
+				catch
+				{
+					FindModelByID(mdl.BaseModel)?.ChildModels.Remove(mdl);
+					FRoot = oldRoot;
+					throw;
+				}
 				Trace.WriteLine("Finish resolve model \"" + mdl.Identity.Name + "\"", "ModelManager");
 
 				// The model is added only after its frame classes register, so a name clash leaves
@@ -217,11 +229,24 @@ namespace FendaTor.MindPad.DataModel.Core
 			return result;
 		}
 
+		/// <summary>
+		/// When a name can't be registered, the names registered before it are removed again.
+		/// </summary>
 		private static void ResolveFrameClasses(Model mdl) 
 		{
-			for (int i = 0; i <= mdl.FrameClasses.Count - 1; i++)
+			int i = 0;
+			try
 			{
-				RegisterFrameClass(mdl.FrameClasses[i]);
+				for (i = 0; i <= mdl.FrameClasses.Count - 1; i++)
+				{
+					RegisterFrameClass(mdl.FrameClasses[i]);
+				}
+			}
+			catch
+			{
+				while (--i >= 0)
+					UnregisterFrameClass(mdl.FrameClasses[i]);
+				throw;
 			}
 		}
 
@@ -455,7 +480,8 @@ namespace FendaTor.MindPad.DataModel.Core
 		/// </remarks>
 		public static void SaveModelAs(Model mdl, [In]string fileName) 
 		{
-			bool sameFolder = Borland.Vcl.SysUtils.Unit.SameFileName(FModelsFolder, Path.GetDirectoryName(fileName));
+			bool sameFolder = string.IsNullOrEmpty(Path.GetDirectoryName(fileName)) ||
+				Borland.Vcl.SysUtils.Unit.SameFileName(FModelsFolder, Path.GetDirectoryName(fileName));
 			if (ModelAttached(mdl) && (!sameFolder))
 				throw new DataModelIntegrityException("Can't save Model " + mdl.Identity.Name + " to folder other than application Model folder because it is installed.\r\n" +
 					"Uninstall Model first.");

@@ -21,6 +21,7 @@ namespace FendaTor.MindPad.DataModel.Core
         private string FId;
         private Image FImage;
         private Shape FShape;
+        [NonSerialized]
         private EventHandler FStyleChanged;
         private ContentAlignment FTextAlign;
         private TextMargins FTextMargins;
@@ -45,14 +46,13 @@ namespace FendaTor.MindPad.DataModel.Core
         /// </summary>
         public string ID
         {
-            // Null or empty IDs are rejected. While the style is owned, any ID already in the
-            // collection is rejected. That includes the style's own current ID, because IdExists
-            // finds this style too.
+            // Null or empty IDs are rejected. While the style is owned, any other ID already in
+            // the collection is rejected; the style's own current ID may be given again.
             set
             {
                 if (String.IsNullOrEmpty(value))
                     throw new DataModelException("Style name could not be empty");
-                if (FOwner != null)
+                if (FOwner != null && value != FId)
                     FOwner.CheckIdExistsThrowInternal(value);
                 FId = value;
                 OnStyleChanged();

@@ -145,6 +145,16 @@ namespace FendaTor.MindPad.DataModel.Core
             (element as ObjectStyle).FOwner = null;
         }
 
+        /// <summary>
+        /// Clear releases every style as a removal does.
+        /// </summary>
+        protected override void OnClear()
+        {
+            base.OnClear();
+            foreach (ObjectStyle os in InnerList)
+                os.FOwner = null;
+        }
+
         internal ObjectStyleCollection(Project prj)
         {
             FOwner = prj;

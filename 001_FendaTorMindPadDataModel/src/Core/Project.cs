@@ -74,10 +74,11 @@ using System.Drawing;
 			{
 				fr["Style"] = FObjectStyles.DefaultStyle.ID;
 			}
-			// The text is used as a format string with the frame count as item {0}. "Box {0}" with
-			// 3 frames gives "Box 3". A literal brace must be doubled, or Format throws.
+			// The frame class's default text is used as a format string with the frame count as
+			// item {0}. "Box {0}" with 3 frames gives "Box 3". Any other text, as pasted or typed,
+			// is kept as it is.
 			str1 =  (fr["Text"] as string );
-			if (!string.IsNullOrEmpty(str1))
+			if (!string.IsNullOrEmpty(str1) && Equals(str1, fr.FrameClass.GetAttrDefByName("Text").DefaultValue))
 			{
 				fr["Text"] = string.Format(str1, (object) FFrames.Count);
 			}

@@ -150,11 +150,20 @@ namespace FendaTor.MindPad.DataModel.Core
             {
                 System.Diagnostics.Trace.WriteLine("ProjectManager.SaveProjectAsTemplate: " + FileName);
                 DateTime PrevCreatedDt = FProject.MetaData.CreatedDate;
+                int PrevVersionSaved = FProject.FVersionSaved;
                 // The template gets the current time as its creation date, and the project's own
-                // date is put back after saving.
+                // date is put back after saving, as is its saved state: the template is not the
+                // project's own file.
                 FProject.MetaData.FCreatedDate = DateTime.Now;
-                DoSaveProject(FProject, FileName);
-                FProject.MetaData.FCreatedDate = PrevCreatedDt;
+                try
+                {
+                    DoSaveProject(FProject, FileName);
+                }
+                finally
+                {
+                    FProject.MetaData.FCreatedDate = PrevCreatedDt;
+                    FProject.FVersionSaved = PrevVersionSaved;
+                }
             }
         }
         /// <summary>

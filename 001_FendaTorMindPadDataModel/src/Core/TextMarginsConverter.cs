@@ -78,6 +78,8 @@ namespace FendaTor.MindPad.DataModel.Core
             if (destinationType.Equals(typeof(string))) 
             {
                 TextMargins tm = value as TextMargins;
+                // No margins give empty text, which ConvertFrom reads back as null.
+                if (tm == null) return "";
                 object[] args = new object[5];
                 args[0] = tm.Top;
                 args[1] = tm.Left;

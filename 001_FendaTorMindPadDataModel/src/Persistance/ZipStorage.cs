@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using ICSharpCode.SharpZipLib;
 using ICSharpCode.SharpZipLib.Zip;
@@ -17,6 +21,28 @@ namespace FendaTor.MindPad.DataModel.Persistance
 		private String FTempPath;
 		private ArrayList FNames;
 		private Version FVersion;
+
+		/// <summary>
+		/// Lets the formatter make only the types that stored objects are made of: the program's
+		/// own, and the system collections and drawing values that they hold. Any other type in a
+		/// file throws SerializationException.
+		/// </summary>
+		private sealed class StoredTypesBinder : SerializationBinder
+		{
+			private static readonly Type[] FSystemTypes = {
+				typeof(ArrayList), typeof(Hashtable), typeof(CaseInsensitiveComparer), typeof(CaseInsensitiveHashCodeProvider),
+				typeof(CompareInfo), typeof(TextInfo), typeof(SortVersion), typeof(Guid), typeof(Version),
+				Type.GetType("System.UnitySerializationHolder"), typeof(Bitmap), typeof(Metafile), typeof(Color),
+				typeof(ContentAlignment), typeof(Font), typeof(FontStyle), typeof(GraphicsUnit), typeof(Point), typeof(Size) };
+
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type result = Type.GetType(typeName + ", " + assemblyName);
+				if (result == null || !(result.Assembly.FullName.StartsWith("FendaTor.MindPad") || Array.IndexOf(FSystemTypes, result) >= 0))
+					throw new SerializationException("Type " + typeName + " can't be read from storage");
+				return result;
+			}
+		}
 
 		#region Private methods
 
@@ -265,10 +291,12 @@ namespace FendaTor.MindPad.DataModel.Persistance
 			try {
 				inputFile = new FileStream(sPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 				BinaryFormatter bFmt = new BinaryFormatter();
+				bFmt.Binder = new StoredTypesBinder();
 				sourceObject = bFmt.Deserialize(inputFile);
 			}
 			catch (Exception e) {
 				Utils.TraceLogException(e, "ZipStorage");
+				throw;
 			}
 			finally {
 				inputFile?.Close();

@@ -19,7 +19,8 @@ namespace FendaTor.MindPad.Apps
     /// <summary>
     /// typeName is appended to "FendaTor.MindPad.", so "MainForm.MindPadMainForm" becomes
     /// "FendaTor.MindPad.MainForm.MindPadMainForm". The type needs a constructor taking t alone.
-    /// Null is returned when the type is missing or its constructor throws.
+    /// Null is returned when the type is missing. When its constructor throws, the exception is
+    /// shown and passed on, so that the program ends instead of running with no window.
     /// </summary>
     private Form CreateForm(string typeName)
     {
@@ -35,8 +36,10 @@ namespace FendaTor.MindPad.Apps
           {
             fm = System.Activator.CreateInstance(code, new object[] { t });
           }
-          catch (Exception)
+          catch (Exception e)
           {
+            this.ShowException(e);
+            throw;
           }
         }
       }
