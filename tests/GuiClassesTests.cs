@@ -50,6 +50,17 @@ public class GuiClassesTests : IDisposable
     Assert.Equal("new", a["Text"]);
     UndoMan.Undo(prj);
     Assert.Equal("old", a["Text"]);
+
+    // Past the undo depth the oldest steps go; the latest stays undoable, down to the bottom.
+    for (int i = 0; i < 60; i++)
+    {
+      UndoMan.Do(prj, new FrameEditAttributeCommand(a, "Text", "v" + i));
+      UndoMan.Commit();
+    }
+    UndoMan.Undo(prj);
+    Assert.Equal("v58", a["Text"]);
+    while (UndoMan.CanUndo()) UndoMan.Undo(prj);
+    Assert.StartsWith("v", (string)a["Text"]);
   }
 
   [Fact]

@@ -220,6 +220,15 @@ public class MainWindowEditTests : IDisposable
       caps.ArrowCapParams[0].Scale = 1;
       TestServices.Call(d, "LoadData", file);
       Assert.Equal(3, Field<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions").ArrowCapParams[0].Scale);
+      // Opened from the menu with another style picked, the grid shows that style's settings.
+      Field<ComboBox>(d, "cbCapStyle").SelectedItem = LinkCapStyle.DiamondCap;
+      Field<OpenFileDialog>(d, "OpenFileDialog1").InitialDirectory = dir;
+      WithDialogs(() => Field<MenuItem>(d, "MenuItem4").PerformClick(), f =>
+      {
+        All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+        All(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+      });
+      Assert.Same(Field<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions").DiamondCapParams, Field<PropertyGrid>(d, "grid").SelectedObject);
       Field<ComboBox>(d, "cbCapStyle").SelectedItem = LinkCapStyle.ArrowCap;
       var pnl = Field<Panel>(d, "pnlPreview");
       preview = new Bitmap(pnl.Width, pnl.Height);

@@ -128,6 +128,12 @@ public class ModelEditorTests : IDisposable
   [Fact]
   public void FrameClassAddedRenamedAndRemoved()
   {
+    // Before a model is edited, with no class selected, Add and Remove do nothing.
+    Assert.Null(classes.SelectedFrameClass);
+    Run("actAddFrameClass_Execute");
+    Run("actRemoveFrameClass_Execute");
+    Assert.Single(ModelManager.RootModel.FrameClasses.Cast<FrameClass>());
+
     EditRoot();
     Run("actAddFrameClass_Execute");
     FrameClass fc = classes.SelectedFrameClass;

@@ -92,6 +92,7 @@ namespace Microsoft.VisualBasic.Vsa
 
         public void Close()
         {
+            CheckOpen();
             items.Clear();
             pe = pdb = null;
             Assembly = null;

@@ -1138,6 +1138,9 @@ namespace FendaTor.MindPad.DataModelEditorForm
 
 		private void actAddFrameClass_Execute(object sender, System.EventArgs e)
 		{
+			// Classes are added to the edited model, so there is nothing to do before one is edited.
+			if (ActiveModel == null)
+				return;
 			FrameClass fc = FrameClassTreeView.SelectedFrameClass;
 			TreeNode node = FrameClassTreeView.SelectedNode;
 			// The default name uses the total node count, subtrees included. With 5 nodes in the
@@ -1159,6 +1162,9 @@ namespace FendaTor.MindPad.DataModelEditorForm
 
 		private void actRemoveFrameClass_Execute(object sender, System.EventArgs e)
 		{
+			// Nothing to remove while no class is selected.
+			if (FrameClassTreeView.SelectedFrameClass == null)
+				return;
 			// The parent is captured before removal because the selected class is gone afterwards.
 			// For a top-level class the parent is null and the selection is cleared.
 			FrameClass parentFC = (FrameClass)FrameClassTreeView.SelectedFrameClass.Ancestor;

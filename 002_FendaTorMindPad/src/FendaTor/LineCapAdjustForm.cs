@@ -195,13 +195,15 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
                                  EventArgs e) {
         if (this.OpenFileDialog1.ShowDialog() ==
              DialogResult.OK) {
+            CapSettings oldOptions = CapOptions;
             this.LoadData(this.OpenFileDialog1.FileName);
-            // Later saves go to this file without asking for a name.
-            FileName = this.OpenFileDialog1.FileName;
+            // Later saves go to this file without asking for a name, once it has loaded.
+            if (CapOptions != oldOptions)
+                FileName = this.OpenFileDialog1.FileName;
             this.pnlPreview.Invalidate();
             // The grid is pointed again because it may still hold an object from the settings that
             // loading replaced.
-            this.grid.SelectedObject = CapOptions.ArrowCapParams;
+            ShowUpProp();
         }
     }
     private void MenuItem6_Click(object Sender,

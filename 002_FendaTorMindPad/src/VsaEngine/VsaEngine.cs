@@ -88,9 +88,10 @@ namespace FendaTor.MindPad.VsaEngine
             }
             finally
             {
-                // The engine is closed after a single run; CompileErrors stays readable
-                // afterwards.
+                // The engine is closed after a single run, and let go so that Dispose does not
+                // close it again; CompileErrors stays readable afterwards.
                 FEngine.Close();
+                FEngine = null;
             }
         }
 

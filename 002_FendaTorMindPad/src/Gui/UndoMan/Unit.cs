@@ -251,8 +251,10 @@ namespace FendaTor.MindPad.Gui.UndoMan
 
 		public virtual void Push(object obj)
 		{
+			// A full stack drops its oldest entry above the bottom marker, which stays for the
+			// Peek loops.
 			if (list.Count == MaxSize)
-				list.RemoveAt(list.Count - 1);
+				list.RemoveAt(1);
 
 			list.Add(obj);
 		}

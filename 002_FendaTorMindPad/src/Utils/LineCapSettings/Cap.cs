@@ -135,6 +135,7 @@ namespace FendaTor.MindPad.Utils.LineCapSettings
 					
 				case LinkCapStyle.DiamondCap : 
 					scale = DiamondCapParams[width - 1].Scale;
+					PathOut.Dispose();
 					PathOut = FendaTor.MindPad.Gui.Globals.Unit.CreateDiamondPath((float) ((-3d * scale)), (float) ((-10d * scale)), (float) ((6d * scale)), (float) ((10d * scale)));
 					// Passed as the fill path, so the diamond is drawn solid.
 					Result = new System.Drawing.Drawing2D.CustomLineCap(PathOut, null);
@@ -149,12 +150,15 @@ namespace FendaTor.MindPad.Utils.LineCapSettings
 					
 				case LinkCapStyle.PointCap : 
 					scale = PointCapParams[width - 1].Scale;
+					PathOut.Dispose();
 					PathOut = FendaTor.MindPad.Gui.Globals.Unit.CreateEllipsePath((float) ((-3d * scale)), (float) ((-6d * scale)), (float) (6d * scale), (float) (6d * scale));
 					// Fill path, so the point is drawn as a solid dot.
 					Result = new System.Drawing.Drawing2D.CustomLineCap(PathOut, null);
 					break;
 			}
 
+			// The cap keeps its own copy of the path.
+			PathOut.Dispose();
 			return Result;
 		}
 
