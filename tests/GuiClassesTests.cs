@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using FendaTor.MindPad.DataModel.Core;
 using FendaTor.MindPad.DataModel.Types;
 using FendaTor.MindPad.Gui.Commands;
+using FendaTor.MindPad.Gui.Controls;
 using FendaTor.MindPad.Gui.TypeDescriptors;
 using FendaTor.MindPad.MainForm;
 using Xunit;
@@ -131,6 +132,30 @@ public class GuiClassesTests : IDisposable
     Assert.Equal("edited", fr["Text"]);
     UndoMan.Undo(prj);
     Assert.Equal("old", fr["Text"]);
+
+    // The grid also takes a style name that no style has: the frame is then neither painted nor,
+    // in a workspace opened on the project afterwards, hit.
+    var proxy = new FrameProxy(fr);
+    FendaTor.MindPad.Gui.ViewBuilder.ViewBuilderManager.Initialize(); // as the main window does
+    using (var view = new WorkspaceViewControl { Project = prj })
+    using (var bmp = new Bitmap(100, 100))
+    using (Graphics g = Graphics.FromImage(bmp))
+    {
+      view.PaintTo(g, new Rectangle(0, 0, 1000, 1000), true, true);
+      TypeDescriptor.GetProperties(proxy)["Style"].SetValue(proxy, "No such style");
+      view.PaintTo(g, new Rectangle(0, 0, 1000, 1000), true, true);
+      using (var reopened = new WorkspaceViewControl { Project = prj })
+      {
+        Point at = (Point)fr["Location"] + new Size(5, 5), inside = reopened.LogicalToClient(at);
+        Assert.Null(reopened.GetObjectAtLogicalPoint(at));
+        // With all selected, another frame is dragged: the unstyled one casts no drag shadow.
+        prj.AddFrame();
+        reopened.SelectAll();
+        TestServices.Call(reopened, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, inside.X, inside.Y, 0));
+        TestServices.Call(reopened, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, inside.X + 10, inside.Y, 0));
+        reopened.DrawToBitmap(bmp, new Rectangle(0, 0, 100, 100));
+      }
+    }
   }
 
   static GridItem Find(GridItem item, string label)

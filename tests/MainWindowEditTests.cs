@@ -131,6 +131,12 @@ public class MainWindowEditTests : IDisposable
     view.Selection = new object[] { a, Project.Frames[3] };
     Call("workspaceView_HotKeyPress", view, new KeyEventArgs(Keys.L));
     Assert.Equal(4, Project.Links.Count);
+
+    Point c = (Point)a["Location"] + new Size(50, 25);
+    Link down = (Link)Call("AddLink", a, AddFrame(c.X, c.Y + 300), true, false);
+    Call("actionWorkspaceSelect_Execute");
+    Click(c + new Size(1, 150)); // on the upright link, between the frames
+    Assert.Equal(new object[] { down }, view.Selection);
   }
 
   [Fact]

@@ -2168,8 +2168,8 @@ namespace FendaTor.MindPad.MainForm
 
 			string[] arguments = Environment.GetCommandLineArgs();
 
-			// Only a first argument ending in ".mprj" (case-sensitive) is opened; anything else
-			// starts a new project.
+			// Only a first argument ending in ".mprj" (case-sensitive) is opened; anything else,
+			// or a project that could not be opened, starts a new project.
 			if (arguments.Length > 1 && arguments[1].EndsWith(".mprj"))
 			{
 				try
@@ -2186,7 +2186,7 @@ namespace FendaTor.MindPad.MainForm
 						" is not valid Mind Pad project or has been corrupted");
 				}
 			}
-			else
+			if (Project == null)
 				// create new project
 				OnFileNew(this, EventArgs.Empty);
 		}
@@ -3639,7 +3639,6 @@ namespace FendaTor.MindPad.MainForm
 			finally
 			{
 				lbFrameStyles.EndUpdate();
-				lbFrameStyles.EndUpdate();
 			}
 			
 			lbLinkStyles.BeginUpdate();
@@ -3665,7 +3664,6 @@ namespace FendaTor.MindPad.MainForm
 			}
 			finally
 			{
-				lbLinkStyles.EndUpdate();
 				lbLinkStyles.EndUpdate();
 			}
 		}

@@ -305,8 +305,9 @@ namespace FendaTor.MindPad.Gui.BaseViews
     public virtual void Paint(Graphics g)
     {
       CheckShapeOutline();
-      // FOutline is null until a style has been resolved, and until then nothing is painted.
-      if (FOutline != null)
+      // FOutline is null until a style has been resolved, and FBackground is null again once the
+      // style is lost; without a style nothing is painted.
+      if (FOutline != null && FBackground != null)
       {
         PaintBackround(g);
         PaintText(g);
@@ -396,8 +397,10 @@ namespace FendaTor.MindPad.Gui.BaseViews
     /// <returns>True, if pt is within outline of Frame</returns>
     public virtual bool HitTest(Point pt)
     {
-      // Uses the outline cached by the last Paint or OutlinePath call; it is not rebuilt here.
-      return FOutline.IsVisible(pt);
+      // Builds the outline as Paint does. A frame whose style was never resolved has none and
+      // is not hit.
+      CheckShapeOutline();
+      return FOutline != null && FOutline.IsVisible(pt);
     }
 
     public bool IntersectsWith(Rectangle r)

@@ -209,9 +209,10 @@ namespace FendaTor.MindPad.Gui.BaseViews
 			if(point1==point2)
 				return false;
 
-			// The bounding-box test comes first. A point then hits only within 3 pixels of the
-			// line.
-			if(!Globals.Unit.NormalizeRectangle(new Rectangle(point1.X, point1.Y, point2.X-point1.X, point2.Y-point1.Y)).Contains(pt))
+			// The bounding-box test comes first, the box widened by the same 3 pixels so that
+			// straight horizontal and vertical links can be hit. A point then hits only within 3
+			// pixels of the line.
+			if(!Rectangle.Inflate(Globals.Unit.NormalizeRectangle(new Rectangle(point1.X, point1.Y, point2.X-point1.X, point2.Y-point1.Y)), 3, 3).Contains(pt))
 				return false;
 			return Globals.Unit.DistanceToLine(point1, point2, pt)<=3;
 		}

@@ -117,11 +117,12 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
         public int Add(IWorkspaceObjectView Element)
 		{
-            // Anything that is not a frame view is treated as a link view.
+            // Anything that is not a frame view is treated as a link view. Its index is shifted
+            // by the frame count, as in IndexOf.
             if (Element is IFrameView)
                 return FFrameViews.Add(Element as IFrameView);
             else
-                return FLinkViews.Add(Element as ILinkView);
+                return FLinkViews.Add(Element as ILinkView) + FFrameViews.Count;
         }
 
 		/// <summary>

@@ -198,7 +198,7 @@ namespace FendaTor.MindPad.Gui.Controls
 				{
 					if (hitObject == null)
 					{
-						if (ModifierKeys != Keys.ShiftKey)
+						if (ModifierKeys != Keys.Shift)
 					    { 
 					        DeselectAll();
 						}
@@ -1058,6 +1058,9 @@ namespace FendaTor.MindPad.Gui.Controls
 			offset.Translate	((float) logicalMouseOffset.Width, (float) logicalMouseOffset.Height);
 			for (int i = 0; i < frames.Length; i++)
 			{
+				// A frame whose style was never resolved has no outline and casts no shadow.
+				if (frames[i].OutlinePath == null)
+					continue;
 				GraphicsPath path	= frames[i].OutlinePath.Clone() as GraphicsPath;
 				path.Transform		(offset);
 				region.Union		(path);
@@ -1776,7 +1779,7 @@ namespace FendaTor.MindPad.Gui.Controls
 					pos = min;
 					break;
 				case 7: // SB_RIGHT
-					pos = max - scrollInfo.PageX;
+					pos = max;
 					break;
 				case 0: // SB_LINELEFT
 					if (pos >= min + scrollInfo.LineX) pos -= scrollInfo.LineX; else pos = min;
@@ -1815,7 +1818,7 @@ namespace FendaTor.MindPad.Gui.Controls
 			switch (wParam & 0xFFFF)
 			{
 				case 7: // SB_BOTTOM
-					pos = max - scrollInfo.PageY;
+					pos = max;
 					break;
 				case 1: // SB_LINEDOWN
 					if (pos <= max - scrollInfo.LineY) pos += scrollInfo.LineY; else pos = max;
