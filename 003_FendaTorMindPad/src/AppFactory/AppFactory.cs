@@ -42,7 +42,7 @@ namespace FendaTor.MindPad.AppFactory
     {
       Trace.WriteLine("---------- Application started -----------------");
       Trace.WriteLine("DoInit");
-      appGlobals = new AppGlobals(appBase) as IAppGlobals;
+      appGlobals = new AppGlobals(appBase);
       regInfo = new RegInfo(daysLeft, userName) as IRegInfo;
     }
 
@@ -54,7 +54,7 @@ namespace FendaTor.MindPad.AppFactory
     {
       try
       {
-        application = new MindPadMainApplication(this as IServiceProvider) as IApplication;
+        application = new MindPadMainApplication(this);
         application.Run();
       }
       catch (Exception)
@@ -95,9 +95,9 @@ namespace FendaTor.MindPad.AppFactory
     public object GetService(Type serviceType)
     {
       if (object.Equals(serviceType, typeof(IAppGlobals)))
-        return appGlobals as object;
+        return appGlobals;
       else if (object.Equals(serviceType, typeof(IRegInfo)))
-        return regInfo as object;
+        return regInfo;
       else
         return null;
     }

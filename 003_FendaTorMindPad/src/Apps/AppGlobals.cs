@@ -39,8 +39,8 @@ namespace FendaTor.MindPad.Apps
       applicationFolder = appFld;
       // Read once from the "DeveloperMode" switch in the application config, so later config
       // changes are not seen.
-      BooleanSwitch debugSw = new BooleanSwitch("DeveloperMode", "Developer mode");
-      developerMode = debugSw.Enabled;
+      BooleanSwitch developerModeSwitch = new BooleanSwitch("DeveloperMode", "Developer mode");
+      developerMode = developerModeSwitch.Enabled;
       macrosFolder = Path.Combine(applicationFolder, "Macros");
       modelsFolder = Path.Combine(applicationFolder, "Models");
       projectsFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "MindPad Projects");

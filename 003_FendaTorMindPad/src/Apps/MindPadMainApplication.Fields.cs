@@ -7,9 +7,9 @@ namespace FendaTor.MindPad.Apps
   public sealed partial class MindPadMainApplication
   {
     private string[] FCmdLineArgs;
-    private IRegInfo s;
-    private IAppGlobals q;
-    private IServiceProvider t;
-    private Form r;
+    private IRegInfo regInfo;
+    private IAppGlobals appGlobals;
+    private IServiceProvider serviceProvider;
+    private Form mainForm;
   }
 }

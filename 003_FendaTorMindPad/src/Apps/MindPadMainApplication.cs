@@ -18,23 +18,23 @@ namespace FendaTor.MindPad.Apps
   {
     /// <summary>
     /// typeName is appended to "FendaTor.MindPad.", so "MainForm.MindPadMainForm" becomes
-    /// "FendaTor.MindPad.MainForm.MindPadMainForm". The type needs a constructor taking t alone.
-    /// Null is returned when the type is missing. When its constructor throws, the exception is
-    /// shown and passed on, so that the program ends instead of running with no window.
+    /// "FendaTor.MindPad.MainForm.MindPadMainForm". The type needs a constructor taking
+    /// serviceProvider alone. Null is returned when the type is missing. When its constructor throws,
+    /// the exception is shown and passed on, so that the program ends instead of running with no window.
     /// </summary>
     private Form CreateForm(string typeName)
     {
       Assembly gui;
-      object fm = null;
+      object form = null;
       gui = Assembly.Load("FendaTor.MindPad.Gui");
       if (gui != null)
       {
-        Type code = gui.GetType(string.Concat("FendaTor.MindPad.", typeName));
-        if (code != null)
+        Type formType = gui.GetType(string.Concat("FendaTor.MindPad.", typeName));
+        if (formType != null)
         {
           try
           {
-            fm = System.Activator.CreateInstance(code, new object[] { t });
+            form = System.Activator.CreateInstance(formType, new object[] { serviceProvider });
           }
           catch (Exception e)
           {
@@ -43,7 +43,7 @@ namespace FendaTor.MindPad.Apps
           }
         }
       }
-      return (Form)fm;
+      return (Form)form;
     }
 
     private void WriteInstallPath()
@@ -73,12 +73,12 @@ namespace FendaTor.MindPad.Apps
       System.Exception E = exc;
       string res = "";
       // Null formats as empty and += on null yields ">", so the first line has no prefix.
-      string t = default(string);
+      string prefix = default(string);
       if (E != null)
         do
         {
-          res = string.Format("{0}\r\n{1}{2}", res, t, E.Message);
-          t += ">";
+          res = string.Format("{0}\r\n{1}{2}", res, prefix, E.Message);
+          prefix += ">";
           E = E.InnerException;
         } while (E != null);
       res = string.Format("{0}\r\n\r\n{1}", res, exc.StackTrace);
@@ -87,15 +87,16 @@ namespace FendaTor.MindPad.Apps
     }
 
     /// <summary>
-    /// Matches "/lnk" or "-lnk" against every argument, including the program path at index 0.
+    /// Matches "/switchName" or "-switchName" against every argument, including the program path at
+    /// index 0.
     /// </summary>
-    private bool HasSwitch([In] string lnk)
+    private bool HasSwitch([In] string switchName)
     {
       int I;
       int TO;
       for (I = 0, TO = FCmdLineArgs.Length - 1; I <= TO; I++)
-        if (Borland.Delphi.System.Unit.__n5c13c701d68c16d38d30a747(FCmdLineArgs[I], string.Concat("/", lnk)) == 0 ||
-          Borland.Delphi.System.Unit.__n5c13c701d68c16d38d30a747(FCmdLineArgs[I], string.Concat("-", lnk)) == 0)
+        if (Borland.Delphi.System.Unit.__n5c13c701d68c16d38d30a747(FCmdLineArgs[I], string.Concat("/", switchName)) == 0 ||
+          Borland.Delphi.System.Unit.__n5c13c701d68c16d38d30a747(FCmdLineArgs[I], string.Concat("-", switchName)) == 0)
           return true;
       return false;
     }
@@ -105,25 +106,25 @@ namespace FendaTor.MindPad.Apps
     {
       get
       {
-        return r;
+        return mainForm;
       }
     }
 
     /// <summary>
-    /// t must be assigned before CreateForm, which passes it to the form's constructor. "/editor"
-    /// or "-editor" selects the model editor instead of the main window.
+    /// serviceProvider must be assigned before CreateForm, which passes it to the form's constructor.
+    /// "/editor" or "-editor" selects the model editor instead of the main window.
     /// </summary>
     public MindPadMainApplication(IServiceProvider srvProvider)
       : base(Borland.Delphi.System.Unit.CmdLine(), srvProvider)
     {
       FCmdLineArgs = System.Environment.GetCommandLineArgs();
-      s = srvProvider.GetService(typeof(IRegInfo)) as IRegInfo;
-      q = srvProvider.GetService(typeof(IAppGlobals)) as IAppGlobals;
-      t = srvProvider;
+      regInfo = srvProvider.GetService(typeof(IRegInfo)) as IRegInfo;
+      appGlobals = srvProvider.GetService(typeof(IAppGlobals)) as IAppGlobals;
+      serviceProvider = srvProvider;
       if (HasSwitch("editor"))
-        r = CreateForm("DataModelEditorForm.MindPadDataModelEditorForm");
+        mainForm = CreateForm("DataModelEditorForm.MindPadDataModelEditorForm");
       else
-        r = CreateForm("MainForm.MindPadMainForm");
+        mainForm = CreateForm("MainForm.MindPadMainForm");
     }
 
     /// <summary>
@@ -133,13 +134,12 @@ namespace FendaTor.MindPad.Apps
     {
       try
       {
-        q.CreateProjectsFolder();
-        q.CreateTemplatesFolder();
-        Application.Run(r);
+        appGlobals.CreateProjectsFolder();
+        appGlobals.CreateTemplatesFolder();
+        Application.Run(mainForm);
       }
-      catch (Exception o1)
+      catch (Exception e)
       {
-        Exception e = o1;
         this.ShowException(e);
       }
     }
