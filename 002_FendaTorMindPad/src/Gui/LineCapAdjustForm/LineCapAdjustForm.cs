@@ -65,7 +65,7 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
         this.grid.ViewForeColor = System.Drawing.SystemColors.WindowText;
         this.grid.PropertyValueChanged +=
             new System.Windows.Forms.PropertyValueChangedEventHandler(
-             this.LineCapAdjustForm_PropertyValueChanged);
+             this.grid_PropertyValueChanged);
         this.Splitter1.Dock = System.Windows.Forms.DockStyle.Right;
         this.Splitter1.Location = new System.Drawing.Point(269, 0);
         this.Splitter1.Name = "Splitter1";
@@ -78,9 +78,9 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
         this.pnlPreview.Size = new System.Drawing.Size(269, 318);
         this.pnlPreview.TabIndex = 2;
         this.pnlPreview.SizeChanged +=
-            new System.EventHandler(this.LineCapAdjustForm_SizeChanged);
+            new System.EventHandler(this.pnlPreview_SizeChanged);
         this.pnlPreview.Paint +=
-          new PaintEventHandler(this.LineCapAdjustForm_Paint);
+          new PaintEventHandler(this.pnlPreview_Paint);
         this.MainMenu1.MenuItems.AddRange(
             new System.Windows.Forms.MenuItem[] {
                 this.MenuItem1});
@@ -105,7 +105,7 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
         this.MenuItem5.Index = 3;
         this.MenuItem5.Text = "E&xit";
         this.MenuItem5.Click +=
-            new System.EventHandler(this.LineCapAdjustForm_Click);
+            new System.EventHandler(this.MenuItem5_Click);
         this.SaveFileDialog1.FileName = "ArrowCapOptions.dat";
         this.SaveFileDialog1.Filter = 
          "Arrow cap data (*.dat)|*.dat|All files (*.*)|*.*";
@@ -140,7 +140,7 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
         this.ResumeLayout(false);
     }
     #endregion
-    private void LineCapAdjustForm_Paint(object Sender,
+    private void pnlPreview_Paint(object Sender,
                                          PaintEventArgs e) {
         e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
         // Draws ten sample lines with widths 1 to 10, each at y = width * 55. For example, width 3
@@ -149,7 +149,7 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
         int i = 1;
         Pen pen;
         do {
-            pen = new Pen(Color.Black, (float)i);
+            pen = new Pen(Color.Black, i);
             CustomLineCap cap;
             // Plain keeps the pen's default ends. Every other style gets a cap built for the
             // current width.
@@ -177,17 +177,17 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
         while (i != 11);
         pen.Dispose();
     }
-    private void LineCapAdjustForm_SizeChanged(object Sender,
+    private void pnlPreview_SizeChanged(object Sender,
                                                EventArgs e) {
         // The lines run the panel's full width, so a resize must repaint them.
         this.pnlPreview.Invalidate();
     }
-    private void LineCapAdjustForm_PropertyValueChanged(object s,
+    private void grid_PropertyValueChanged(object s,
                                                         PropertyValueChangedEventArgs e) {
         // The grid edits the selected settings object directly. Repainting shows the edit at once.
         this.pnlPreview.Invalidate();
     }
-    private void LineCapAdjustForm_Click(object Sender,
+    private void MenuItem5_Click(object Sender,
                                          EventArgs e) {
         this.Close();
     }
@@ -247,9 +247,7 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
               typeof(CapSettings));
             x.Serialize(aStream, CapOptions);
         }
-        catch (Exception E) {
-            System.Exception e;
-            e = E;
+        catch (Exception e) {
             gShowError(e.Message);
         }
         finally {
@@ -270,9 +268,7 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
             CapOptions =
              (x.Deserialize(aStream)) as CapSettings;
         }
-        catch (Exception E) {
-            System.Exception e;
-            e = E;
+        catch (Exception e) {
             gShowError(e.Message);
         }
         finally {
