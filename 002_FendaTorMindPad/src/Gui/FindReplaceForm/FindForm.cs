@@ -25,8 +25,7 @@ public partial class FindForm : System.Windows.Forms.Form {
     void InitializeComponent() {
         System.Resources.ResourceManager resources =
                                           new System.Resources.ResourceManager(
-                                              ((System.Object)(this.FindForm(
-                                           ))).GetType());
+                                              this.FindForm().GetType());
         this.Label1 = new System.Windows.Forms.Label();
         this.tbFindText = new System.Windows.Forms.TextBox();
         this.btnOk = new System.Windows.Forms.Button();
@@ -97,9 +96,9 @@ public partial class FindForm : System.Windows.Forms.Form {
         this.chbCaseSensitive.Size = new System.Drawing.Size(160, 24);
         this.chbCaseSensitive.TabIndex = 3;
         this.chbCaseSensitive.Text = "Case &sensitive";
-        this.AcceptButton = (System.Windows.Forms.IButtonControl)this.btnOk;
+        this.AcceptButton = this.btnOk;
         this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
-        this.CancelButton = (System.Windows.Forms.IButtonControl)this.btnCancel;
+        this.CancelButton = this.btnCancel;
         this.ClientSize = new System.Drawing.Size(362, 181);
         this.Controls.Add(this.gbOptions);
         this.Controls.Add(this.btnCancel);
