@@ -27,22 +27,17 @@ namespace FendaTor.MindPad.VsaEngine
         /// </summary>
         public VsaEngine(string scriptText)
         {
-            // Declarations
-            Exception ex;
-            VsaCompileException cex;
-
             // Create engine
-            FEngine = new Microsoft.VisualBasic.Vsa.VsaEngine() as IVsaEngine;
-            IVsaEngine engine = FEngine;
+            FEngine = new Microsoft.VisualBasic.Vsa.VsaEngine();
             // InitNew expects the moniker and the site to be set, so both are assigned before it.
-            engine.RootMoniker = "mindpad://script/";
-            engine.Site = this as IVsaSite;
-            engine.InitNew();
-            engine.RevokeCache();
+            FEngine.RootMoniker = "mindpad://script/";
+            FEngine.Site = this;
+            FEngine.InitNew();
+            FEngine.RevokeCache();
             // FireMain looks up MindPadScript.Script, which is built from this namespace and the
             // code item name used in AddCode, so change them together.
-            engine.RootNamespace = "MindPadScript";
-            engine.GenerateDebugInfo = false;
+            FEngine.RootNamespace = "MindPadScript";
+            FEngine.GenerateDebugInfo = false;
             FItems = FEngine.Items;
             try
             {
@@ -54,36 +49,31 @@ namespace FendaTor.MindPad.VsaEngine
                     AddCode(scriptText);
                     AddGlobals();
                     // Compile
-                    IVsaEngine engine1 = FEngine;
-                    engine1.Compile();
+                    FEngine.Compile();
                     // When false, FCompileErrors holds the lines gathered by OnCompilerError
                     // during Compile.
-                    if (engine1.IsCompiled)
+                    if (FEngine.IsCompiled)
                     {
                         // Run loads the compiled assembly, which FireMain then reads from
                         // FEngine.Assembly.
-                        engine1.Run();
+                        FEngine.Run();
                         FireMain();
                     }
                     else
                         throw new VsaCompileException(FCompileErrors);
                 }
-                catch (VsaCompileException e)
+                catch (VsaCompileException)
                 {
-                    // Debug
-                    cex = (VsaCompileException)e;
-                    // Debug
                     throw;
                 }
                 catch (Exception e)
                 {
                     // MethodInfo.Invoke wraps exceptions thrown inside the script, so the inner
                     // exception carries the script's own message.
-                    ex = (Exception)e;
-					if (ex.InnerException != null)
-						throw new VsaRuntimeException(ex.InnerException.Message, ex.InnerException);
+					if (e.InnerException != null)
+						throw new VsaRuntimeException(e.InnerException.Message, e.InnerException);
 					else 
-                        throw new VsaRuntimeException(ex.Message, ex);
+                        throw new VsaRuntimeException(e.Message, e);
                 }
             }
             finally
@@ -97,7 +87,6 @@ namespace FendaTor.MindPad.VsaEngine
 
         private void AddReferences()
         {
-            VsaException ex;
             try
             {
                 IVsaReferenceItem ref_;
@@ -115,11 +104,10 @@ namespace FendaTor.MindPad.VsaEngine
             }
             catch (VsaException e)
             {
-                ex = (VsaException)e;
                 // Debug
-                Trace.WriteLine("VsaEngine.AddReferences exception: " + ex.Message);
+                Trace.WriteLine("VsaEngine.AddReferences exception: " + e.Message);
                 // Debug
-                throw new VsaEngineException("Error adding referencies.", ex);
+                throw new VsaEngineException("Error adding referencies.", e);
             }
         }
 
@@ -136,7 +124,6 @@ namespace FendaTor.MindPad.VsaEngine
 
         private void AddCode(string scriptText)
         {
-            VsaException ex;
             try
             {
                 IVsaCodeItem codeItem = FItems.CreateItem("Script", VsaItemType.Code, VsaItemFlag.None) as IVsaCodeItem;
@@ -144,17 +131,15 @@ namespace FendaTor.MindPad.VsaEngine
             }
             catch (VsaException e)
             {
-                ex = (VsaException)e;
                 // Debug
                 Trace.WriteLine("VsaEngine.AddCode: VsaException");
                 // Debug
-                throw new VsaEngineException("Error adding code.", ex);
+                throw new VsaEngineException("Error adding code.", e);
             }
         }
 
         private void AddGlobals()
         {
-            VsaException ex;
             try
             {
                 // Scripts see this global as Application; its instance comes from
@@ -164,11 +149,10 @@ namespace FendaTor.MindPad.VsaEngine
             }
             catch (VsaException e)
             {
-                ex = (VsaException)e;
                 // Debug
                 Trace.WriteLine("VsaEngine.AddCode: AddGlobals");
                 // Debug
-                throw new VsaEngineException("Error adding global items.", ex);
+                throw new VsaEngineException("Error adding global items.", e);
             }
         }
 
@@ -246,14 +230,14 @@ namespace FendaTor.MindPad.VsaEngine
             Trace.WriteLine("VsaEngine.GetEventSourceInstance: " + itemName + ", " + eventSourceName);
             // Each call returns a new MindPadApplication; no instance is shared between calls or
             // with GetGlobalInstance.
-            return new MindPadApplication() as object;
+            return new MindPadApplication();
         }
 
         object IVsaSite.GetGlobalInstance(string name)
         {
             // Debug
             Trace.WriteLine("VsaEngine.GetGlobalInstance: " + name);
-            return new MindPadApplication() as object;
+            return new MindPadApplication();
         }
 
         void IVsaSite.Notify(string notify, object info)
@@ -327,9 +311,9 @@ namespace FendaTor.MindPad.VsaEngine
 		/// Delphi RTL object helpers, forwarded to TObjectHelper with this instance or the given
 		/// type.
 		/// </summary>
-		public void Free() => Borland.Delphi.System.TObjectHelper.Free((object) this);
+		public void Free() => Borland.Delphi.System.TObjectHelper.Free(this);
 		
-		public Type ClassType() => Borland.Delphi.System.TObjectHelper.ClassType((object) this);
+		public Type ClassType() => Borland.Delphi.System.TObjectHelper.ClassType(this);
 		
 		public static string ClassName(Type Self) => Borland.Delphi.System.TObjectHelper.ClassName(Self);
 		
