@@ -698,9 +698,8 @@ namespace FendaTor.MindPad.Gui.ScriptIdeForm
 					// caller after the finally block runs.
 					vsaEngine = new FendaTor.MindPad.VsaEngine.VsaEngine(txtScript.Text);
 				}
-				catch (VsaEngineException exc_0)
+				catch (VsaEngineException e1)
 				{
-					VsaEngineException e1 = exc_0;
 					System.Windows.Forms.MessageBox.Show(e1.Message, "Script error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
