@@ -1156,7 +1156,7 @@ namespace FendaTor.MindPad.DataModelEditorForm
 
 		private void actEditFrameClass_Execute(object sender, System.EventArgs e)
 		{
-			TreeNode node = (TreeNode)FrameClassTreeView.SelectedNode;
+			TreeNode node = FrameClassTreeView.SelectedNode;
 			node.BeginEdit();
 		}
 
@@ -1167,7 +1167,7 @@ namespace FendaTor.MindPad.DataModelEditorForm
 				return;
 			// The parent is captured before removal because the selected class is gone afterwards.
 			// For a top-level class the parent is null and the selection is cleared.
-			FrameClass parentFC = (FrameClass)FrameClassTreeView.SelectedFrameClass.Ancestor;
+			FrameClass parentFC = FrameClassTreeView.SelectedFrameClass.Ancestor;
 			TreeNode parentNode;
 			if (parentFC != null)
 			{
