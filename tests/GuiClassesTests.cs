@@ -105,10 +105,10 @@ public class GuiClassesTests : IDisposable
       tree.ActiveModel = child;
       Assert.Equal(root.Name, tree.Nodes[0].Text);
       Assert.Equal(Color.Blue, tree.Nodes[0].ForeColor);
-      Assert.Equal(Color.Black, tree.get_NodeFromFrameClass(own).ForeColor);
+      Assert.Equal(Color.Black, tree.NodeFromFrameClass(own).ForeColor);
       tree.ActiveModel = ModelManager.RootModel;
       Assert.Equal(Color.Black, tree.Nodes[0].ForeColor);
-      Assert.Equal(Color.DarkGray, tree.get_NodeFromFrameClass(own).ForeColor);
+      Assert.Equal(Color.DarkGray, tree.NodeFromFrameClass(own).ForeColor);
 
       using (BrowseForm dlg = new BrowseForm(ModelManager.RootModel.FrameClasses))
       {

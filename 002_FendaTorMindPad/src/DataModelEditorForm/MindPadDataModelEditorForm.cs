@@ -1171,7 +1171,7 @@ namespace FendaTor.MindPad.DataModelEditorForm
 			TreeNode parentNode;
 			if (parentFC != null)
 			{
-				parentNode = FrameClassTreeView.get_NodeFromFrameClass(parentFC);
+				parentNode = FrameClassTreeView.NodeFromFrameClass(parentFC);
 			}
 			else
 			{

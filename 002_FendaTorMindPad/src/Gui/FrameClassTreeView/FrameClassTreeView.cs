@@ -81,13 +81,13 @@ namespace FendaTor.MindPad.Gui.FrameClassTreeView
             }
             set
             {
-                SelectedNode = get_NodeFromFrameClass(value);
+                SelectedNode = NodeFromFrameClass(value);
                 // No AfterSelect comes for no node, nor before the handle exists.
                 ChangeSelection(SelectedFrameClass);
             }
         }
 
-        public TreeNode get_NodeFromFrameClass(FrameClass fc)
+        public TreeNode NodeFromFrameClass(FrameClass fc)
         {
             return fc != null ? FindNode(Nodes, fc) : null;
         }
