@@ -127,10 +127,10 @@ namespace FendaTor.MindPad.Gui.ProjectTemplateForm
 		{
 			set
 			{
-				int CO_index;
+				int i;
 				lbTemplates.Items.Clear();
-				for (CO_index = 0; CO_index <= value.Length - 1; CO_index++)
-					lbTemplates.Items.Add(new CaptionedFileName(value[CO_index]));
+				for (i = 0; i <= value.Length - 1; i++)
+					lbTemplates.Items.Add(new CaptionedFileName(value[i]));
 				if (lbTemplates.Items.Count > 0) // There are any templates
 				{
 					// Raises SelectedIndexChanged, which enables OK.
@@ -139,11 +139,11 @@ namespace FendaTor.MindPad.Gui.ProjectTemplateForm
 			}
 			get
 			{
-				int CO_index;
+				int i;
 				ArrayList tmp;
 				tmp = new System.Collections.ArrayList();
-				for (CO_index = 0; CO_index <= lbTemplates.Items.Count - 1; CO_index++)
-					tmp.Add(((CaptionedFileName) lbTemplates.Items[CO_index]).FileName);
+				for (i = 0; i <= lbTemplates.Items.Count - 1; i++)
+					tmp.Add(((CaptionedFileName) lbTemplates.Items[i]).FileName);
 				return (string[]) tmp.ToArray(typeof(string));
 			}
 		}
@@ -172,7 +172,7 @@ namespace FendaTor.MindPad.Gui.ProjectTemplateForm
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
 internal struct CaptionedFileName 
 {
-	private string fileName_Renamed;
+	private string fileName;
 
 	public string Caption
 	{
@@ -186,7 +186,7 @@ internal struct CaptionedFileName
 
 	public CaptionedFileName(string FileName)
 	{
-		fileName_Renamed = FileName;
+		fileName = FileName;
 	}
 
 	public override string ToString()
@@ -198,7 +198,7 @@ internal struct CaptionedFileName
 	{
 		get
 		{
-			return fileName_Renamed;
+			return fileName;
 		}
 	}
 	static CaptionedFileName() {System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendaTor.MindPad.Gui.ProjectTemplateForm.Unit).TypeHandle);}
