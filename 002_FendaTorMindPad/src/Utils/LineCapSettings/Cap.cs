@@ -25,11 +25,11 @@ namespace FendaTor.MindPad.Utils.LineCapSettings
 					System.Array.Copy(A, tmp, i); // Copy CapParams from old to new array
 			}
 			A = tmp;
-			int CO_index;
+			int index;
 			// After this loop every slot holds its own default CapParam (scale 1, inset 0), so no
 			// two entries share an instance.
-			for (CO_index = 0; CO_index <= A.Length - 1; CO_index++) // fill all places with default CapParams
-				A[CO_index] = new FendaTor.MindPad.Utils.LineCapSettings.CapParam(); //Create new default CapParam
+			for (index = 0; index <= A.Length - 1; index++) // fill all places with default CapParams
+				A[index] = new FendaTor.MindPad.Utils.LineCapSettings.CapParam(); //Create new default CapParam
 		}
 		
 		/// <summary>
