@@ -96,15 +96,13 @@ namespace FendaTor.MindPad.Gui.PropertyGridForm
 		/// </summary>
 		private void  mnuResetValue_Click(object sender, System.EventArgs e)
 		{
-			System.Windows.Forms.PropertyGrid g;
-			g = PropertyGrid;
 			object oldValue;
 			// Read before the reset, since afterwards the item holds the default.
-			oldValue = g.SelectedGridItem.Value;
-			g.ResetSelectedProperty();
+			oldValue = PropertyGrid.SelectedGridItem.Value;
+			PropertyGrid.ResetSelectedProperty();
 			// Reports the reset through the same handler that receives ordinary edits.
-			PropChangedDelegate(PropertyGrid, new System.Windows.Forms.PropertyValueChangedEventArgs(g.SelectedGridItem, oldValue));
-			g.Refresh();
+			PropChangedDelegate(PropertyGrid, new System.Windows.Forms.PropertyValueChangedEventArgs(PropertyGrid.SelectedGridItem, oldValue));
+			PropertyGrid.Refresh();
 		}
 		
 		public PropertyGridForm(System.Windows.Forms.PropertyValueChangedEventHandler propChangedDelegate)
