@@ -12,7 +12,7 @@ namespace FindReplaceForm {
 /// Summary description for FindForm.
 /// </summary>
 public partial class FindForm : System.Windows.Forms.Form {
-    private System.ComponentModel.Container MP_components;
+    private System.ComponentModel.Container components;
     private System.Windows.Forms.Label Label1;
     private System.Windows.Forms.TextBox tbFindText;
     private System.Windows.Forms.Button btnOk;
@@ -126,8 +126,8 @@ public partial class FindForm : System.Windows.Forms.Form {
     }
     #endregion
     protected override void Dispose(bool Disposing) {
-        if (Disposing && MP_components != null)
-            MP_components.Dispose();
+        if (Disposing && components != null)
+            components.Dispose();
         base.Dispose(Disposing);
     }
     /// <summary>

@@ -18,7 +18,7 @@ namespace LineCapAdjustForm {
 /// Summary description for LineCapAdjustForm.
 /// </summary>
 public partial class LineCapAdjustForm : System.Windows.Forms.Form {
-    private System.ComponentModel.Container MP_components;
+    private System.ComponentModel.Container components;
     private System.Windows.Forms.PropertyGrid grid;
     private System.Windows.Forms.Splitter Splitter1;
     private System.Windows.Forms.Panel pnlPreview;
@@ -218,8 +218,8 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
         SaveData();
     }
     protected override void Dispose(bool Disposing) {
-        if (Disposing && MP_components != null)
-            MP_components.Dispose();
+        if (Disposing && components != null)
+            components.Dispose();
         base.Dispose(Disposing);
     }
     internal void BuildLineCapsBox() {
