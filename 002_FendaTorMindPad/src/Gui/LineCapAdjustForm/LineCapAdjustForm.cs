@@ -141,7 +141,7 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
     }
     #endregion
     private void pnlPreview_Paint(object Sender,
-                                         PaintEventArgs e) {
+                                  PaintEventArgs e) {
         e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
         // Draws ten sample lines with widths 1 to 10, each at y = width * 55. For example, width 3
         // sits at y 165 and width 10 at y 550, so the lower lines only show in a tall enough
@@ -178,17 +178,17 @@ public partial class LineCapAdjustForm : System.Windows.Forms.Form {
         pen.Dispose();
     }
     private void pnlPreview_SizeChanged(object Sender,
-                                               EventArgs e) {
+                                        EventArgs e) {
         // The lines run the panel's full width, so a resize must repaint them.
         this.pnlPreview.Invalidate();
     }
     private void grid_PropertyValueChanged(object s,
-                                                        PropertyValueChangedEventArgs e) {
+                                           PropertyValueChangedEventArgs e) {
         // The grid edits the selected settings object directly. Repainting shows the edit at once.
         this.pnlPreview.Invalidate();
     }
     private void MenuItem5_Click(object Sender,
-                                         EventArgs e) {
+                                 EventArgs e) {
         this.Close();
     }
     private void MenuItem4_Click(object Sender,
