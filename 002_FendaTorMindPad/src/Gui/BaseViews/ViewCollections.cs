@@ -20,14 +20,14 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
         public int Add(IFrameView Element)
         {
-            return List.Add(Element as object);
+            return List.Add(Element);
         }
 
         public bool Contains(IFrameView Element)
         {
             // Uses each element's Equals, so a duplicate entry still reports true until every copy
             // is removed.
-            return InnerList.Contains(Element as object);
+            return InnerList.Contains(Element);
         }
 
         public void CopyTo(Array arr, int Index)
@@ -37,12 +37,12 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
         public int IndexOf(IFrameView Element)
         {
-            return List.IndexOf(Element as object);
+            return List.IndexOf(Element);
         }
 
         public void Remove(IFrameView Element)
         {
-            List.Remove(Element as object);
+            List.Remove(Element);
         }
 
         /// <summary>
@@ -73,12 +73,12 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
         public int Add(ILinkView Element)
         {
-            return List.Add(Element as object);
+            return List.Add(Element);
         }
 
         public bool Contains(ILinkView Element)
         {
-            return InnerList.Contains(Element as object);
+            return InnerList.Contains(Element);
         }
 
         public void CopyTo(Array arr, int Index)
@@ -88,12 +88,12 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
         public int IndexOf(ILinkView Element)
         {
-            return List.IndexOf(Element as object);
+            return List.IndexOf(Element);
         }
 
         public void Remove(ILinkView Element)
         {
-            List.Remove(Element as object);
+            List.Remove(Element);
         }
 
         /// <summary>

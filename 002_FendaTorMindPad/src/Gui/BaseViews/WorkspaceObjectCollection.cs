@@ -33,7 +33,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
                         throw new System.InvalidOperationException("Enumeration is not started");
                     if (FDone)
                         throw new System.InvalidOperationException("Enumeration ended");
-                    return FOwner[FPosition] as object;
+                    return FOwner[FPosition];
                 }
             }
 
@@ -174,7 +174,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
         public System.Collections.IEnumerator GetEnumerator()
         {
-			return new WorkspaceObjectCollectionEnumerator(this) as System.Collections.IEnumerator;
+			return new WorkspaceObjectCollectionEnumerator(this);
         }
 
         public int IndexOf(IWorkspaceObjectView Element)

@@ -831,7 +831,7 @@ namespace FendaTor.MindPad.Gui.Controls
 				num5						= num5 + 1;
 				do
 				{
-					ToggleSelectionState	((IWorkspaceObjectView) frames[num], false);
+					ToggleSelectionState	(frames[num], false);
 					num						= num + 1;
 				} while (num != num5);
 			}
@@ -844,7 +844,7 @@ namespace FendaTor.MindPad.Gui.Controls
 				num6						= num6 + 1;
 				do
 				{
-					ToggleSelectionState	((IWorkspaceObjectView) links[num], false);
+					ToggleSelectionState	(links[num], false);
 					num						= num + 1;
 				} while (num != num6);
 			}
@@ -1869,7 +1869,7 @@ namespace FendaTor.MindPad.Gui.Controls
 				hitObject = hit;
 				if (hit is IFrameView)
 				{
-					focusedObject = hit as IFrameView;
+					focusedObject = hit;
 				}
 			}
 			else
@@ -2227,7 +2227,7 @@ namespace FendaTor.MindPad.Gui.Controls
 				count	= count + 1;
 				do
 				{
-					ToggleSelectionState((IWorkspaceObjectView)frameViews[num], true);
+					ToggleSelectionState(frameViews[num], true);
 					num	= num + 1;
 				} while (num != count);
 			}
@@ -2238,7 +2238,7 @@ namespace FendaTor.MindPad.Gui.Controls
 				count2	= count2 + 1;
 				do
 				{
-					ToggleSelectionState((IWorkspaceObjectView) linkViews[num], true);
+					ToggleSelectionState(linkViews[num], true);
 					num = num + 1;
 				} while (num != count2);
 			}
@@ -2335,7 +2335,7 @@ namespace FendaTor.MindPad.Gui.Controls
 				// handled the same way in OnLinkAdded.
 				BeginSelectionUpdate();
 				DeselectAll();
-				ToggleSelectionState((BaseViews.IWorkspaceObjectView) iframeview, true);
+				ToggleSelectionState(iframeview, true);
 				EndSelectionUpdate();
 			}
 		} 

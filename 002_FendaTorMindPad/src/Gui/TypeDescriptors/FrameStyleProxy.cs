@@ -21,7 +21,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
 
             // Maps the grid display name to the ObjectStyle property name. An unmapped name gives
             // null, and GetProperty(null) throws ArgumentNullException.
-            FendaTor.MindPad.Gui.Commands.ICommand cmd = new FendaTor.MindPad.Gui.Commands.FrameStyleEditCommand(_FrameStyle, names[e.Property.Name], e.Value) as FendaTor.MindPad.Gui.Commands.ICommand;
+            FendaTor.MindPad.Gui.Commands.ICommand cmd = new FendaTor.MindPad.Gui.Commands.FrameStyleEditCommand(_FrameStyle, names[e.Property.Name], e.Value);
 			FendaTor.MindPad.Gui.UndoMan.UndoMan.Do(ProjectManager.CurrentProject, cmd);
             // Committing right away makes every grid change a separate undo step.
             FendaTor.MindPad.Gui.UndoMan.UndoMan.Commit();

@@ -79,13 +79,13 @@ namespace FendaTor.MindPad.Gui.UndoMan
             FireBeforeOperation(OperationType.DoOperation, cmd.Context);
             if (cmd.Do(prj))
             {
-                undoList.Push(cmd as object);
+                undoList.Push(cmd);
                 // A new action makes the undone steps unreachable, so redo history is dropped.
                 redoList.Clear();
 
                 prj.UpdateViews();
 
-                Trace.WriteLine("UndoMan.Do: "+(cmd as object).GetType().Name);
+                Trace.WriteLine("UndoMan.Do: "+cmd.GetType().Name);
                 FireAfterOperation(OperationType.DoOperation, cmd.Context);
                 return true;
             }
@@ -113,7 +113,7 @@ namespace FendaTor.MindPad.Gui.UndoMan
                 FireBeforeOperation(OperationType.RedoOperation, cmd.Context);
                 // Pushed before Do runs, so if Do fails, Rollback also undoes this command with
                 // the rest of the step.
-                undoList.Push(cmd as object);
+                undoList.Push(cmd);
                 if (!cmd.Do(prj))
                 {
                     Rollback(prj);
@@ -169,9 +169,9 @@ namespace FendaTor.MindPad.Gui.UndoMan
             while (undoList.Peek()!=null) //until we hit a NULL marker in the stack
             {
                 ICommand cmd = undoList.Pop() as ICommand;
-                Trace.WriteLine("UndoMan.Undo: "+(cmd as object).GetType().Name);
+                Trace.WriteLine("UndoMan.Undo: "+cmd.GetType().Name);
 
-                redoList.Push(cmd as object);
+                redoList.Push(cmd);
                 FireBeforeOperation(OperationType.UndoOperation, cmd.Context);
                 cmd.Undo(prj);
                 FireAfterOperation(OperationType.UndoOperation, cmd.Context);

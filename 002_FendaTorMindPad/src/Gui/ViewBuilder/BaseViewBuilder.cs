@@ -12,7 +12,7 @@ public class BaseViewBuilder : IViewBuilder
 	
 	public IFrameView CreateFrameViewInstance(FrameClass fc) 
 	{
-		return new BaseFrameView() as FendaTor.MindPad.Gui.BaseViews.IFrameView;
+		return new BaseFrameView();
 	}
 	
 	public string[] GetSupportedFrameClasseNames() 

@@ -67,7 +67,7 @@ namespace FendaTor.MindPad.Gui.ViewBuilder
                         System.Diagnostics.Trace.WriteLine("Frame class \"" + fClass + "\" is already registered by " + ViewBuilders[fClass].GetType().FullName + ". Skipped", "ViewBuilderManager");
                     else
                     {
-                        ViewBuilders[frameClasses[i]] = builder as object;
+                        ViewBuilders[frameClasses[i]] = builder;
                         // The builder for "Object" becomes the fallback for unregistered classes.
                         if (frameClasses[i] == "Object")
                             FDefaultViewBuilder = builder;
@@ -98,7 +98,7 @@ namespace FendaTor.MindPad.Gui.ViewBuilder
         public static ILinkView GetLinkView()
         {
             // Every link gets a new BaseLinkView, with no builder lookup.
-            return new BaseLinkView() as ILinkView;
+            return new BaseLinkView();
         }
     }
 
