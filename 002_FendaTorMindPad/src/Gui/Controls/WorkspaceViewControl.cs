@@ -423,7 +423,7 @@ namespace FendaTor.MindPad.Gui.Controls
 						MouseOperation = MouseOperationType.None;
 						// The final selection is saved as the base that the next Ctrl or Shift
 						// rectangle is combined with.
-						UpdateWorkspaceObjectCollection();
+						SaveTrackedSelection();
 						Refresh();
 						break;
 					}
@@ -771,12 +771,12 @@ namespace FendaTor.MindPad.Gui.Controls
 			bool bLeft, bRight, bTop, bBottom;
 			Rectangle rClientInner = view.ClientRectangle;
 			Rectangle rClientOuter = rClientInner;
-			Rectangle rClientOuter2 = rClientInner;
+			Rectangle rClientDeflated = rClientInner;
 			// The handle band runs 3 units on each side of the border. For a frame spanning X
 			// 10..110, a point at X 108 or X 112 hits the right edge.
 			rClientOuter.Inflate (3, 3);
-			rClientOuter2.Inflate(-3, -3);
-			if (rClientOuter.Contains(ptTest) && !rClientOuter2.Contains(ptTest))
+			rClientDeflated.Inflate(-3, -3);
+			if (rClientOuter.Contains(ptTest) && !rClientDeflated.Contains(ptTest))
 			{
 				bTop	= Math.Abs(rClientInner.Top	 - ptTest.Y) <= 3;
 				bBottom	= Math.Abs(rClientInner.Bottom- ptTest.Y) <= 3;
@@ -808,7 +808,7 @@ namespace FendaTor.MindPad.Gui.Controls
 			}
 		}
 
-		private void ResetViewOrigin()
+		private void ApplyMetaData()
 		{
 			if (Project != null)
 			{
@@ -1274,13 +1274,13 @@ namespace FendaTor.MindPad.Gui.Controls
 			}
 		} 
 		
-		private void RaiseLinkAddRequested(Frame e, Frame f) 
+		private void RaiseLinkAddRequested(Frame source, Frame target) 
 		{
 			if (linkAddRequested != null)
 			{
 				if (!readOnly)
 				{
-					linkAddRequested(this, new LinkAddRequestedEventArgs(e, f));
+					linkAddRequested(this, new LinkAddRequestedEventArgs(source, target));
 				}
 			}
 		} 
@@ -1329,7 +1329,7 @@ namespace FendaTor.MindPad.Gui.Controls
 			}
 		}
 		
-		private Frame[] GetFrameIEnumerator()
+		private Frame[] GetFrames()
 		{
 			if (project == null)
 			{
@@ -1340,7 +1340,7 @@ namespace FendaTor.MindPad.Gui.Controls
 			return frames;
 		} 
 		
-		private object[] GetSelectionIEnumerator()
+		private object[] GetAllObjects()
 		{
 			object[] objects;
 			if (project == null)
@@ -1617,7 +1617,7 @@ namespace FendaTor.MindPad.Gui.Controls
 			}
 		} 
 		
-		private void UpdateWorkspaceObjectCollection() 
+		private void SaveTrackedSelection() 
 		{
 			trackedSelection.Clear		();
 			trackedSelection.AddRange	(frameViews.Selection());
@@ -1887,7 +1887,7 @@ namespace FendaTor.MindPad.Gui.Controls
 
 		public System.Drawing.Rectangle CalculateFramesBoundsRect() 
 		{
-		    return CalculateFramesBoundsRect (GetFrameIEnumerator());
+		    return CalculateFramesBoundsRect (GetFrames());
 		}
 
 		public System.Drawing.Rectangle CalculateFramesBoundsRect(FendaTor.MindPad.DataModel.Core.Frame[] frameArr) 
@@ -2053,13 +2053,13 @@ namespace FendaTor.MindPad.Gui.Controls
 		{
 			// An empty project yields a 1x1 bitmap instead of the ArgumentException the array
 			// overload throws.
-			if (GetSelectionIEnumerator().Length == 0)
+			if (GetAllObjects().Length == 0)
 			{
 				return new Bitmap(1, 1);
 			}
 			else
 			{
-			    return GetSnapshot(GetSelectionIEnumerator(), useScale);
+			    return GetSnapshot(GetAllObjects(), useScale);
 			}
 		}
 		
@@ -2303,7 +2303,7 @@ namespace FendaTor.MindPad.Gui.Controls
 					project.MetaData.MetaDataChanged += OnMetaDataChanged;
 					project.AddView(this);
 					OnProjectChangedImpl(value.Frames, value.Links);
-					ResetViewOrigin();
+					ApplyMetaData();
 				}
 				EndUpdate();
 			} 
@@ -2348,7 +2348,7 @@ namespace FendaTor.MindPad.Gui.Controls
 		
 		private void OnMetaDataChanged(object o, EventArgs e) 
 		{
-			ResetViewOrigin();
+			ApplyMetaData();
 		} 
 		
 		#endregion
@@ -2488,7 +2488,7 @@ namespace FendaTor.MindPad.Gui.Controls
 		{
 			get 
 			{
-				return CalculateFramesBoundsRect(GetFrameIEnumerator());
+				return CalculateFramesBoundsRect(GetFrames());
 			}
 		}
 		
