@@ -581,19 +581,19 @@ namespace FendaTor.MindPad.Gui.Controls
 
 		private IFrameView AddFrame(Frame frame)
 		{
-			IFrameView iframeview1		= ViewBuilderManager.GetFrameView(frame.FrameClass);
+			IFrameView frameView		= ViewBuilderManager.GetFrameView(frame.FrameClass);
 			// When no view is built for the frame class, the frame is neither shown nor entered in
 			// frameViewTable.
-			if (iframeview1 != null)
+			if (frameView != null)
 			{
-				iframeview1.SetFrame(frame);
-				iframeview1			.Owner = this;
-				frameViewTable[frame]	= iframeview1;
-				frameViews.Add(iframeview1);
+				frameView.SetFrame(frame);
+				frameView			.Owner = this;
+				frameViewTable[frame]	= frameView;
+				frameViews.Add(frameView);
 				// A newly added frame view becomes the focused object.
-				focusedObject		= iframeview1;
+				focusedObject		= frameView;
 			}
-			return iframeview1;
+			return frameView;
 		}
 
 		private void BeginEdit(BaseViews.IFrameView frame_view) 
@@ -824,29 +824,29 @@ namespace FendaTor.MindPad.Gui.Controls
 			BeginSelectionUpdate();
 			IFrameView[] frames				= frameViews.Selection();
 			int num;
-			int num5						= frames.GetUpperBound(0);
+			int count						= frames.GetUpperBound(0);
 			num								= frames.GetLowerBound(0);
-			if (num5 >= num)
+			if (count >= num)
 			{
-				num5						= num5 + 1;
+				count						= count + 1;
 				do
 				{
 					ToggleSelectionState	(frames[num], false);
 					num						= num + 1;
-				} while (num != num5);
+				} while (num != count);
 			}
 
 			ILinkView[] links				= linkViews.Selection();
-			int num6						= links.GetUpperBound(0);
+			int count2						= links.GetUpperBound(0);
 			num								= links.GetLowerBound(0);
-			if (num6 >= num)
+			if (count2 >= num)
 			{
-				num6						= num6 + 1;
+				count2						= count2 + 1;
 				do
 				{
 					ToggleSelectionState	(links[num], false);
 					num						= num + 1;
-				} while (num != num6);
+				} while (num != count2);
 			}
 			backBufferInvalid				= true;
 			EndSelectionUpdate				();
@@ -861,34 +861,34 @@ namespace FendaTor.MindPad.Gui.Controls
 			
 			BeginUpdate();
 			
-			int num6;
+			int num;
 			int count;
 			// All link delete requests are raised before any frame delete request. Each collected
 			// object must have a view in the tables.
 			count							= coll_links.Count - 1;
-			num6							= 0;
-			if (count >= num6)
+			num							= 0;
+			if (count >= num)
 			{
 				count						= count + 1;
 				do
 				{
-					ILinkView linkView1		= linkViewTable[coll_links[num6]] as BaseViews.ILinkView;
-					RaiseLinkDeleteRequested (linkView1.BaseLink);
-					num6					= num6 + 1;
-				} while (num6 != count);
+					ILinkView linkView		= linkViewTable[coll_links[num]] as BaseViews.ILinkView;
+					RaiseLinkDeleteRequested (linkView.BaseLink);
+					num					= num + 1;
+				} while (num != count);
 			}
 			
 			count							= coll_frames.Count - 1;
-			num6							= 0;
-			if (count >= num6)
+			num							= 0;
+			if (count >= num)
 			{
 				count						= count + 1;
 				do
 				{
-					IFrameView iframeview	= frameViewTable[coll_frames[num6]] as BaseViews.IFrameView;
-					RaiseFrameDeleteRequested(iframeview.BaseFrame);
-					num6					= num6 + 1;
-				} while (num6 != count);
+					IFrameView frameView	= frameViewTable[coll_frames[num]] as BaseViews.IFrameView;
+					RaiseFrameDeleteRequested(frameView.BaseFrame);
+					num					= num + 1;
+				} while (num != count);
 			}
 
 			EndUpdate				();
@@ -1088,11 +1088,11 @@ namespace FendaTor.MindPad.Gui.Controls
 				// dimension.
 				size.Width	= (float) (size.Width + 10);
 				size.Height	= (float) (size.Height + 10);
-				Point point1	= new Point(5, 5);
-				DrawFeedback(graphics, selectionRectangleColor, point1, size.ToSize());
-				point1		= new Point(10, 10);
+				Point location	= new Point(5, 5);
+				DrawFeedback(graphics, selectionRectangleColor, location, size.ToSize());
+				location		= new Point(10, 10);
 				SolidBrush brush	= new SolidBrush(this.ForeColor);
-				graphics.DrawString(this.Text, this.Font, brush, point1);
+				graphics.DrawString(this.Text, this.Font, brush, location);
 				brush.Dispose();
 			}
 		} 
@@ -1120,10 +1120,10 @@ namespace FendaTor.MindPad.Gui.Controls
 		
 		private IFrameView FindClosestFrame(IFrameView frame_view) 
 		{
-			int v;
-			int w;
-			int x;
-			int y;
+			int i;
+			int count;
+			int distance;
+			int minDistance;
 			IFrameView frame = null;
 
 			if (frame_view == null)
@@ -1131,33 +1131,33 @@ namespace FendaTor.MindPad.Gui.Controls
 			
 			// For the current frame view, take its center
 			Point pt = Globals.Unit.GetRectangleCenter(frame_view.ClientRectangle);
-			y		= int.MaxValue;
+			minDistance		= int.MaxValue;
 			// Find the frame view whose center is the nearest one to the current frame view
-			w		= frameViews.Count - 1;
-			v		= 0;
-			if (w >= v)
+			count		= frameViews.Count - 1;
+			i		= 0;
+			if (count >= i)
 			{
-				w	= w + 1;
+				count	= count + 1;
 				do
 				{
-					IFrameView loop_frame		= frameViews[v];
+					IFrameView loop_frame		= frameViews[i];
 					if (loop_frame != frame_view)
 					{
 						Point pt2					= Globals.Unit.GetRectangleCenter(loop_frame.ClientRectangle);
-						int distance				= pt.X - pt2.X; 
-						distance					= distance * distance;
-						int num4					= pt.Y - pt2.Y;
+						int dx				= pt.X - pt2.X; 
+						dx					= dx * dx;
+						int dy					= pt.Y - pt2.Y;
 						// This is the Euclidean distance between centers, rounded to an int. On a
 						// tie the earlier frame in the list wins.
-						x							= (int) Math.Round(System.Math.Sqrt((double) (distance + num4 * num4)));
-						if (x < y)
+						distance							= (int) Math.Round(System.Math.Sqrt((double) (dx + dy * dy)));
+						if (distance < minDistance)
 						{
 							frame					= loop_frame;
-							y						= x;
+							minDistance						= distance;
 						}
 					}
-					v			= v + 1;
-				} while (v != w);
+					i			= i + 1;
+				} while (i != count);
 			}
 			return frame;
 		}
@@ -1363,12 +1363,12 @@ namespace FendaTor.MindPad.Gui.Controls
 		        ref FendaTor.MindPad.DataModel.Core.LinkCollection links
 		    ) 
 		{
-			ILinkView linkView1;
+			ILinkView linkView;
 			int count;
-			int num4;
+			int upper;
 			Link link;
 			Frame frame;
-			int num8;
+			int num;
 			int inner;
 			int innerCount;
 			// Besides the selected links, every link touching a selected frame is collected,
@@ -1381,30 +1381,30 @@ namespace FendaTor.MindPad.Gui.Controls
 			links  = new FendaTor.MindPad.DataModel.Core.LinkCollection(null);
 			
 			// Copying the selected links to the 'links' collection
-			num4		= selectedLinkViews.GetUpperBound(0);
-			num8		= selectedLinkViews.GetLowerBound(0);
-			count	= num4;
-			if (count >= num8)
+			upper		= selectedLinkViews.GetUpperBound(0);
+			num		= selectedLinkViews.GetLowerBound(0);
+			count	= upper;
+			if (count >= num)
 			{
 				count		= count + 1;
 				do
 				{
-					linkView1		= selectedLinkViews[num8];
-					links.Add		(linkView1.BaseLink);
-					num8			= num8 + 1;
-				} while (num8 != count);
+					linkView		= selectedLinkViews[num];
+					links.Add		(linkView.BaseLink);
+					num			= num + 1;
+				} while (num != count);
 			}
 			
 			// Copying the selected frames as well as all their incoming and outgoing links to the collections
-			num4		= selectedFrameViews.GetUpperBound(0);
-			num8		= selectedFrameViews.GetLowerBound(0);
-			count	= num4;
-			if (count >= num8)
+			upper		= selectedFrameViews.GetUpperBound(0);
+			num		= selectedFrameViews.GetLowerBound(0);
+			count	= upper;
+			if (count >= num)
 			{
 				count	= count + 1;
 				do
 				{
-					frame					= selectedFrameViews[num8].BaseFrame;
+					frame					= selectedFrameViews[num].BaseFrame;
 					frames.Add				(frame);
 					innerCount				= frame.LinkEnds.Count - 1;
 					inner					= 0;
@@ -1421,8 +1421,8 @@ namespace FendaTor.MindPad.Gui.Controls
 							inner			= inner + 1;
 						} while (inner != innerCount);
 					}
-					num8					= num8 + 1;
-				} while (num8 != count);
+					num					= num + 1;
+				} while (num != count);
 			}
 		} 
 		
@@ -1592,15 +1592,15 @@ namespace FendaTor.MindPad.Gui.Controls
 		private void OnLinkAdded(object o, LinkEventArgs e) 
 		{
 			Trace.WriteLine					("WorkspaceViewControl.Project_LinkAdded");
-			ILinkView linkView1				= ViewBuilderManager.GetLinkView();
-			if (linkView1 != null)
+			ILinkView linkView				= ViewBuilderManager.GetLinkView();
+			if (linkView != null)
 			{
-				linkView1.SetLink			(e.Link);
-				linkViewTable[e.Link]		= linkView1;
-				linkViews.Add				(linkView1);
+				linkView.SetLink			(e.Link);
+				linkViewTable[e.Link]		= linkView;
+				linkViews.Add				(linkView);
 				BeginSelectionUpdate		();
 				DeselectAll					();
-				ToggleSelectionState		(linkView1, true);
+				ToggleSelectionState		(linkView, true);
 				EndSelectionUpdate			();
 			}
 		} 
@@ -1608,11 +1608,11 @@ namespace FendaTor.MindPad.Gui.Controls
 		private void OnLinkDeleted(object o, LinkEventArgs e) 
 		{
 			Debug.WriteLine("WorkspaceViewControl.Project_LinkDeleted");
-			ILinkView linkView1		= linkViewTable[e.Link] as BaseViews.ILinkView;
-			if (linkView1 != null)
+			ILinkView linkView		= linkViewTable[e.Link] as BaseViews.ILinkView;
+			if (linkView != null)
 			{
 				linkViewTable.Remove	(e.Link);
-				linkViews.Remove		(linkView1);
+				linkViews.Remove		(linkView);
 				Refresh();
 			}
 		} 
@@ -1698,30 +1698,30 @@ namespace FendaTor.MindPad.Gui.Controls
 				BeginSelectionUpdate	();
 				Rectangle r				= SelectionRectangle;
 				int num;
-				int num4				= frameViews.Count - 1;
+				int count				= frameViews.Count - 1;
 				num						= 0;
-				if (num4 >= num)
+				if (count >= num)
 				{
-					num4				= num4 + 1;
+					count				= count + 1;
 					do
 					{
 						IWorkspaceObjectView ws_obj			= frameViews[num];
 						BringObjectInSelectionRect(ws_obj, r);
 						num	= num + 1;
-					} while (num != num4);
+					} while (num != count);
 				}
 
-				int num2				= linkViews.Count - 1;
+				int count2				= linkViews.Count - 1;
 				num						= 0;
-				if (num2 >= num)
+				if (count2 >= num)
 				{
-					num2				= num2 + 1;
+					count2				= count2 + 1;
 					do
 					{
 						IWorkspaceObjectView ws_obj			= linkViews[num];
 						BringObjectInSelectionRect(ws_obj, r);
 						num = num + 1;
-					} while (num != num2);
+					} while (num != count2);
 				}
 
 				EndSelectionUpdate	();
@@ -1899,11 +1899,11 @@ namespace FendaTor.MindPad.Gui.Controls
 				return Rectangle.Empty;
 			}
 			int num;
-			int num6				= int.MaxValue;
-			int num7				= int.MaxValue;
-			int num4				= int.MinValue;
-			int num5				= int.MinValue;
-			bool flag				= false;
+			int minX				= int.MaxValue;
+			int minY				= int.MaxValue;
+			int maxX				= int.MinValue;
+			int maxY				= int.MinValue;
+			bool hasFrames				= false;
 			int count				= frameArr.GetUpperBound(0);
 			num						= frameArr.GetLowerBound(0);
 			if (count >= num)
@@ -1911,21 +1911,21 @@ namespace FendaTor.MindPad.Gui.Controls
 				count				= count + 1;
 				do
 				{
-					flag			= true;
+					hasFrames			= true;
 					Point framepoint= (Point) frameArr[num]["Location"];
-					Size size4		= (Size) frameArr[num]["Size"];
-					num6			= Math.Min(num6, framepoint.X);
-					num7			= Math.Min(num7, framepoint.Y);
-					num4			= Math.Max(num4, framepoint.X + size4.Width);
-					num5			= Math.Max(num5, framepoint.Y + size4.Height);
+					Size frameSize		= (Size) frameArr[num]["Size"];
+					minX			= Math.Min(minX, framepoint.X);
+					minY			= Math.Min(minY, framepoint.Y);
+					maxX			= Math.Max(maxX, framepoint.X + frameSize.Width);
+					maxY			= Math.Max(maxY, framepoint.Y + frameSize.Height);
 					num				= num + 1;
 				} while (num != count);
 			}
-			if (flag)
+			if (hasFrames)
 			{
-				Point point1		= new Point(num6, num7);
-				Size  size1			= new Size(num4 - num6, num5 - num7);
-				return				new Rectangle(point1, size1); 
+				Point location		= new Point(minX, minY);
+				Size  size			= new Size(maxX - minX, maxY - minY);
+				return				new Rectangle(location, size); 
 			}
 			else
 			{
@@ -2074,8 +2074,8 @@ namespace FendaTor.MindPad.Gui.Controls
 				throw new System.ArgumentException("Selection array must not be empty", "selection");
 			}
 			int num;
-			ArrayList list			= new ArrayList();
-			ArrayList list2			= new ArrayList();
+			ArrayList frameList			= new ArrayList();
+			ArrayList linkList			= new ArrayList();
 			int count				= selection.GetUpperBound(0);
 			num						= selection.GetLowerBound(0);
 			if (count >= num)
@@ -2085,18 +2085,18 @@ namespace FendaTor.MindPad.Gui.Controls
 				{
 					if (selection[num] is FendaTor.MindPad.DataModel.Core.Frame)
 					{
-						list.Add	(selection[num]);
+						frameList.Add	(selection[num]);
 					}
 					else
 					{
-						list2.Add	(selection[num]);
+						linkList.Add	(selection[num]);
 					}
 					num				= num + 1;
 				} while (num != count);
 			}
-			FendaTor.MindPad.DataModel.Core.Frame[] buf	= (FendaTor.MindPad.DataModel.Core.Frame[]) list.ToArray
+			FendaTor.MindPad.DataModel.Core.Frame[] frameArray	= (FendaTor.MindPad.DataModel.Core.Frame[]) frameList.ToArray
 			    (typeof (FendaTor.MindPad.DataModel.Core.Frame));
-			Rectangle rect		= CalculateFramesBoundsRect(buf);
+			Rectangle rect		= CalculateFramesBoundsRect(frameArray);
 			Image img;
 			if (rect.IsEmpty)
 			{
@@ -2104,15 +2104,15 @@ namespace FendaTor.MindPad.Gui.Controls
 			}
 			else
 			{
-				float single1	= this.WorkspaceScale;
+				float scale	= this.WorkspaceScale;
 				if (useScale)
 				{
 					// When scaled, the bounds are moved to pixel space before the 6-pixel margin
 					// is added on every side.
-					rect.X		= (int) Math.Round((double) rect.X * (double) single1);
-					rect.Y		= (int) Math.Round((double) rect.Y * (double) single1);
-					rect.Width	= (int) Math.Round((double) rect.Width * (double) single1);
-					rect.Height	= (int) Math.Round((double) rect.Height * (double) single1);
+					rect.X		= (int) Math.Round((double) rect.X * (double) scale);
+					rect.Y		= (int) Math.Round((double) rect.Y * (double) scale);
+					rect.Width	= (int) Math.Round((double) rect.Width * (double) scale);
+					rect.Height	= (int) Math.Round((double) rect.Height * (double) scale);
 				}
 				rect.Inflate	(6, 6);
 				img				= new Bitmap(rect.Width, rect.Height);
@@ -2131,19 +2131,19 @@ namespace FendaTor.MindPad.Gui.Controls
 				g.Transform		= matrix;
 				matrix.Dispose();
 				DrawBackground(g, rect);
-				int num2		= 0;
-				int count2		= list2.Count - 1;
-				num				= num2;
+				int start		= 0;
+				int count2		= linkList.Count - 1;
+				num				= start;
 				if (count2 >= num)
 				{
 					count2		= count2 + 1;
 					do
 					{
-						Link link1			= list2[num] as FendaTor.MindPad.DataModel.Core.Link;
+						Link link			= linkList[num] as FendaTor.MindPad.DataModel.Core.Link;
 						// A link is drawn only when both of its ends are frames in the snapshot.
-						if (list.Contains(link1.EndA.ConnectedFrame) && list.Contains(link1.EndB.ConnectedFrame))
+						if (frameList.Contains(link.EndA.ConnectedFrame) && frameList.Contains(link.EndB.ConnectedFrame))
 						{
-							ILinkView linkView	= linkViewTable[link1] as BaseViews.ILinkView;
+							ILinkView linkView	= linkViewTable[link] as BaseViews.ILinkView;
 							if (linkView != null)
 							{
 								linkView.Paint(g);
@@ -2152,15 +2152,15 @@ namespace FendaTor.MindPad.Gui.Controls
 						num					= num + 1;
 					} while (num != count2);
 				}
-				num2						= 0;
-				count2						= list.Count - 1;
-				num							= num2;
+				start						= 0;
+				count2						= frameList.Count - 1;
+				num							= start;
 				if (count2 >= num)
 				{
 					count2					= count2 + 1;
 					do
 					{
-						IFrameView frameView	= frameViewTable[list[num]] as BaseViews.IFrameView;
+						IFrameView frameView	= frameViewTable[frameList[num]] as BaseViews.IFrameView;
 						if (frameView != null)
 						{
 							frameView.Paint	(g);
@@ -2328,14 +2328,14 @@ namespace FendaTor.MindPad.Gui.Controls
 		private void OnFrameAdded(object o, FrameEventArgs e) 
 		{
 			Debug.WriteLine("WorkspaceViewControl.Project_FrameAdded");
-			IFrameView iframeview = AddFrame(e.Frame);
-			if (iframeview != null)
+			IFrameView frameView = AddFrame(e.Frame);
+			if (frameView != null)
 			{
 				// A frame added to the project becomes the only selected object. New links are
 				// handled the same way in OnLinkAdded.
 				BeginSelectionUpdate();
 				DeselectAll();
-				ToggleSelectionState(iframeview, true);
+				ToggleSelectionState(frameView, true);
 				EndSelectionUpdate();
 			}
 		} 
@@ -2390,35 +2390,35 @@ namespace FendaTor.MindPad.Gui.Controls
 		{
 			set  
 			{
-				int num1;
+				int count;
 				BeginSelectionUpdate	();
 				// The previous selection is always cleared. Entries that are neither a known Frame
 				// nor a known Link are skipped.
 				DeselectAll	();
 				if (value != null)
 				{
-					int num2	= value.GetLowerBound(0);
-					num1		= value.GetUpperBound(0);
-					if (num1 >= num2)
+					int i	= value.GetLowerBound(0);
+					count		= value.GetUpperBound(0);
+					if (count >= i)
 					{
-						num1	= num1 + 1;
+						count	= count + 1;
 						do
 						{
-							BaseViews.IWorkspaceObjectView ws_obj	= frameViewTable[value[num2]] as BaseViews.IFrameView;
+							BaseViews.IWorkspaceObjectView ws_obj	= frameViewTable[value[i]] as BaseViews.IFrameView;
 							if (ws_obj != null)
 							{
 								ToggleSelectionState(ws_obj, true);
 							}
 							else
 							{
-								ws_obj						= linkViewTable[value[num2]] as BaseViews.ILinkView;
+								ws_obj						= linkViewTable[value[i]] as BaseViews.ILinkView;
 								if (ws_obj != null)
 								{
 									ToggleSelectionState(ws_obj, true);
 								}
 							}
-							num2							= num2 + 1;
-						} while (num2 != num1);
+							i							= i + 1;
+						} while (i != count);
 					}
 				}
 				EndSelectionUpdate		();
@@ -2593,28 +2593,28 @@ namespace FendaTor.MindPad.Gui.Controls
 				}
 				// The offsets are carried over unchanged, so the logical origin shifts with the
 				// zoom until ViewOrigin is set again below.
-				float single2 = value - transform.Elements[0];
-				if (Math.Abs(single2) > float.Epsilon)
+				float delta = value - transform.Elements[0];
+				if (Math.Abs(delta) > float.Epsilon)
 				{
-					float single1				= transform.OffsetX;
-					float single3				= transform.OffsetY;
+					float offsetX				= transform.OffsetX;
+					float offsetY				= transform.OffsetY;
 					transform.Dispose			();
-					transform = new Matrix(value, 0, 0, value, single1, single3);
+					transform = new Matrix(value, 0, 0, value, offsetX, offsetY);
 					UpdateScrollBars();
-					Point point1				= ViewOrigin;
+					Point origin				= ViewOrigin;
 					Rectangle visiblePart		= DisplayRectangle;
 					// PageX is the display width divided by the scale, so this holds for scales up
 					// to about 1. The whole workspace width then fits and the axis snaps back to
 					// 0.
 					if (scrollInfo.PageX >= visiblePart.Width)
 					{
-						point1.X				= 0;
+						origin.X				= 0;
 					}
 					if (scrollInfo.PageY >= visiblePart.Height)
 					{
-						point1.Y				= 0;
+						origin.Y				= 0;
 					}
-					ViewOrigin					= point1;
+					ViewOrigin					= origin;
 					Refresh						();
 				}
 			} 
