@@ -16,7 +16,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
     private bool FSelected;
     private GraphicsPath FOutline;
     private IProjectView FOwner;
-    private ObjectStyle FBackground;
+    private ObjectStyle FStyle;
     private Shape FShape;
     private Rectangle FClientRect;
 
@@ -58,8 +58,8 @@ namespace FendaTor.MindPad.Gui.BaseViews
       // TopCenter.
       get
       {
-        if (FBackground != null)
-          return FBackground.BackColor;
+        if (FStyle != null)
+          return FStyle.BackColor;
         else
           return Color.Empty;
       }
@@ -70,8 +70,8 @@ namespace FendaTor.MindPad.Gui.BaseViews
     {
       get
       {
-        if (FBackground != null)
-          return FBackground.BorderColor;
+        if (FStyle != null)
+          return FStyle.BorderColor;
         else
           return Color.Empty;
       }
@@ -82,8 +82,8 @@ namespace FendaTor.MindPad.Gui.BaseViews
     {
       get
       {
-        if (FBackground != null)
-          return FBackground.Font;
+        if (FStyle != null)
+          return FStyle.Font;
         else
           return null;
       }
@@ -94,8 +94,8 @@ namespace FendaTor.MindPad.Gui.BaseViews
     {
       get
       {
-        if (FBackground != null)
-          return FBackground.ForeColor;
+        if (FStyle != null)
+          return FStyle.ForeColor;
         else
           return Color.Empty;
       }
@@ -106,8 +106,8 @@ namespace FendaTor.MindPad.Gui.BaseViews
     {
       get
       {
-        if (FBackground != null)
-          return FBackground.TextAlign;
+        if (FStyle != null)
+          return FStyle.TextAlign;
         else
           return ContentAlignment.TopCenter;
       }
@@ -187,7 +187,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
       // Only a "Style" change re-resolves the style; location and size changes are picked up
       // lazily by CheckShapeOutline.
       if (string.Compare(e.AttributeName, "Style", StringComparison.Ordinal) == 0)
-        CheckBackground();
+        CheckStyle();
     }
 
     private Rectangle GetClientRectangle()
@@ -305,9 +305,9 @@ namespace FendaTor.MindPad.Gui.BaseViews
     public virtual void Paint(Graphics g)
     {
       CheckShapeOutline();
-      // FOutline is null until a style has been resolved, and FBackground is null again once the
+      // FOutline is null until a style has been resolved, and FStyle is null again once the
       // style is lost; without a style nothing is painted.
-      if (FOutline != null && FBackground != null)
+      if (FOutline != null && FStyle != null)
       {
         PaintBackround(g);
         PaintText(g);
@@ -325,7 +325,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
       cpen = new Pen(BorderColor);
       // The image belongs to the style and is not disposed here. The texture tiles from the world
       // origin, so the pattern is anchored to the canvas, not the node.
-      bmp = FBackground.BackGroundImage;
+      bmp = FStyle.BackGroundImage;
       if (bmp != null)
         brush = new TextureBrush(bmp, WrapMode.Tile);
       else
@@ -448,12 +448,12 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
     private void SetOwner(IProjectView Value)
     {
-      // The frame must come first because CheckBackground reads its "Style" attribute. A null
+      // The frame must come first because CheckStyle reads its "Style" attribute. A null
       // owner is always accepted and clears the style.
       if (FFrame == null && Value != null)
         throw new ArgumentException("BaseFrame must be assigned before IFrameView.Owner");
       FOwner = Value;
-      CheckBackground();
+      CheckStyle();
     }
 
     private Project GetCurrentProject()
@@ -474,10 +474,10 @@ namespace FendaTor.MindPad.Gui.BaseViews
       Rectangle Result;
 
       // Without a style there is no shape to inset, so the text gets an empty rectangle.
-      if (FBackground == null)
+      if (FStyle == null)
         return Rectangle.Empty;
 
-      switch (FBackground.FrameShape)
+      switch (FStyle.FrameShape)
       {
         case Shape.Rectangle:
           Result = ClientRectangle;
@@ -510,7 +510,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
       }
       // Margins are truncated to int and applied after the shape inset. Margins wider than the
       // inset area leave a negative width or height.
-      margins = FBackground.TextMargins;
+      margins = FStyle.TextMargins;
       Result.X = Result.X + (int)margins.Left;
       Result.Y = Result.Y + (int)margins.Top;
       Result.Width = Result.Width - (int)margins.Left - (int)margins.Right;
@@ -520,12 +520,12 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
     private void CheckShapeOutline()
     {
-      if (FBackground != null)
-        if (FShape != FBackground.FrameShape || ClientRectangle != FClientRect)
+      if (FStyle != null)
+        if (FShape != FStyle.FrameShape || ClientRectangle != FClientRect)
         {
           if (FOutline != null)
             FOutline.Dispose();
-          switch (FBackground.FrameShape)
+          switch (FStyle.FrameShape)
           {
             case Shape.Rectangle:
               FOutline = Globals.Unit.CreateRectPath(ClientRectangle);
@@ -544,21 +544,21 @@ namespace FendaTor.MindPad.Gui.BaseViews
           }
           // Records what the path was built from, for the next comparison.
           FClientRect = ClientRectangle;
-          FShape = FBackground.FrameShape;
+          FShape = FStyle.FrameShape;
         }
     }
 
-    private void CheckBackground()
+    private void CheckStyle()
     {
       Project p;
 
       // Cleared first so that a missing frame, owner or project leaves no earlier style in place.
-      FBackground = null;
+      FStyle = null;
       if (FFrame != null)
       {
         p = GetCurrentProject();
         if (p != null)
-          FBackground = p.ObjectStyles[FFrame["Style"] as string];
+          FStyle = p.ObjectStyles[FFrame["Style"] as string];
       }
     }
   }
