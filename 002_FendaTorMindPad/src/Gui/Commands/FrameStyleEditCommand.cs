@@ -11,15 +11,15 @@ namespace FendaTor.MindPad.Gui.Commands
 		}
 
 		//intercept the ID modification and *FIX* all object that have use this style too..
-		private void FixFrames(Project d, string oldId, string newID)
+		private void FixFrames(Project prj, string oldId, string newID)
 		{
 			// Compares by ToString, case-sensitive. Example: renaming "A" to "B" moves every frame
 			// styled "A" to "B".
 			int i;
-			for (i=0; i<=d.Frames.Count - 1; i++)
+			for (i=0; i<=prj.Frames.Count - 1; i++)
 			{
-				if (d.Frames[i]["Style"].ToString()==oldId)
-					d.Frames[i]["Style"]=newID;
+				if (prj.Frames[i]["Style"].ToString()==oldId)
+					prj.Frames[i]["Style"]=newID;
 			}
 		}
 

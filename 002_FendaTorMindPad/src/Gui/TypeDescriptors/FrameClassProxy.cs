@@ -13,7 +13,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
   public partial class FrameClassProxy
   {
     private FrameClass FFrameClass;
-    private AttributeDefProxyCollection FFrameProxyCollection;
+    private AttributeDefProxyCollection FAttributeDefProxies;
 
     public FrameClassProxy(FrameClass AFrameClass)
     {
@@ -21,7 +21,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
         throw new ArgumentNullException("AFrameClass");
 
       FFrameClass = AFrameClass;
-      FFrameProxyCollection = new AttributeDefProxyCollection(this);
+      FAttributeDefProxies = new AttributeDefProxyCollection(this);
     }
 
     [Browsable(true)]
@@ -47,7 +47,7 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
     [Editor(typeof(AttributeDefProxyCollectionEditor), typeof(UITypeEditor))]
     public AttributeDefProxyCollection AttributeDefProxies
     {
-      get { return FFrameProxyCollection; }
+      get { return FAttributeDefProxies; }
     }
 
     [Browsable(true)]
@@ -129,8 +129,8 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
       // would be added to the frame class a second time.
       for (int i = 0; i <= FFrameClass.AttributeDefs.Count - 1; i++)
       {
-        AttributeDefProxy X = new AttributeDefProxy(FFrameClass.AttributeDefs[i]);
-        this.InnerList.Add(X);
+        AttributeDefProxy proxy = new AttributeDefProxy(FFrameClass.AttributeDefs[i]);
+        this.InnerList.Add(proxy);
       }
     }
 

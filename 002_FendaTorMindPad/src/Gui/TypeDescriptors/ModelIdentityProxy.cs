@@ -76,10 +76,10 @@ namespace FendaTor.MindPad.Gui.TypeDescriptors
       if (readOnly)
       {
         // One shared array replaces any attributes each spec had, making every property read-only.
-        System.Attribute[] FormatAttr = new System.Attribute[] { new ReadOnlyAttribute(true) };
+        System.Attribute[] ReadOnlyAttr = new System.Attribute[] { new ReadOnlyAttribute(true) };
 
         for (int i = 0; i <= this.Properties.Count - 1; i++)
-          this.Properties[i].Attributes = FormatAttr;
+          this.Properties[i].Attributes = ReadOnlyAttr;
       }
     }
 
