@@ -981,7 +981,7 @@ namespace FendaTor.MindPad.Gui.Controls
 			}
 		} 
 		
-		private void DrawFrames(Graphics graphics, bool PaintSelectionGraphics_loc) 
+		private void DrawFrames(Graphics graphics, bool paintSelHandles) 
 		{
 			if (frameViews != null)
 			{
@@ -994,7 +994,7 @@ namespace FendaTor.MindPad.Gui.Controls
 					{
 						IFrameView frameView			= frameViews[i];
 						frameView.Paint					(graphics);
-						if (frameView.IsSelected && PaintSelectionGraphics_loc)
+						if (frameView.IsSelected && paintSelHandles)
 						{
 							frameView.PaintSelection	(graphics);
 						}
@@ -1004,7 +1004,7 @@ namespace FendaTor.MindPad.Gui.Controls
 			}
 		} 
 		
-		private void DrawLinks(Graphics graphics, bool PaintSelectionGraphics_loc)
+		private void DrawLinks(Graphics graphics, bool paintSelHandles)
 		{
 			if (linkViews != null)
 			{
@@ -1017,7 +1017,7 @@ namespace FendaTor.MindPad.Gui.Controls
 					{
 						ILinkView linkView			= linkViews[i];
 						linkView.Paint				(graphics);
-						if (linkView.IsSelected && PaintSelectionGraphics_loc)
+						if (linkView.IsSelected && paintSelHandles)
 						{
 							linkView.PaintSelection	(graphics);
 						}
