@@ -2537,11 +2537,11 @@ namespace FendaTor.MindPad.MainForm
 
 		private void workspaceView_LinkAdd(object sender, FendaTor.MindPad.Gui.Controls.LinkAddRequestedEventArgs e)
 		{
-			if (HasLink(e.Frame1, e.Frame2))
+			if (HasLink(e.SourceFrame, e.TargetFrame))
 				ShowStatusMessage("Only one link allowed");
 			else
 			{
-				AddLink(e.Frame1, e.Frame2, true, false);
+				AddLink(e.SourceFrame, e.TargetFrame, true, false);
 				workspaceView.MouseOperation = MouseOperationType.None;
 			}
 		}

@@ -9,28 +9,28 @@ namespace FendaTor.MindPad.Gui.Controls
     /// </summary>
     public class LinkAddRequestedEventArgs : System.EventArgs
     {
-        private Frame _Frame1;
-        private Frame _frame2;
+        private Frame _sourceFrame;
+        private Frame _targetFrame;
 
-        public LinkAddRequestedEventArgs(Frame fr1, Frame fr2)
+        public LinkAddRequestedEventArgs(Frame source, Frame target)
             : base()
         {
-            _Frame1 = fr1;
-            _frame2 = fr2;
+            _sourceFrame = source;
+            _targetFrame = target;
         }
 
         [System.ComponentModel.Browsable(false)]
-        public Frame Frame1
+        public Frame SourceFrame
         {
-            get { return _Frame1; }
-            set { _Frame1 = value; }
+            get { return _sourceFrame; }
+            set { _sourceFrame = value; }
         }
 
         [System.ComponentModel.Browsable(false)]
-        public Frame Frame2
+        public Frame TargetFrame
         {
-            get { return _frame2; }
-            set { _frame2 = value; }
+            get { return _targetFrame; }
+            set { _targetFrame = value; }
         }
 
     }
