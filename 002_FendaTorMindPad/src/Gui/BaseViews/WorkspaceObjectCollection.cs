@@ -199,16 +199,16 @@ namespace FendaTor.MindPad.Gui.BaseViews
         /// </summary>
         public IWorkspaceObjectView[] Selection()
         {
-            int d1, d2;
+            int frameCount, linkCount;
             IWorkspaceObjectView[] result = null;
-            IFrameView[] sel1 = FFrameViews.Selection();
-            ILinkView[] sel2 = FLinkViews.Selection();
-            d1 = sel1.Length;
-            d2 = sel2.Length;
+            IFrameView[] frameSel = FFrameViews.Selection();
+            ILinkView[] linkSel = FLinkViews.Selection();
+            frameCount = frameSel.Length;
+            linkCount = linkSel.Length;
 
-            result = new IWorkspaceObjectView[d1 + d2];
-            if (d1 > 0) sel1.CopyTo(result, 0);
-            if (d2 > 0) sel2.CopyTo(result, d1);
+            result = new IWorkspaceObjectView[frameCount + linkCount];
+            if (frameCount > 0) frameSel.CopyTo(result, 0);
+            if (linkCount > 0) linkSel.CopyTo(result, frameCount);
 
             return result;
         }
