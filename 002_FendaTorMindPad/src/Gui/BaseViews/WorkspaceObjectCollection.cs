@@ -33,7 +33,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
                         throw new System.InvalidOperationException("Enumeration is not started");
                     if (FDone)
                         throw new System.InvalidOperationException("Enumeration ended");
-                    return FOwner[FPosition] as object;
+                    return FOwner[FPosition];
                 }
             }
 
@@ -174,7 +174,7 @@ namespace FendaTor.MindPad.Gui.BaseViews
 
         public System.Collections.IEnumerator GetEnumerator()
         {
-			return new WorkspaceObjectCollectionEnumerator(this) as System.Collections.IEnumerator;
+			return new WorkspaceObjectCollectionEnumerator(this);
         }
 
         public int IndexOf(IWorkspaceObjectView Element)
@@ -199,16 +199,16 @@ namespace FendaTor.MindPad.Gui.BaseViews
         /// </summary>
         public IWorkspaceObjectView[] Selection()
         {
-            int d1, d2;
+            int frameCount, linkCount;
             IWorkspaceObjectView[] result = null;
-            IFrameView[] sel1 = FFrameViews.Selection();
-            ILinkView[] sel2 = FLinkViews.Selection();
-            d1 = sel1.Length;
-            d2 = sel2.Length;
+            IFrameView[] frameSel = FFrameViews.Selection();
+            ILinkView[] linkSel = FLinkViews.Selection();
+            frameCount = frameSel.Length;
+            linkCount = linkSel.Length;
 
-            result = new IWorkspaceObjectView[d1 + d2];
-            if (d1 > 0) sel1.CopyTo(result, 0);
-            if (d2 > 0) sel2.CopyTo(result, d1);
+            result = new IWorkspaceObjectView[frameCount + linkCount];
+            if (frameCount > 0) frameSel.CopyTo(result, 0);
+            if (linkCount > 0) linkSel.CopyTo(result, frameCount);
 
             return result;
         }
@@ -240,35 +240,4 @@ namespace FendaTor.MindPad.Gui.BaseViews
 		#endregion
 
 	}
-}
-
-namespace FendaTor.MindPad.Gui.Controls
-{
-    public class ShiftEventArgs : System.EventArgs
-    {
-        private int FdX;
-        private int FdY;
-
-        public ShiftEventArgs(int _dx, int _dy)
-            : base()
-        {
-            FdX = _dx;
-            FdY = _dy;
-        }
-
-        [System.ComponentModel.Browsable(false)]
-        public int dX
-        {
-            get { return FdX; }
-            set { FdX = value; }
-        }
-
-        [System.ComponentModel.Browsable(false)]
-        public int dY
-        {
-            get { return FdY; }
-            set { FdY = value; }
-        }
-
-    } 
 }
