@@ -217,7 +217,7 @@ public class MainWindowEditTests : IDisposable
   {
     string file = Path.Combine(dir, "ArrowCapOptions.dat");
     Bitmap preview = null;
-    WithDialogs(() => Call("miAdj_Click"), d =>
+    WithDialogs(() => Call("miDevAdjustLineCaps_Click"), d =>
     {
       var caps = Field<FendaTor.MindPad.Utils.LineCapSettings.CapSettings>(d, "CapOptions");
       caps.ArrowCapParams[0].Scale = 3;
@@ -242,7 +242,7 @@ public class MainWindowEditTests : IDisposable
       Field<MenuItem>(d, "MenuItem5").PerformClick();
     });
     Assert.Equal(Color.Black.ToArgb(), preview.GetPixel(preview.Width / 2, 55).ToArgb());
-    Call("miTest_Click");
+    Call("miDevTest_Click");
     Assert.Equal(new Point(300, 300), view.ViewOrigin);
   }
 

@@ -82,7 +82,7 @@ public class ScriptingTests : IDisposable
       MenuItem item = Assert.Single(menu.MenuItems[0].MenuItems.Cast<MenuItem>());
       Assert.Equal("Add Frame", item.Text);
       Assert.False(item.Enabled);
-      Call(form, "miDemoScript_Execute", item, EventArgs.Empty);
+      Call(form, "miMacro_Click", item, EventArgs.Empty);
     }
     Assert.Equal("From script", Assert.Single(p.Frames.Cast<Frame>())["Text"]);
   }

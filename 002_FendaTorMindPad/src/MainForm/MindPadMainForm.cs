@@ -744,12 +744,12 @@ namespace FendaTor.MindPad.MainForm
 			miDevAdjustLineCaps.Index = 0;
 			miDevAdjustLineCaps.OwnerDraw = true;
 			miDevAdjustLineCaps.Text = "Adjust line caps";
-			miDevAdjustLineCaps.Click += new System.EventHandler(this.miAdj_Click);
+			miDevAdjustLineCaps.Click += new System.EventHandler(this.miDevAdjustLineCaps_Click);
 			miUI.SetImageIndex(miDevTest, -1);
 			miDevTest.Index = 1;
 			miDevTest.OwnerDraw = true;
 			miDevTest.Text = "Test";
-			miDevTest.Click += new System.EventHandler(this.miTest_Click);
+			miDevTest.Click += new System.EventHandler(this.miDevTest_Click);
 			// 
 			// miMacros
 			// 
@@ -1767,7 +1767,7 @@ namespace FendaTor.MindPad.MainForm
 			workspaceView.AfterFrameTextEdit += new System.EventHandler(this.WorkspaceView_FrameEditEnd);
 			workspaceView.MouseOperationChanged += new System.EventHandler(this.WorkspaceView_OperationModeChanged);
 			workspaceView.Paint += new System.Windows.Forms.PaintEventHandler(this.workspaceView_Paint);
-			workspaceView.BeforeFrameTextEdit += new System.EventHandler(this.WorkspaceView_FrameEditKeyHit);
+			workspaceView.BeforeFrameTextEdit += new System.EventHandler(this.WorkspaceView_FrameEditBegin);
 			workspaceView.FocusChanged += new System.EventHandler(this.WorkspaceView_FocusChanged);
 			workspaceView.MouseUp += new System.Windows.Forms.MouseEventHandler(this.workspaceView_MouseUp);
 			workspaceView.FrameDeleteRequested += new FendaTor.MindPad.Gui.Controls.FrameDeleteRequestedEventHandler(this.OnFrameDeleteRequested);
@@ -3102,7 +3102,7 @@ namespace FendaTor.MindPad.MainForm
 			workspaceView.EndUpdate();
 		}
 
-		private void miAdj_Click(object sender, System.EventArgs e)
+		private void miDevAdjustLineCaps_Click(object sender, System.EventArgs e)
 		{
 			FendaTor.MindPad.Gui.LineCapAdjustForm.LineCapAdjustForm dlg = new FendaTor.MindPad.Gui.LineCapAdjustForm.LineCapAdjustForm();
 			dlg.ShowDialog();
@@ -3113,7 +3113,7 @@ namespace FendaTor.MindPad.MainForm
 		{
 		}
 
-		private void miTest_Click(object sender, System.EventArgs e)
+		private void miDevTest_Click(object sender, System.EventArgs e)
 		{
 			workspaceView.ViewOrigin = new Point(300, 300);
 		}
@@ -3400,7 +3400,7 @@ namespace FendaTor.MindPad.MainForm
 		/// While a frame's text is being edited, these actions are disabled so their shortcuts
 		/// cannot act on the workspace selection.
 		/// </summary>
-		private void WorkspaceView_FrameEditKeyHit(object sender, System.EventArgs e)
+		private void WorkspaceView_FrameEditBegin(object sender, System.EventArgs e)
 		{
 			actionUndo.Enabled = false;
 			actionRedo.Enabled = false;
@@ -4245,7 +4245,7 @@ namespace FendaTor.MindPad.MainForm
 		/// step here that can raise compile, runtime or engine errors; those are reported, and the
 		/// engine is freed in every case.
 		/// </summary>
-		private void miDemoScript_Execute(Object sender, EventArgs e)
+		private void miMacro_Click(Object sender, EventArgs e)
 		{
 			if (sender != null)
 			{
@@ -4345,7 +4345,7 @@ namespace FendaTor.MindPad.MainForm
 				{
 					item = new MenuItem(normalizeStyleName(
 						Path.GetFileNameWithoutExtension(files[i])), 
-						new EventHandler(miDemoScript_Execute));
+						new EventHandler(miMacro_Click));
 					item.Enabled = !ReadOnly;
 					miUI.SetImageIndex(item, -1);
 
