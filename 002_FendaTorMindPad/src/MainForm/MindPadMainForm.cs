@@ -232,7 +232,7 @@ namespace FendaTor.MindPad.MainForm
 		/// <summary>
 		/// Maps each macro menu item to its script file path.
 		/// </summary>
-		private System.Collections.Hashtable collection;
+		private System.Collections.Hashtable macroFiles;
 		private FendaTor.MindPad.DataModel.Core.Model projectModel;
 		private bool modifiedFlag;
 		private FendaTor.MindPad.DataModel.Core.Project projectDocument;
@@ -3554,7 +3554,7 @@ namespace FendaTor.MindPad.MainForm
 			ofdOpenFileDialog.InitialDirectory = appGlobals.ProjectsFolder;
 			sfdSaveFileDialog.InitialDirectory = appGlobals.ProjectsFolder;
 			projectModel = ModelManager.RootModel;
-			collection = new Hashtable();
+			macroFiles = new Hashtable();
 
 			// Reads the macros files in selected folder and creates shortcuts
 			// to the macros in the menu.
@@ -4241,7 +4241,7 @@ namespace FendaTor.MindPad.MainForm
 		#region Script engine 
 
 		/// <summary>
-		/// collection must hold a path for the clicked item. Constructing the engine is the only
+		/// macroFiles must hold a path for the clicked item. Constructing the engine is the only
 		/// step here that can raise compile, runtime or engine errors; those are reported, and the
 		/// engine is freed in every case.
 		/// </summary>
@@ -4249,7 +4249,7 @@ namespace FendaTor.MindPad.MainForm
 		{
 			if (sender != null)
 			{
-				string filename = collection[sender].ToString();
+				string filename = macroFiles[sender].ToString();
 				string code;
 
 				if (File.Exists(filename))
@@ -4292,7 +4292,7 @@ namespace FendaTor.MindPad.MainForm
 		}
 
 		//! Inserts a space before each capital letter that follows a non-blank character
-		private string normalizeStyleName(string name)
+		private string normalizeMacroName(string name)
 		{
 			StringBuilder result = new StringBuilder(name.Length + 5);
 			result.Append(name[0]);
@@ -4308,7 +4308,7 @@ namespace FendaTor.MindPad.MainForm
 		/// <summary>
 		/// Subfolders are added first as submenus, each loaded recursively. A separator follows
 		/// when there are any, and then the *.mps files. Each file item is mapped to its path in
-		/// collection. Path.Combine returns the second argument unchanged here, since
+		/// macroFiles. Path.Combine returns the second argument unchanged here, since
 		/// GetDirectories already gives full paths.
 		/// </summary>
 		private void loadFilesToMenuItem(string path, 
@@ -4329,7 +4329,7 @@ namespace FendaTor.MindPad.MainForm
 					folderCount = logicalFolders.Length;
 					for (int i = 0; i < logicalFolders.Length; i++)
 					{
-						item = parentItem.MenuItems.Add(normalizeStyleName(Path.GetFileName(logicalFolders[i])));
+						item = parentItem.MenuItems.Add(normalizeMacroName(Path.GetFileName(logicalFolders[i])));
 						miUI.SetImageIndex(item, -1);
 						loadFilesToMenuItem(Path.Combine(path, logicalFolders[i]), item, true);
 					}
@@ -4343,7 +4343,7 @@ namespace FendaTor.MindPad.MainForm
 				string[] files = Directory.GetFiles(path, "*.mps");
 				for (int i = 0; i < files.Length; i++)
 				{
-					item = new MenuItem(normalizeStyleName(
+					item = new MenuItem(normalizeMacroName(
 						Path.GetFileNameWithoutExtension(files[i])), 
 						new EventHandler(miMacro_Click));
 					item.Enabled = !ReadOnly;
@@ -4351,7 +4351,7 @@ namespace FendaTor.MindPad.MainForm
 
 					parentItem.MenuItems.Add(item);
 
-					collection[item] = files[i];
+					macroFiles[item] = files[i];
 				}
 			}
 		}
