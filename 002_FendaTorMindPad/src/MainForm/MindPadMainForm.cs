@@ -227,7 +227,7 @@ namespace FendaTor.MindPad.MainForm
 		/// <summary>
 		/// Point.Empty means no drag marker.
 		/// </summary>
-		private System.Drawing.Point dragStart;
+		private System.Drawing.Point dragMarker;
 		private System.Drawing.Point mouseStart;
 		/// <summary>
 		/// Maps each macro menu item to its script file path.
@@ -2716,7 +2716,7 @@ namespace FendaTor.MindPad.MainForm
 		{
 			Trace.WriteLine("WorkspaceView_DragEnter");
 
-			dragStart = Point.Empty;
+			dragMarker = Point.Empty;
 			mouseStart = Point.Empty;
 			
 			string[] strings = e.Data.GetFormats();
@@ -2842,9 +2842,9 @@ namespace FendaTor.MindPad.MainForm
 
 				if (Math.Abs(mouseStart.X - loc.X) < dragSize.Width 
 					&& Math.Abs(mouseStart.Y - loc.Y) < dragSize.Height)
-					dragStart = loc;
+					dragMarker = loc;
 				else
-					dragStart = Point.Empty;
+					dragMarker = Point.Empty;
 				workspaceView.Invalidate();
 			}
 		}
@@ -2881,10 +2881,10 @@ namespace FendaTor.MindPad.MainForm
 			Point cursorLoc = workspaceView.PointToClient(new Point(e.X, e.Y));
 			object dropTarget = workspaceView.GetObjectAt(cursorLoc);
 			if (dropTarget == null)
-				dragStart = cursorLoc;
+				dragMarker = cursorLoc;
 			else if (dropTarget is Frame)
 			{
-				dragStart = Point.Empty;
+				dragMarker = Point.Empty;
 				workspaceView.FocusedFrame = dropTarget as Frame;
 			}
 
@@ -2979,23 +2979,23 @@ namespace FendaTor.MindPad.MainForm
 
 		/// <summary>
 		/// Draws the drag marker as a triangle pointing right, 10 units long and 10 high, with its
-		/// tip on dragStart and a fill at alpha 25.
+		/// tip on dragMarker and a fill at alpha 25.
 		/// </summary>
 		private void workspaceView_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			GraphicsPath triangle;
 			FendaTor.MindPad.Gui.Controls.WorkspaceViewControl view = workspaceView;
 
-			if (!dragStart.IsEmpty)
+			if (!dragMarker.IsEmpty)
 			{
 				triangle = new GraphicsPath();
 				Pen dragPen = new Pen(view.SelectionRectangleColor);
 				Brush fillBrush = new SolidBrush(System.Drawing.Color.FromArgb(25, view.SelectionRectangleColor));
 
 				Point[] triPoints = new Point[3];
-				triPoints[0] = dragStart;
-				triPoints[1] = new Point(dragStart.X - 10, dragStart.Y - 5);
-				triPoints[2] = new Point(dragStart.X - 10, dragStart.Y + 5);
+				triPoints[0] = dragMarker;
+				triPoints[1] = new Point(dragMarker.X - 10, dragMarker.Y - 5);
+				triPoints[2] = new Point(dragMarker.X - 10, dragMarker.Y + 5);
 				triangle.AddPolygon(triPoints);
 
 				e.Graphics.FillPath(fillBrush, triangle);
@@ -3155,11 +3155,11 @@ namespace FendaTor.MindPad.MainForm
 
 		/// <summary>
 		/// Records a left-button press on empty space in mouseStart. Point.Empty in mouseStart or
-		/// dragStart means "no position".
+		/// dragMarker means "no position".
 		/// </summary>
 		private void workspaceView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			dragStart = Point.Empty;
+			dragMarker = Point.Empty;
 
 			if (e.Button == System.Windows.Forms.MouseButtons.Left)
 			{
@@ -3190,7 +3190,7 @@ namespace FendaTor.MindPad.MainForm
 				{	
 					clickLocal = workspaceView.ClientToLogical(clickLocal);
 					AddFrame(ProjectManager.CurrentProject.DefaultFrameClass, clickLocal, true);
-					dragStart = Point.Empty;
+					dragMarker = Point.Empty;
 					mouseStart = Point.Empty;
 				}
 				else if (clickObj is Frame)
@@ -3281,7 +3281,7 @@ namespace FendaTor.MindPad.MainForm
 				case System.Windows.Forms.Keys.Enter:
 					newBox = null;
 
-					if (dragStart.IsEmpty)
+					if (dragMarker.IsEmpty)
 					{
 						// Adds a sibling of the focused frame, or a new frame
 						// in the middle of the view if nothing is focused.
@@ -3317,14 +3317,14 @@ namespace FendaTor.MindPad.MainForm
 					{
 						newBox = AddFrame(
 							ProjectManager.CurrentProject.DefaultFrameClass, 
-							workspaceView.ClientToLogical(dragStart), true);
+							workspaceView.ClientToLogical(dragMarker), true);
 					}
 
 					if (newBox != null)
 						workspaceView.Selection = new object[] { newBox };
 
 					// Resets the drag point
-					dragStart = Point.Empty;
+					dragMarker = Point.Empty;
 					workspaceView.Invalidate();
 					break;
 				// Insert adds a linked child of the focused frame, or a plain frame in the middle
@@ -3877,7 +3877,7 @@ namespace FendaTor.MindPad.MainForm
 			modifiedFlag = false;
 			UndoMan.Reset();
 			OnInitialSetup();
-			dragStart = Point.Empty;
+			dragMarker = Point.Empty;
 			findEnum = null;
 		}
 
@@ -4136,7 +4136,7 @@ namespace FendaTor.MindPad.MainForm
 			view.WorkspaceSize = new Size(2000, 2000);
 			OnWorkspaceScaleChange(actionWorkspaceScale100, EventArgs.Empty);
 			CenterView();
-			dragStart = FendaTor.MindPad.Gui.Globals.Unit.GetRectangleCenter(workspaceView.DisplayRectangle);
+			dragMarker = FendaTor.MindPad.Gui.Globals.Unit.GetRectangleCenter(workspaceView.DisplayRectangle);
 		}
 
 		/// <summary>
@@ -4462,7 +4462,7 @@ namespace FendaTor.MindPad.MainForm
 			// right and is vertically centred on its bottom edge, and every pasted frame is also
 			// linked to it. Otherwise each frame keeps its own coordinates, shifted by the
 			// workspace origin plus 10.
-			if (dragStart.IsEmpty)
+			if (dragMarker.IsEmpty)
 			{
 				selFrame = workspaceView.FocusedFrame;
 				if (selFrame == null)
@@ -4488,7 +4488,7 @@ namespace FendaTor.MindPad.MainForm
 			else
 			{
 				selFrame = null;
-				loc = workspaceView.ClientToLogical(dragStart);
+				loc = workspaceView.ClientToLogical(dragMarker);
 
 				deltaX = loc.X - boundsRect.Left;
 				deltaY = loc.Y - boundsRect.Top;
