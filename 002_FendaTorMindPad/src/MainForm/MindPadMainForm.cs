@@ -4034,10 +4034,10 @@ namespace FendaTor.MindPad.MainForm
 		/// bounding rectangle. Each ring has 14 candidates, about 0.449 rad (25.7°) apart, starting
 		/// straight above the centre. After a full ring the radii grow by the rectangle's width+30
 		/// and height+30, and the start angle turns by 0.175 rad (about 10°), so later rings do not
-		/// repeat earlier angles. Example: a 100x40 parent and an 80x30 new frame give j=40 and
-		/// k=15. The first radii are 50+40+30=120 horizontally and 20+15+30=65 vertically, so the
-		/// first candidate is the centre shifted 65 up. The loop only ends when a candidate is
-		/// free.
+		/// repeat earlier angles. Example: a 100x40 parent and an 80x30 new frame give halfWidth=40
+		/// and halfHeight=15. The first radii are 50+40+30=120 horizontally and 20+15+30=65
+		/// vertically, so the first candidate is the centre shifted 65 up. The loop only ends when a
+		/// candidate is free.
 		/// </summary>
 		private Point findLocationForNewFrame(
 			Rectangle siblingsBoundRect,
@@ -4047,15 +4047,15 @@ namespace FendaTor.MindPad.MainForm
 			Point result = Point.Empty;
 
 			int iteration_count = 14;
-			int j = newObjectSize.Width / 2;
-			int k = newObjectSize.Height / 2;
+			int halfWidth = newObjectSize.Width / 2;
+			int halfHeight = newObjectSize.Height / 2;
 
-			float distNext = (float)(siblingsBoundRect.Width / 2 + j + 30);	
-			float boxHeight = (float)(siblingsBoundRect.Height / 2 + k + 30);
-			int obj_width = siblingsBoundRect.Width + 30;
-			int obj_height = siblingsBoundRect.Height + 30;
+			float radiusX = (float)(siblingsBoundRect.Width / 2 + halfWidth + 30);	
+			float radiusY = (float)(siblingsBoundRect.Height / 2 + halfHeight + 30);
+			int ringGrowthX = siblingsBoundRect.Width + 30;
+			int ringGrowthY = siblingsBoundRect.Height + 30;
 
-			float nextStep = 0.0F;
+			float startAngle = 0.0F;
 			float iteration_step = (float)(6.28318 / iteration_count); 
 
 			bool posOK = false;
@@ -4064,15 +4064,15 @@ namespace FendaTor.MindPad.MainForm
 
 			while (!posOK) 
 			{
-				nextX = (int)Math.Round(center.X + distNext * Math.Sin(nextStep + (double)iteration_step * i));
-				nextY = (int)Math.Round(center.Y - boxHeight * Math.Cos(nextStep + (double)iteration_step * i));
+				nextX = (int)Math.Round(center.X + radiusX * Math.Sin(startAngle + (double)iteration_step * i));
+				nextY = (int)Math.Round(center.Y - radiusY * Math.Cos(startAngle + (double)iteration_step * i));
 
 				result = new Point(nextX, nextY);
 				
-				Point pt1 = new Point(nextX - j, nextY - k);
-				Point pt2 = new Point(nextX + j, nextY - k);
-				Point pt3 = new Point(nextX - j, nextY + k);
-				Point pt4 = new Point(nextX + j, nextY + k);
+				Point pt1 = new Point(nextX - halfWidth, nextY - halfHeight);
+				Point pt2 = new Point(nextX + halfWidth, nextY - halfHeight);
+				Point pt3 = new Point(nextX - halfWidth, nextY + halfHeight);
+				Point pt4 = new Point(nextX + halfWidth, nextY + halfHeight);
 				Point ptx = new Point(nextX, nextY);
 
 				// check intersect with other frames
@@ -4089,10 +4089,10 @@ namespace FendaTor.MindPad.MainForm
 				i++;
 				if (i >= iteration_count)
 				{
-					distNext = (float)((double)distNext + obj_width);
-					boxHeight = (float)((double)boxHeight + obj_height);
+					radiusX = (float)((double)radiusX + ringGrowthX);
+					radiusY = (float)((double)radiusY + ringGrowthY);
 					i = 0;
-					nextStep = (float)(nextStep + 0.175);
+					startAngle = (float)(startAngle + 0.175);
 				}
 			}
 			return result;
