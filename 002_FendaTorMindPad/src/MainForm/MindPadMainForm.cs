@@ -2263,8 +2263,8 @@ namespace FendaTor.MindPad.MainForm
 
 		private void WorkspaceView_SelectionChanged(object sender, System.EventArgs e)
 		{
-			object[] csSelection = workspaceView.Selection;
-			int count = csSelection.Length;
+			object[] selection = workspaceView.Selection;
+			int count = selection.Length;
 
 			// Cut, copy and delete follow the selection only when the form is editable and no text
 			// edit is running.
@@ -2281,27 +2281,27 @@ namespace FendaTor.MindPad.MainForm
 				grid.SelectedObject = null;
 			else
 			{
-				object[] x = new object[count];
-				int boxCount = 0;
+				object[] proxies = new object[count];
+				int frameCount = 0;
 				int linkCount = 0;
 
 				// Anything in the selection that is not a Frame is treated as a Link. Both are
 				// wrapped in proxies before they are shown in the grid.
 				for (int i = 0; i < count; i++)
 				{
-					if (csSelection[i] is Frame)
+					if (selection[i] is Frame)
 					{
-						x[i] = new FendaTor.MindPad.Gui.TypeDescriptors.FrameProxy(csSelection[i] as Frame);
-						boxCount++;
+						proxies[i] = new FendaTor.MindPad.Gui.TypeDescriptors.FrameProxy(selection[i] as Frame);
+						frameCount++;
 					}
 					else
 					{
-						x[i] = new FendaTor.MindPad.Gui.TypeDescriptors.LinkProxy(csSelection[i] as Link);
+						proxies[i] = new FendaTor.MindPad.Gui.TypeDescriptors.LinkProxy(selection[i] as Link);
 						linkCount++;
 					}
 				}
-				grid.SelectedObjects = x;
-				sbMainStatusBar.Text = String.Format("{0} frame(s) and {1} link(s) selected", boxCount, linkCount);
+				grid.SelectedObjects = proxies;
+				sbMainStatusBar.Text = String.Format("{0} frame(s) and {1} link(s) selected", frameCount, linkCount);
 			}
 		}
 
@@ -3272,7 +3272,7 @@ namespace FendaTor.MindPad.MainForm
 		private void workspaceView_HotKeyPress(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			Frame newBox;
-			Rectangle _localClientSize;
+			Rectangle displayRect;
 			Point pos;
 
 			switch (e.KeyCode)
@@ -3285,9 +3285,9 @@ namespace FendaTor.MindPad.MainForm
 					{
 						// Adds a sibling of the focused frame, or a new frame
 						// in the middle of the view if nothing is focused.
-						Frame tempFrame = workspaceView.FocusedFrame;
+						Frame focusedFrame = workspaceView.FocusedFrame;
 
-						if (tempFrame != null)
+						if (focusedFrame != null)
 						{
 							// A sibling is created only when the focused frame has exactly one
 							// parent; otherwise Enter adds nothing.
@@ -3301,10 +3301,10 @@ namespace FendaTor.MindPad.MainForm
 						}
 						else
 						{
-							_localClientSize = workspaceView.DisplayRectangle;
+							displayRect = workspaceView.DisplayRectangle;
 							pos = new Point(
-								_localClientSize.X + _localClientSize.Width / 2,
-								_localClientSize.Y + _localClientSize.Height / 2);
+								displayRect.X + displayRect.Width / 2,
+								displayRect.Y + displayRect.Height / 2);
 
 							pos = workspaceView.ClientToLogical(pos);
 
@@ -3343,10 +3343,10 @@ namespace FendaTor.MindPad.MainForm
 					}
 					else
 					{
-						_localClientSize = workspaceView.DisplayRectangle;
+						displayRect = workspaceView.DisplayRectangle;
 						pos = new Point(
-							_localClientSize.X + _localClientSize.Width / 2,
-							_localClientSize.Y + _localClientSize.Height / 2);
+							displayRect.X + displayRect.Width / 2,
+							displayRect.Y + displayRect.Height / 2);
 
 						pos = workspaceView.ClientToLogical(pos);
 
@@ -3363,15 +3363,15 @@ namespace FendaTor.MindPad.MainForm
 				case System.Windows.Forms.Keys.L: 
 					if (e.Modifiers == System.Windows.Forms.Keys.None)
 					{
-						object[] x = workspaceView.Selection;
-						if (x.Length == 2 
-							&& x[0] is Frame 
-							&& x[1] is Frame)
+						object[] selection = workspaceView.Selection;
+						if (selection.Length == 2 
+							&& selection[0] is Frame 
+							&& selection[1] is Frame)
 						{
-							if (HasLink(x[0] as Frame, x[1] as Frame))
+							if (HasLink(selection[0] as Frame, selection[1] as Frame))
 								ShowStatusMessage("Only one link is allowed");
 							else
-								AddLink(x[0] as Frame, x[1] as Frame, true, false);
+								AddLink(selection[0] as Frame, selection[1] as Frame, true, false);
 						}
 					}
 					break;
@@ -3739,34 +3739,34 @@ namespace FendaTor.MindPad.MainForm
 		/// </summary>
 		private string Shorten(string s, int max_length)
 		{
-			string namePart, dirPart;
+			string drivePart, dirPart;
 			
 			dirPart = Borland.Vcl.SysUtils.Unit.ExtractFilePath(s);
 			string fileName = Path.GetFileName(s);
 			
 			if (dirPart.Length >= 2 && dirPart[1] == ':')
 			{
-				namePart = dirPart.Substring(0, 2);
+				drivePart = dirPart.Substring(0, 2);
 				dirPart = dirPart.Remove(0, 2);
 			}
 			else 
-				namePart = "";
+				drivePart = "";
 			
 			// Each pass removes one directory level. The loop stops once the length fits or there
 			// is no directory or drive left to remove.
-			while ((dirPart != "" || namePart != "") && s.Length > max_length)
+			while ((dirPart != "" || drivePart != "") && s.Length > max_length)
 			{
 				if (dirPart == "\\...\\")
 				{
-					namePart = "";
+					drivePart = "";
 					dirPart = "...\\";
 				}
 				else if (dirPart == "")
-					namePart = "";
+					drivePart = "";
 				else
 					crop(ref dirPart);
 
-				s = namePart + dirPart + fileName;
+				s = drivePart + dirPart + fileName;
 			}
 			
 			return s;
@@ -4024,8 +4024,8 @@ namespace FendaTor.MindPad.MainForm
 					TypeDescriptor.GetEditor(typeof(Hyperlink), 
 					typeof(System.Drawing.Design.UITypeEditor)) as System.Drawing.Design.UITypeEditor;
 
-				object xx = editor.EditValue(null, frame["Hyperlink"]);
-				frame["Hyperlink"] = (Hyperlink)xx;
+				object editedValue = editor.EditValue(null, frame["Hyperlink"]);
+				frame["Hyperlink"] = (Hyperlink)editedValue;
 			}
 		}
 
