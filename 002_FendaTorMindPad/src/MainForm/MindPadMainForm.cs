@@ -3494,9 +3494,9 @@ namespace FendaTor.MindPad.MainForm
 			set 
 			{ 
 				if (projectDocument != null)
-					projectDocument.RemoveView(this as FendaTor.MindPad.DataModel.Core.IProjectView);  
+					projectDocument.RemoveView(this);  
 				projectDocument = value;                
-				projectDocument.AddView(this as FendaTor.MindPad.DataModel.Core.IProjectView);
+				projectDocument.AddView(this);
 				DefaultFrameStyle = projectDocument.ObjectStyles.DefaultStyle.ID;
 				DefaultLinkStyle = projectDocument.LinkStyles.DefaultStyle.ID;
 				workspaceView.Project = projectDocument;
@@ -4050,8 +4050,8 @@ namespace FendaTor.MindPad.MainForm
 			int halfWidth = newObjectSize.Width / 2;
 			int halfHeight = newObjectSize.Height / 2;
 
-			float radiusX = (float)(siblingsBoundRect.Width / 2 + halfWidth + 30);	
-			float radiusY = (float)(siblingsBoundRect.Height / 2 + halfHeight + 30);
+			float radiusX = siblingsBoundRect.Width / 2 + halfWidth + 30;	
+			float radiusY = siblingsBoundRect.Height / 2 + halfHeight + 30;
 			int ringGrowthX = siblingsBoundRect.Width + 30;
 			int ringGrowthY = siblingsBoundRect.Height + 30;
 
