@@ -219,8 +219,8 @@ namespace FendaTor.MindPad.MainForm
 
 		private FendaTor.MindPad.AppInterface.IAppGlobals appGlobals;
 		private Action currentScaleAction;
-		private string sLastFrameStyle;
-		private string sLastLinkStyle;
+		private string defaultFrameStyle;
+		private string defaultLinkStyle;
 		private FindFrameTextEnumerator findEnum;
 		private FindTextInfo findInfo;
 		private Hyperlink currentHL;
@@ -3333,9 +3333,9 @@ namespace FendaTor.MindPad.MainForm
 					if (workspaceView.FocusedFrame != null)
 					{
 						workspaceView.BeginUpdate();
-						Frame oldBox = workspaceView.FocusedFrame;
+						Frame focusedFrame = workspaceView.FocusedFrame;
 						Frame newFrame = AddChildFrame(
-							oldBox, ProjectManager.CurrentProject.DefaultFrameClass, true, true); 
+							focusedFrame, ProjectManager.CurrentProject.DefaultFrameClass, true, true); 
 
 						workspaceView.Selection = new object[] { newFrame };
 
@@ -3673,20 +3673,20 @@ namespace FendaTor.MindPad.MainForm
 
 		private string DefaultFrameStyle
 		{
-			get { return sLastFrameStyle; }
+			get { return defaultFrameStyle; }
 			set
 			{
-				sLastFrameStyle = value;
+				defaultFrameStyle = value;
 				ShowStatusMessage("Set frame style " + value + " as default");
 			}
 		}
 
 		private string DefaultLinkStyle
 		{
-			get { return sLastLinkStyle; }
+			get { return defaultLinkStyle; }
 			set
 			{
-				sLastLinkStyle = value;
+				defaultLinkStyle = value;
 				ShowStatusMessage("Set link style " + value + " as default");
 			}
 		}
@@ -4371,7 +4371,7 @@ namespace FendaTor.MindPad.MainForm
 			Size size = (Size)frame["Size"];
 			Point location = new Point(center.X - size.Width / 2, center.Y - size.Height / 2);
 			frame["Location"] = location;
-			frame["Style"] = sLastFrameStyle;
+			frame["Style"] = defaultFrameStyle;
 
 			workspaceView.BeginUpdate();
 			EnsureRectInWorkspaceView(new Rectangle(location, size));
@@ -4432,7 +4432,7 @@ namespace FendaTor.MindPad.MainForm
 				link.StyleID = style.LinkChildStyle.ID;
 			}
 			else
-				link.StyleID = sLastLinkStyle;
+				link.StyleID = defaultLinkStyle;
 
 			ICommand cmd = new LinkAddCommand(link);
 			UndoMan.Do(ProjectManager.CurrentProject, cmd);
