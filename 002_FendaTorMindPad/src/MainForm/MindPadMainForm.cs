@@ -219,20 +219,20 @@ namespace FendaTor.MindPad.MainForm
 
 		private FendaTor.MindPad.AppInterface.IAppGlobals appGlobals;
 		private Action currentScaleAction;
-		private string sLastFrameStyle;
-		private string sLastLinkStyle;
+		private string defaultFrameStyle;
+		private string defaultLinkStyle;
 		private FindFrameTextEnumerator findEnum;
 		private FindTextInfo findInfo;
 		private Hyperlink currentHL;
 		/// <summary>
 		/// Point.Empty means no drag marker.
 		/// </summary>
-		private System.Drawing.Point dragStart;
+		private System.Drawing.Point dragMarker;
 		private System.Drawing.Point mouseStart;
 		/// <summary>
 		/// Maps each macro menu item to its script file path.
 		/// </summary>
-		private System.Collections.Hashtable collection;
+		private System.Collections.Hashtable macroFiles;
 		private FendaTor.MindPad.DataModel.Core.Model projectModel;
 		private bool modifiedFlag;
 		private FendaTor.MindPad.DataModel.Core.Project projectDocument;
@@ -744,12 +744,12 @@ namespace FendaTor.MindPad.MainForm
 			miDevAdjustLineCaps.Index = 0;
 			miDevAdjustLineCaps.OwnerDraw = true;
 			miDevAdjustLineCaps.Text = "Adjust line caps";
-			miDevAdjustLineCaps.Click += new System.EventHandler(this.miAdj_Click);
+			miDevAdjustLineCaps.Click += new System.EventHandler(this.miDevAdjustLineCaps_Click);
 			miUI.SetImageIndex(miDevTest, -1);
 			miDevTest.Index = 1;
 			miDevTest.OwnerDraw = true;
 			miDevTest.Text = "Test";
-			miDevTest.Click += new System.EventHandler(this.miTest_Click);
+			miDevTest.Click += new System.EventHandler(this.miDevTest_Click);
 			// 
 			// miMacros
 			// 
@@ -1767,7 +1767,7 @@ namespace FendaTor.MindPad.MainForm
 			workspaceView.AfterFrameTextEdit += new System.EventHandler(this.WorkspaceView_FrameEditEnd);
 			workspaceView.MouseOperationChanged += new System.EventHandler(this.WorkspaceView_OperationModeChanged);
 			workspaceView.Paint += new System.Windows.Forms.PaintEventHandler(this.workspaceView_Paint);
-			workspaceView.BeforeFrameTextEdit += new System.EventHandler(this.WorkspaceView_FrameEditKeyHit);
+			workspaceView.BeforeFrameTextEdit += new System.EventHandler(this.WorkspaceView_FrameEditBegin);
 			workspaceView.FocusChanged += new System.EventHandler(this.WorkspaceView_FocusChanged);
 			workspaceView.MouseUp += new System.Windows.Forms.MouseEventHandler(this.workspaceView_MouseUp);
 			workspaceView.FrameDeleteRequested += new FendaTor.MindPad.Gui.Controls.FrameDeleteRequestedEventHandler(this.OnFrameDeleteRequested);
@@ -2263,8 +2263,8 @@ namespace FendaTor.MindPad.MainForm
 
 		private void WorkspaceView_SelectionChanged(object sender, System.EventArgs e)
 		{
-			object[] csSelection = workspaceView.Selection;
-			int count = csSelection.Length;
+			object[] selection = workspaceView.Selection;
+			int count = selection.Length;
 
 			// Cut, copy and delete follow the selection only when the form is editable and no text
 			// edit is running.
@@ -2281,27 +2281,27 @@ namespace FendaTor.MindPad.MainForm
 				grid.SelectedObject = null;
 			else
 			{
-				object[] x = new object[count];
-				int boxCount = 0;
+				object[] proxies = new object[count];
+				int frameCount = 0;
 				int linkCount = 0;
 
 				// Anything in the selection that is not a Frame is treated as a Link. Both are
 				// wrapped in proxies before they are shown in the grid.
 				for (int i = 0; i < count; i++)
 				{
-					if (csSelection[i] is Frame)
+					if (selection[i] is Frame)
 					{
-						x[i] = new FendaTor.MindPad.Gui.TypeDescriptors.FrameProxy(csSelection[i] as Frame);
-						boxCount++;
+						proxies[i] = new FendaTor.MindPad.Gui.TypeDescriptors.FrameProxy(selection[i] as Frame);
+						frameCount++;
 					}
 					else
 					{
-						x[i] = new FendaTor.MindPad.Gui.TypeDescriptors.LinkProxy(csSelection[i] as Link);
+						proxies[i] = new FendaTor.MindPad.Gui.TypeDescriptors.LinkProxy(selection[i] as Link);
 						linkCount++;
 					}
 				}
-				grid.SelectedObjects = x;
-				sbMainStatusBar.Text = String.Format("{0} frame(s) and {1} link(s) selected", boxCount, linkCount);
+				grid.SelectedObjects = proxies;
+				sbMainStatusBar.Text = String.Format("{0} frame(s) and {1} link(s) selected", frameCount, linkCount);
 			}
 		}
 
@@ -2716,7 +2716,7 @@ namespace FendaTor.MindPad.MainForm
 		{
 			Trace.WriteLine("WorkspaceView_DragEnter");
 
-			dragStart = Point.Empty;
+			dragMarker = Point.Empty;
 			mouseStart = Point.Empty;
 			
 			string[] strings = e.Data.GetFormats();
@@ -2842,9 +2842,9 @@ namespace FendaTor.MindPad.MainForm
 
 				if (Math.Abs(mouseStart.X - loc.X) < dragSize.Width 
 					&& Math.Abs(mouseStart.Y - loc.Y) < dragSize.Height)
-					dragStart = loc;
+					dragMarker = loc;
 				else
-					dragStart = Point.Empty;
+					dragMarker = Point.Empty;
 				workspaceView.Invalidate();
 			}
 		}
@@ -2881,10 +2881,10 @@ namespace FendaTor.MindPad.MainForm
 			Point cursorLoc = workspaceView.PointToClient(new Point(e.X, e.Y));
 			object dropTarget = workspaceView.GetObjectAt(cursorLoc);
 			if (dropTarget == null)
-				dragStart = cursorLoc;
+				dragMarker = cursorLoc;
 			else if (dropTarget is Frame)
 			{
-				dragStart = Point.Empty;
+				dragMarker = Point.Empty;
 				workspaceView.FocusedFrame = dropTarget as Frame;
 			}
 
@@ -2979,23 +2979,23 @@ namespace FendaTor.MindPad.MainForm
 
 		/// <summary>
 		/// Draws the drag marker as a triangle pointing right, 10 units long and 10 high, with its
-		/// tip on dragStart and a fill at alpha 25.
+		/// tip on dragMarker and a fill at alpha 25.
 		/// </summary>
 		private void workspaceView_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			GraphicsPath triangle;
 			FendaTor.MindPad.Gui.Controls.WorkspaceViewControl view = workspaceView;
 
-			if (!dragStart.IsEmpty)
+			if (!dragMarker.IsEmpty)
 			{
 				triangle = new GraphicsPath();
 				Pen dragPen = new Pen(view.SelectionRectangleColor);
 				Brush fillBrush = new SolidBrush(System.Drawing.Color.FromArgb(25, view.SelectionRectangleColor));
 
 				Point[] triPoints = new Point[3];
-				triPoints[0] = dragStart;
-				triPoints[1] = new Point(dragStart.X - 10, dragStart.Y - 5);
-				triPoints[2] = new Point(dragStart.X - 10, dragStart.Y + 5);
+				triPoints[0] = dragMarker;
+				triPoints[1] = new Point(dragMarker.X - 10, dragMarker.Y - 5);
+				triPoints[2] = new Point(dragMarker.X - 10, dragMarker.Y + 5);
 				triangle.AddPolygon(triPoints);
 
 				e.Graphics.FillPath(fillBrush, triangle);
@@ -3102,7 +3102,7 @@ namespace FendaTor.MindPad.MainForm
 			workspaceView.EndUpdate();
 		}
 
-		private void miAdj_Click(object sender, System.EventArgs e)
+		private void miDevAdjustLineCaps_Click(object sender, System.EventArgs e)
 		{
 			FendaTor.MindPad.Gui.LineCapAdjustForm.LineCapAdjustForm dlg = new FendaTor.MindPad.Gui.LineCapAdjustForm.LineCapAdjustForm();
 			dlg.ShowDialog();
@@ -3113,7 +3113,7 @@ namespace FendaTor.MindPad.MainForm
 		{
 		}
 
-		private void miTest_Click(object sender, System.EventArgs e)
+		private void miDevTest_Click(object sender, System.EventArgs e)
 		{
 			workspaceView.ViewOrigin = new Point(300, 300);
 		}
@@ -3155,11 +3155,11 @@ namespace FendaTor.MindPad.MainForm
 
 		/// <summary>
 		/// Records a left-button press on empty space in mouseStart. Point.Empty in mouseStart or
-		/// dragStart means "no position".
+		/// dragMarker means "no position".
 		/// </summary>
 		private void workspaceView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			dragStart = Point.Empty;
+			dragMarker = Point.Empty;
 
 			if (e.Button == System.Windows.Forms.MouseButtons.Left)
 			{
@@ -3190,7 +3190,7 @@ namespace FendaTor.MindPad.MainForm
 				{	
 					clickLocal = workspaceView.ClientToLogical(clickLocal);
 					AddFrame(ProjectManager.CurrentProject.DefaultFrameClass, clickLocal, true);
-					dragStart = Point.Empty;
+					dragMarker = Point.Empty;
 					mouseStart = Point.Empty;
 				}
 				else if (clickObj is Frame)
@@ -3272,7 +3272,7 @@ namespace FendaTor.MindPad.MainForm
 		private void workspaceView_HotKeyPress(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			Frame newBox;
-			Rectangle _localClientSize;
+			Rectangle displayRect;
 			Point pos;
 
 			switch (e.KeyCode)
@@ -3281,13 +3281,13 @@ namespace FendaTor.MindPad.MainForm
 				case System.Windows.Forms.Keys.Enter:
 					newBox = null;
 
-					if (dragStart.IsEmpty)
+					if (dragMarker.IsEmpty)
 					{
 						// Adds a sibling of the focused frame, or a new frame
 						// in the middle of the view if nothing is focused.
-						Frame tempFrame = workspaceView.FocusedFrame;
+						Frame focusedFrame = workspaceView.FocusedFrame;
 
-						if (tempFrame != null)
+						if (focusedFrame != null)
 						{
 							// A sibling is created only when the focused frame has exactly one
 							// parent; otherwise Enter adds nothing.
@@ -3301,10 +3301,10 @@ namespace FendaTor.MindPad.MainForm
 						}
 						else
 						{
-							_localClientSize = workspaceView.DisplayRectangle;
+							displayRect = workspaceView.DisplayRectangle;
 							pos = new Point(
-								_localClientSize.X + _localClientSize.Width / 2,
-								_localClientSize.Y + _localClientSize.Height / 2);
+								displayRect.X + displayRect.Width / 2,
+								displayRect.Y + displayRect.Height / 2);
 
 							pos = workspaceView.ClientToLogical(pos);
 
@@ -3317,14 +3317,14 @@ namespace FendaTor.MindPad.MainForm
 					{
 						newBox = AddFrame(
 							ProjectManager.CurrentProject.DefaultFrameClass, 
-							workspaceView.ClientToLogical(dragStart), true);
+							workspaceView.ClientToLogical(dragMarker), true);
 					}
 
 					if (newBox != null)
 						workspaceView.Selection = new object[] { newBox };
 
 					// Resets the drag point
-					dragStart = Point.Empty;
+					dragMarker = Point.Empty;
 					workspaceView.Invalidate();
 					break;
 				// Insert adds a linked child of the focused frame, or a plain frame in the middle
@@ -3333,9 +3333,9 @@ namespace FendaTor.MindPad.MainForm
 					if (workspaceView.FocusedFrame != null)
 					{
 						workspaceView.BeginUpdate();
-						Frame oldBox = workspaceView.FocusedFrame;
+						Frame focusedFrame = workspaceView.FocusedFrame;
 						Frame newFrame = AddChildFrame(
-							oldBox, ProjectManager.CurrentProject.DefaultFrameClass, true, true); 
+							focusedFrame, ProjectManager.CurrentProject.DefaultFrameClass, true, true); 
 
 						workspaceView.Selection = new object[] { newFrame };
 
@@ -3343,10 +3343,10 @@ namespace FendaTor.MindPad.MainForm
 					}
 					else
 					{
-						_localClientSize = workspaceView.DisplayRectangle;
+						displayRect = workspaceView.DisplayRectangle;
 						pos = new Point(
-							_localClientSize.X + _localClientSize.Width / 2,
-							_localClientSize.Y + _localClientSize.Height / 2);
+							displayRect.X + displayRect.Width / 2,
+							displayRect.Y + displayRect.Height / 2);
 
 						pos = workspaceView.ClientToLogical(pos);
 
@@ -3363,15 +3363,15 @@ namespace FendaTor.MindPad.MainForm
 				case System.Windows.Forms.Keys.L: 
 					if (e.Modifiers == System.Windows.Forms.Keys.None)
 					{
-						object[] x = workspaceView.Selection;
-						if (x.Length == 2 
-							&& x[0] is Frame 
-							&& x[1] is Frame)
+						object[] selection = workspaceView.Selection;
+						if (selection.Length == 2 
+							&& selection[0] is Frame 
+							&& selection[1] is Frame)
 						{
-							if (HasLink(x[0] as Frame, x[1] as Frame))
+							if (HasLink(selection[0] as Frame, selection[1] as Frame))
 								ShowStatusMessage("Only one link is allowed");
 							else
-								AddLink(x[0] as Frame, x[1] as Frame, true, false);
+								AddLink(selection[0] as Frame, selection[1] as Frame, true, false);
 						}
 					}
 					break;
@@ -3400,7 +3400,7 @@ namespace FendaTor.MindPad.MainForm
 		/// While a frame's text is being edited, these actions are disabled so their shortcuts
 		/// cannot act on the workspace selection.
 		/// </summary>
-		private void WorkspaceView_FrameEditKeyHit(object sender, System.EventArgs e)
+		private void WorkspaceView_FrameEditBegin(object sender, System.EventArgs e)
 		{
 			actionUndo.Enabled = false;
 			actionRedo.Enabled = false;
@@ -3494,9 +3494,9 @@ namespace FendaTor.MindPad.MainForm
 			set 
 			{ 
 				if (projectDocument != null)
-					projectDocument.RemoveView(this as FendaTor.MindPad.DataModel.Core.IProjectView);  
+					projectDocument.RemoveView(this);  
 				projectDocument = value;                
-				projectDocument.AddView(this as FendaTor.MindPad.DataModel.Core.IProjectView);
+				projectDocument.AddView(this);
 				DefaultFrameStyle = projectDocument.ObjectStyles.DefaultStyle.ID;
 				DefaultLinkStyle = projectDocument.LinkStyles.DefaultStyle.ID;
 				workspaceView.Project = projectDocument;
@@ -3554,7 +3554,7 @@ namespace FendaTor.MindPad.MainForm
 			ofdOpenFileDialog.InitialDirectory = appGlobals.ProjectsFolder;
 			sfdSaveFileDialog.InitialDirectory = appGlobals.ProjectsFolder;
 			projectModel = ModelManager.RootModel;
-			collection = new Hashtable();
+			macroFiles = new Hashtable();
 
 			// Reads the macros files in selected folder and creates shortcuts
 			// to the macros in the menu.
@@ -3673,20 +3673,20 @@ namespace FendaTor.MindPad.MainForm
 
 		private string DefaultFrameStyle
 		{
-			get { return sLastFrameStyle; }
+			get { return defaultFrameStyle; }
 			set
 			{
-				sLastFrameStyle = value;
+				defaultFrameStyle = value;
 				ShowStatusMessage("Set frame style " + value + " as default");
 			}
 		}
 
 		private string DefaultLinkStyle
 		{
-			get { return sLastLinkStyle; }
+			get { return defaultLinkStyle; }
 			set
 			{
-				sLastLinkStyle = value;
+				defaultLinkStyle = value;
 				ShowStatusMessage("Set link style " + value + " as default");
 			}
 		}
@@ -3739,34 +3739,34 @@ namespace FendaTor.MindPad.MainForm
 		/// </summary>
 		private string Shorten(string s, int max_length)
 		{
-			string namePart, dirPart;
+			string drivePart, dirPart;
 			
 			dirPart = Borland.Vcl.SysUtils.Unit.ExtractFilePath(s);
 			string fileName = Path.GetFileName(s);
 			
 			if (dirPart.Length >= 2 && dirPart[1] == ':')
 			{
-				namePart = dirPart.Substring(0, 2);
+				drivePart = dirPart.Substring(0, 2);
 				dirPart = dirPart.Remove(0, 2);
 			}
 			else 
-				namePart = "";
+				drivePart = "";
 			
 			// Each pass removes one directory level. The loop stops once the length fits or there
 			// is no directory or drive left to remove.
-			while ((dirPart != "" || namePart != "") && s.Length > max_length)
+			while ((dirPart != "" || drivePart != "") && s.Length > max_length)
 			{
 				if (dirPart == "\\...\\")
 				{
-					namePart = "";
+					drivePart = "";
 					dirPart = "...\\";
 				}
 				else if (dirPart == "")
-					namePart = "";
+					drivePart = "";
 				else
 					crop(ref dirPart);
 
-				s = namePart + dirPart + fileName;
+				s = drivePart + dirPart + fileName;
 			}
 			
 			return s;
@@ -3877,7 +3877,7 @@ namespace FendaTor.MindPad.MainForm
 			modifiedFlag = false;
 			UndoMan.Reset();
 			OnInitialSetup();
-			dragStart = Point.Empty;
+			dragMarker = Point.Empty;
 			findEnum = null;
 		}
 
@@ -4024,8 +4024,8 @@ namespace FendaTor.MindPad.MainForm
 					TypeDescriptor.GetEditor(typeof(Hyperlink), 
 					typeof(System.Drawing.Design.UITypeEditor)) as System.Drawing.Design.UITypeEditor;
 
-				object xx = editor.EditValue(null, frame["Hyperlink"]);
-				frame["Hyperlink"] = (Hyperlink)xx;
+				object editedValue = editor.EditValue(null, frame["Hyperlink"]);
+				frame["Hyperlink"] = (Hyperlink)editedValue;
 			}
 		}
 
@@ -4034,10 +4034,10 @@ namespace FendaTor.MindPad.MainForm
 		/// bounding rectangle. Each ring has 14 candidates, about 0.449 rad (25.7°) apart, starting
 		/// straight above the centre. After a full ring the radii grow by the rectangle's width+30
 		/// and height+30, and the start angle turns by 0.175 rad (about 10°), so later rings do not
-		/// repeat earlier angles. Example: a 100x40 parent and an 80x30 new frame give j=40 and
-		/// k=15. The first radii are 50+40+30=120 horizontally and 20+15+30=65 vertically, so the
-		/// first candidate is the centre shifted 65 up. The loop only ends when a candidate is
-		/// free.
+		/// repeat earlier angles. Example: a 100x40 parent and an 80x30 new frame give halfWidth=40
+		/// and halfHeight=15. The first radii are 50+40+30=120 horizontally and 20+15+30=65
+		/// vertically, so the first candidate is the centre shifted 65 up. The loop only ends when a
+		/// candidate is free.
 		/// </summary>
 		private Point findLocationForNewFrame(
 			Rectangle siblingsBoundRect,
@@ -4047,15 +4047,15 @@ namespace FendaTor.MindPad.MainForm
 			Point result = Point.Empty;
 
 			int iteration_count = 14;
-			int j = newObjectSize.Width / 2;
-			int k = newObjectSize.Height / 2;
+			int halfWidth = newObjectSize.Width / 2;
+			int halfHeight = newObjectSize.Height / 2;
 
-			float distNext = (float)(siblingsBoundRect.Width / 2 + j + 30);	
-			float boxHeight = (float)(siblingsBoundRect.Height / 2 + k + 30);
-			int obj_width = siblingsBoundRect.Width + 30;
-			int obj_height = siblingsBoundRect.Height + 30;
+			float radiusX = siblingsBoundRect.Width / 2 + halfWidth + 30;	
+			float radiusY = siblingsBoundRect.Height / 2 + halfHeight + 30;
+			int ringGrowthX = siblingsBoundRect.Width + 30;
+			int ringGrowthY = siblingsBoundRect.Height + 30;
 
-			float nextStep = 0.0F;
+			float startAngle = 0.0F;
 			float iteration_step = (float)(6.28318 / iteration_count); 
 
 			bool posOK = false;
@@ -4064,15 +4064,15 @@ namespace FendaTor.MindPad.MainForm
 
 			while (!posOK) 
 			{
-				nextX = (int)Math.Round(center.X + distNext * Math.Sin(nextStep + (double)iteration_step * i));
-				nextY = (int)Math.Round(center.Y - boxHeight * Math.Cos(nextStep + (double)iteration_step * i));
+				nextX = (int)Math.Round(center.X + radiusX * Math.Sin(startAngle + (double)iteration_step * i));
+				nextY = (int)Math.Round(center.Y - radiusY * Math.Cos(startAngle + (double)iteration_step * i));
 
 				result = new Point(nextX, nextY);
 				
-				Point pt1 = new Point(nextX - j, nextY - k);
-				Point pt2 = new Point(nextX + j, nextY - k);
-				Point pt3 = new Point(nextX - j, nextY + k);
-				Point pt4 = new Point(nextX + j, nextY + k);
+				Point pt1 = new Point(nextX - halfWidth, nextY - halfHeight);
+				Point pt2 = new Point(nextX + halfWidth, nextY - halfHeight);
+				Point pt3 = new Point(nextX - halfWidth, nextY + halfHeight);
+				Point pt4 = new Point(nextX + halfWidth, nextY + halfHeight);
 				Point ptx = new Point(nextX, nextY);
 
 				// check intersect with other frames
@@ -4089,10 +4089,10 @@ namespace FendaTor.MindPad.MainForm
 				i++;
 				if (i >= iteration_count)
 				{
-					distNext = (float)((double)distNext + obj_width);
-					boxHeight = (float)((double)boxHeight + obj_height);
+					radiusX = (float)((double)radiusX + ringGrowthX);
+					radiusY = (float)((double)radiusY + ringGrowthY);
 					i = 0;
-					nextStep = (float)(nextStep + 0.175);
+					startAngle = (float)(startAngle + 0.175);
 				}
 			}
 			return result;
@@ -4136,7 +4136,7 @@ namespace FendaTor.MindPad.MainForm
 			view.WorkspaceSize = new Size(2000, 2000);
 			OnWorkspaceScaleChange(actionWorkspaceScale100, EventArgs.Empty);
 			CenterView();
-			dragStart = FendaTor.MindPad.Gui.Globals.Unit.GetRectangleCenter(workspaceView.DisplayRectangle);
+			dragMarker = FendaTor.MindPad.Gui.Globals.Unit.GetRectangleCenter(workspaceView.DisplayRectangle);
 		}
 
 		/// <summary>
@@ -4241,15 +4241,15 @@ namespace FendaTor.MindPad.MainForm
 		#region Script engine 
 
 		/// <summary>
-		/// collection must hold a path for the clicked item. Constructing the engine is the only
+		/// macroFiles must hold a path for the clicked item. Constructing the engine is the only
 		/// step here that can raise compile, runtime or engine errors; those are reported, and the
 		/// engine is freed in every case.
 		/// </summary>
-		private void miDemoScript_Execute(Object sender, EventArgs e)
+		private void miMacro_Click(Object sender, EventArgs e)
 		{
 			if (sender != null)
 			{
-				string filename = collection[sender].ToString();
+				string filename = macroFiles[sender].ToString();
 				string code;
 
 				if (File.Exists(filename))
@@ -4292,7 +4292,7 @@ namespace FendaTor.MindPad.MainForm
 		}
 
 		//! Inserts a space before each capital letter that follows a non-blank character
-		private string normalizeStyleName(string name)
+		private string normalizeMacroName(string name)
 		{
 			StringBuilder result = new StringBuilder(name.Length + 5);
 			result.Append(name[0]);
@@ -4308,7 +4308,7 @@ namespace FendaTor.MindPad.MainForm
 		/// <summary>
 		/// Subfolders are added first as submenus, each loaded recursively. A separator follows
 		/// when there are any, and then the *.mps files. Each file item is mapped to its path in
-		/// collection. Path.Combine returns the second argument unchanged here, since
+		/// macroFiles. Path.Combine returns the second argument unchanged here, since
 		/// GetDirectories already gives full paths.
 		/// </summary>
 		private void loadFilesToMenuItem(string path, 
@@ -4329,7 +4329,7 @@ namespace FendaTor.MindPad.MainForm
 					folderCount = logicalFolders.Length;
 					for (int i = 0; i < logicalFolders.Length; i++)
 					{
-						item = parentItem.MenuItems.Add(normalizeStyleName(Path.GetFileName(logicalFolders[i])));
+						item = parentItem.MenuItems.Add(normalizeMacroName(Path.GetFileName(logicalFolders[i])));
 						miUI.SetImageIndex(item, -1);
 						loadFilesToMenuItem(Path.Combine(path, logicalFolders[i]), item, true);
 					}
@@ -4343,15 +4343,15 @@ namespace FendaTor.MindPad.MainForm
 				string[] files = Directory.GetFiles(path, "*.mps");
 				for (int i = 0; i < files.Length; i++)
 				{
-					item = new MenuItem(normalizeStyleName(
+					item = new MenuItem(normalizeMacroName(
 						Path.GetFileNameWithoutExtension(files[i])), 
-						new EventHandler(miDemoScript_Execute));
+						new EventHandler(miMacro_Click));
 					item.Enabled = !ReadOnly;
 					miUI.SetImageIndex(item, -1);
 
 					parentItem.MenuItems.Add(item);
 
-					collection[item] = files[i];
+					macroFiles[item] = files[i];
 				}
 			}
 		}
@@ -4371,7 +4371,7 @@ namespace FendaTor.MindPad.MainForm
 			Size size = (Size)frame["Size"];
 			Point location = new Point(center.X - size.Width / 2, center.Y - size.Height / 2);
 			frame["Location"] = location;
-			frame["Style"] = sLastFrameStyle;
+			frame["Style"] = defaultFrameStyle;
 
 			workspaceView.BeginUpdate();
 			EnsureRectInWorkspaceView(new Rectangle(location, size));
@@ -4432,7 +4432,7 @@ namespace FendaTor.MindPad.MainForm
 				link.StyleID = style.LinkChildStyle.ID;
 			}
 			else
-				link.StyleID = sLastLinkStyle;
+				link.StyleID = defaultLinkStyle;
 
 			ICommand cmd = new LinkAddCommand(link);
 			UndoMan.Do(ProjectManager.CurrentProject, cmd);
@@ -4462,7 +4462,7 @@ namespace FendaTor.MindPad.MainForm
 			// right and is vertically centred on its bottom edge, and every pasted frame is also
 			// linked to it. Otherwise each frame keeps its own coordinates, shifted by the
 			// workspace origin plus 10.
-			if (dragStart.IsEmpty)
+			if (dragMarker.IsEmpty)
 			{
 				selFrame = workspaceView.FocusedFrame;
 				if (selFrame == null)
@@ -4488,7 +4488,7 @@ namespace FendaTor.MindPad.MainForm
 			else
 			{
 				selFrame = null;
-				loc = workspaceView.ClientToLogical(dragStart);
+				loc = workspaceView.ClientToLogical(dragMarker);
 
 				deltaX = loc.X - boundsRect.Left;
 				deltaY = loc.Y - boundsRect.Top;
