@@ -20,7 +20,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		/// True only while the index still sits on its start value, that is, before the first
 		/// MoveNext.
 		/// </summary>
-		private	bool  IsStarted()
+		private	bool  IsNotStarted()
 		{
 #line 71 "DataModel\\Core\\FindFrameTextEnumerator.pas"
 				if ((
@@ -41,13 +41,13 @@ namespace FendaTor.MindPad.DataModel.Core
 			char before;
 			string attrVal;
 			char after;
-			IEnumerator tmp11;
+			IEnumerator attrEnum;
 			result = false;
 #line 82 "DataModel\\Core\\FindFrameTextEnumerator.pas"
-				tmp11 = fr.Attributes.GetEnumerator();
+				attrEnum = fr.Attributes.GetEnumerator();
 #line 82 "DataModel\\Core\\FindFrameTextEnumerator.pas"
-				while (tmp11.MoveNext()) {
-					a = tmp11.Current as Attribute;
+				while (attrEnum.MoveNext()) {
+					a = attrEnum.Current as Attribute;
 #line 84 "DataModel\\Core\\FindFrameTextEnumerator.pas"
 					// Only attributes whose underlying type is string are searched.
 					if (object.Equals(a.AttributeTypeDef.GetUnderlyingType(), typeof(string))) {
@@ -143,7 +143,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		/// </summary>
 		public	object  Current { get {
 #line 53 "DataModel\\Core\\FindFrameTextEnumerator.pas"
-				if (IsStarted())
+				if (IsNotStarted())
 #line 54 "DataModel\\Core\\FindFrameTextEnumerator.pas"
 					throw new InvalidOperationException("Enumeration is not started yet.");
 #line 56 "DataModel\\Core\\FindFrameTextEnumerator.pas"
