@@ -25,27 +25,27 @@ using System.Drawing;
 			{
 				throw new ArgumentNullException("objArr");
 			}
-			System.Text.StringBuilder localStringBuilder1 = new System.Text.StringBuilder();
-			MindPad.DataModel.Core.Frame localFrame;
-			for (int local2 = 0; local2 < objArr.Length; local2++)
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			MindPad.DataModel.Core.Frame fr;
+			for (int i = 0; i < objArr.Length; i++)
 			{
-				if (objArr[local2] is MindPad.DataModel.Core.Frame)
+				if (objArr[i] is MindPad.DataModel.Core.Frame)
 				{
-					localFrame = ( objArr[local2] as MindPad.DataModel.Core.Frame );
-					localStringBuilder1.Append(localFrame["Text"]);
-					localStringBuilder1.Append(System.Environment.NewLine);
+					fr = ( objArr[i] as MindPad.DataModel.Core.Frame );
+					sb.Append(fr["Text"]);
+					sb.Append(System.Environment.NewLine);
 				}
 			}
 			// Drops the trailing newline. If there is a single frame with empty text, the length
 			// equals NewLine.Length, so the lone newline is returned as is.
-			if (localStringBuilder1.Length > System.Environment.NewLine.Length)
+			if (sb.Length > System.Environment.NewLine.Length)
 			{
-				return localStringBuilder1.ToString(0, 
-					localStringBuilder1.Length - System.Environment.NewLine.Length);
+				return sb.ToString(0, 
+					sb.Length - System.Environment.NewLine.Length);
 			}
 			else
 			{
-				return localStringBuilder1.ToString();
+				return sb.ToString();
 			}
 		}
 
@@ -65,22 +65,22 @@ using System.Drawing;
 
 		internal void OnFrameAddedInternal(MindPad.DataModel.Core.Frame fr)
 		{
-			string str1;
+			string attrValue;
 			
 			// A missing style, or one whose ID is not in FObjectStyles, falls back to the default
 			// object style.
-			str1 =  (fr["Style"] as string );
-			if ((string.IsNullOrEmpty(str1) || (!this.FObjectStyles.IdExists(str1))))
+			attrValue =  (fr["Style"] as string );
+			if ((string.IsNullOrEmpty(attrValue) || (!this.FObjectStyles.IdExists(attrValue))))
 			{
 				fr["Style"] = FObjectStyles.DefaultStyle.ID;
 			}
 			// The frame class's default text is used as a format string with the frame count as
 			// item {0}. "Box {0}" with 3 frames gives "Box 3". Any other text, as pasted or typed,
 			// is kept as it is.
-			str1 =  (fr["Text"] as string );
-			if (!string.IsNullOrEmpty(str1) && Equals(str1, fr.FrameClass.GetAttrDefByName("Text").DefaultValue))
+			attrValue =  (fr["Text"] as string );
+			if (!string.IsNullOrEmpty(attrValue) && Equals(attrValue, fr.FrameClass.GetAttrDefByName("Text").DefaultValue))
 			{
-				fr["Text"] = string.Format(str1, (object) FFrames.Count);
+				fr["Text"] = string.Format(attrValue, (object) FFrames.Count);
 			}
 			if (string.IsNullOrEmpty(fr.Name))
 			{
@@ -106,12 +106,12 @@ using System.Drawing;
 
 		internal void OnLinkAddedInternal(MindPad.DataModel.Core.Link lnk)
 		{
-			string str1;
+			string styleID;
 			
-			str1 = lnk.StyleID;
+			styleID = lnk.StyleID;
 			// As with frames, a link's unknown or empty StyleID is replaced by the default link
 			// style.
-			if ((string.IsNullOrEmpty(lnk.StyleID) || (!this.FLinkStyles.IdExists(str1))))
+			if ((string.IsNullOrEmpty(lnk.StyleID) || (!this.FLinkStyles.IdExists(styleID))))
 			{
 				lnk.StyleID = FLinkStyles.DefaultStyle.ID;
 			}
@@ -294,19 +294,19 @@ using System.Drawing;
 
 		public bool GetDataPresent(IDataObject dataObj)
 		{
-			int i1;
+			int present;
 			// These four formats match the branches that PasteFromDataObject handles.
 			if ((((((dataObj.GetDataPresent(typeof(ProjectDataObject)) || dataObj
 				.GetDataPresent(DataFormats.Text)) || dataObj.GetDataPresent("FileDrop")) || dataObj
 				.GetDataPresent("UniformResourceLocator"))) == true))
 			{
-				i1 = 1;
+				present = 1;
 			}
 			else
 			{
-				i1 = 0;
+				present = 0;
 			}
-			return (i1 != 0);
+			return (present != 0);
 		}
 
 		/// <summary>
@@ -323,9 +323,9 @@ using System.Drawing;
 			string[] localStringArr;
 			string localString;
 			System.Collections.ArrayList localArrayList;
-			System.Drawing.Point tmpPoint;
-			System.Drawing.Size localSize1;
-			System.Drawing.Size localSize2;
+			System.Drawing.Point location;
+			System.Drawing.Size fileFrameSize;
+			System.Drawing.Size textFrameSize;
 			
 			// A data object can carry several formats at once, so branch order sets priority.
 			// Project data wins, then dropped files, then a web address, then text.
@@ -354,19 +354,19 @@ using System.Drawing;
 			{
 				localStringArr = dataObj.GetData("FileDrop") as string[];
 				frames = new Core.Frame[localStringArr.Length];
-				tmpPoint = new Point(0, 0);
+				location = new Point(0, 0);
 				// Files are stacked in a column, each 10 px below the previous frame. With heights
 				// of 40, the frames sit at y = 0, 50 and 100.
-				for (int local4 = 0; local4 < localStringArr.Length; local4++)
+				for (int i = 0; i < localStringArr.Length; i++)
 				{
 					localFrame = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
-					localString = localStringArr[local4];
+					localString = localStringArr[i];
 					localFrame["Text"] = localString;
 					localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localString);
-					localFrame["Location"] = tmpPoint;
-					localSize1 = (System.Drawing.Size) localFrame["Size"];
-					tmpPoint.Offset(0, localSize1.Height + 10);
-					frames[local4] = localFrame;
+					localFrame["Location"] = location;
+					fileFrameSize = (System.Drawing.Size) localFrame["Size"];
+					location.Offset(0, fileFrameSize.Height + 10);
+					frames[i] = localFrame;
 				}
 				links = new Core.Link[0];
 			}
@@ -391,28 +391,28 @@ using System.Drawing;
 				localStringArr = localString
 					.Split(new Char[] { '\r', '\n' });
 				localArrayList = new System.Collections.ArrayList();
-				tmpPoint = new Point(0, 0);
-				for (int local2 = 0; local2 < localStringArr.Length; local2++)
+				location = new Point(0, 0);
+				for (int i = 0; i < localStringArr.Length; i++)
 				{
-					if (!string.IsNullOrEmpty(localStringArr[local2]))
+					if (!string.IsNullOrEmpty(localStringArr[i]))
 					{
 						localFrame = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
-						localFrame["Text"] = localStringArr[local2];
-						localFrame["Location"] = tmpPoint;
+						localFrame["Text"] = localStringArr[i];
+						localFrame["Location"] = location;
 						// The email test comes first, so an address gets a "mailto:" hyperlink.
 						// Any other valid web address is linked as it stands.
-						if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidEmail(localStringArr[local2]))
+						if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidEmail(localStringArr[i]))
 						{
-							localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(String.Concat("mailto:", localStringArr[local2]));
+							localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(String.Concat("mailto:", localStringArr[i]));
 						}
-						else if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidWebAddress(localStringArr[local2]))
+						else if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidWebAddress(localStringArr[i]))
 						{
-							localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localStringArr[local2]);
+							localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localStringArr[i]);
 						}
 						localArrayList.Add(localFrame);
 
-						localSize2 = (System.Drawing.Size) localFrame["Size"];
-						tmpPoint.Offset(0, localSize2.Height + 10);
+						textFrameSize = (System.Drawing.Size) localFrame["Size"];
+						location.Offset(0, textFrameSize.Height + 10);
 					}
 				}
 				frames = localArrayList.ToArray(typeof(Core.Frame))
@@ -437,9 +437,9 @@ using System.Drawing;
 		public void UpdateViews()
 		{
 			// Views are refreshed in the order they were attached.
-			for (int local1 = 0; local1 < FViews.Count; local1++)
+			for (int i = 0; i < FViews.Count; i++)
 			{
-				( FViews[local1] as IProjectView ).UpdateView();
+				( FViews[i] as IProjectView ).UpdateView();
 			}
 		}
 
