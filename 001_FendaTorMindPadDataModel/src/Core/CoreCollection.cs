@@ -366,7 +366,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		/// Конструктор по умолчанию
 		/// </summary>
 		/// <param name="AOwner">Владелец коллекции</param>
-		public CoreCollection(CoreBase AOwner) : this(AOwner, (Type) null, true)
+		public CoreCollection(CoreBase AOwner) : this(AOwner, null, true)
 		{
 		}
 		

@@ -119,8 +119,7 @@ namespace FendaTor.MindPad.DataModel.Core
 	
 		public Link GetByName([In] String ElementName)
 		{        
-			Link result = base.GetByName(ElementName) as Link;
-        	return result;
+			return base.GetByName(ElementName) as Link;
 		}
 
 		public new IEnumerator GetEnumerator()

@@ -146,7 +146,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		public static ModelIdentity GetIdentity(string fileName) 
 		{
 			ModelIdentity result = null;
-			IStorage stor = new ZipStorage(fileName, StorageMode.Open) as IStorage;
+			IStorage stor = new ZipStorage(fileName, StorageMode.Open);
 			try
 			{
 				Model mdl = stor.GetObject("Model") as Model;

@@ -60,12 +60,10 @@ namespace FendaTor.MindPad.DataModel.Core
 
 		static ModelIdentity()
 		{
-			CaseInsensitiveComparer a = CaseInsensitiveComparer.DefaultInvariant as CaseInsensitiveComparer;
-			FComparer = a as IComparer;
+			FComparer = CaseInsensitiveComparer.DefaultInvariant;
 			// A shared instance with empty strings and version 1.0.0.0. Callers share it, so
 			// changing its properties affects every user.
-			ModelIdentity mId = new ModelIdentity("", "", new Version(1, 0,0,0), "");
-			FEmpty = mId;
+			FEmpty = new ModelIdentity("", "", new Version(1, 0,0,0), "");
 		}
 		#endregion
 
@@ -92,9 +90,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		/// </summary>
 		public override string ToString()
 		{
-			object[] tempArray;
-			tempArray = new object[] {FName, FAuthor, FVendorUrl, FVersion };
-			return String.Format("{0}, {1}, {2}, Version={3}", tempArray);
+			return String.Format("{0}, {1}, {2}, Version={3}", FName, FAuthor, FVendorUrl, FVersion);
 		}
 		#endregion
 

@@ -46,8 +46,8 @@ namespace FendaTor.MindPad.DataModel.Core
 			FAttachedMdls = new ArrayList();
 			// Frame class names are unique ignoring case, so "Note" and "NOTE" collide in both
 			// tables.
-			FFrameClassMap = new Hashtable(CaseInsensitiveHashCodeProvider.Default as IHashCodeProvider, CaseInsensitiveComparer.Default as IComparer);
-			FFrameClassCache = new Hashtable(CaseInsensitiveHashCodeProvider.Default as IHashCodeProvider, CaseInsensitiveComparer.Default as IComparer);
+			FFrameClassMap = new Hashtable(CaseInsensitiveHashCodeProvider.Default, CaseInsensitiveComparer.Default);
+			FFrameClassCache = new Hashtable(CaseInsensitiveHashCodeProvider.Default, CaseInsensitiveComparer.Default);
 			FModelMap = new Hashtable();
 		}
 
@@ -168,7 +168,7 @@ namespace FendaTor.MindPad.DataModel.Core
 		{
 			IStorage stor;
 			string path = Path.Combine(FModelsFolder, mdl.FileName);
-			stor = new ZipStorage(path, StorageMode.Create) as IStorage;
+			stor = new ZipStorage(path, StorageMode.Create);
 			try 
 			{
 				stor.AddObject(mdl, "Model");
@@ -210,7 +210,7 @@ namespace FendaTor.MindPad.DataModel.Core
 			{
 				string path = Path.Combine(FModelsFolder, fileName);
 				result = null;
-				IStorage stor = new ZipStorage(path, StorageMode.Open) as IStorage;
+				IStorage stor = new ZipStorage(path, StorageMode.Open);
 				try 
 				{
 					result = stor.GetObject("Model") as Model;

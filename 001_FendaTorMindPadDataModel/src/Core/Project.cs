@@ -80,11 +80,11 @@ using System.Drawing;
 			attrValue =  (fr["Text"] as string );
 			if (!string.IsNullOrEmpty(attrValue) && Equals(attrValue, fr.FrameClass.GetAttrDefByName("Text").DefaultValue))
 			{
-				fr["Text"] = string.Format(attrValue, (object) FFrames.Count);
+				fr["Text"] = string.Format(attrValue, FFrames.Count);
 			}
 			if (string.IsNullOrEmpty(fr.Name))
 			{
-				fr.Name = string.Format("Frame_{0}", (object) FFrames.Count);
+				fr.Name = string.Format("Frame_{0}", FFrames.Count);
 			}
 			this.OnFrameAdded(new FrameEventArgs(fr));
 		}
@@ -223,10 +223,10 @@ using System.Drawing;
 
 			localFrame["Style"] = FObjectStyles.DefaultStyle.ID;
 			localFrame["Text"] = string.Format(localFrame["Text"] as string, 
-				(object) FFrames.Count);
+				FFrames.Count);
 			if (string.IsNullOrEmpty(frameName))
 			{
-				localFrame.Name = string.Format("Frame_{0}", (object) FFrames.Count);
+				localFrame.Name = string.Format("Frame_{0}", FFrames.Count);
 			}
 			else
 			{
@@ -264,9 +264,9 @@ using System.Drawing;
 		public void AddView(IProjectView prjView)
 		{
 			// A view already attached is ignored, so UpdateView is not called twice for it.
-			if (!( FViews.Contains(prjView as Object) ))
+			if (!( FViews.Contains(prjView) ))
 			{
-				FViews.Add(prjView as Object);
+				FViews.Add(prjView);
 				prjView.UpdateView();
 			}
 		}
@@ -282,9 +282,9 @@ using System.Drawing;
 				throw new ArgumentNullException("dataObj");
 			}
 			dataObj.SetData(typeof(ProjectDataObject), 
-				(object) (new ProjectDataObject(objArr)));
+				new ProjectDataObject(objArr));
 			dataObj.SetData(typeof(System.String), 
-				(object) (GetTextFromFrames(objArr)));
+				GetTextFromFrames(objArr));
 		}
 
 		public FindFrameTextEnumerator FindFrameText(FindTextInfo findInfo)
@@ -428,9 +428,9 @@ using System.Drawing;
 
 		public void RemoveView(IProjectView prjView)
 		{
-			if (FViews.Contains(prjView as Object))
+			if (FViews.Contains(prjView))
 			{
-				FViews.Remove(prjView as Object);
+				FViews.Remove(prjView);
 			}
 		}
 

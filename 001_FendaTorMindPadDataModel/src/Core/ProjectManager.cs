@@ -20,7 +20,7 @@ namespace FendaTor.MindPad.DataModel.Core
         {
             System.Diagnostics.Trace.WriteLine("ProjectManager.DoSaveProject: " + FileName);
             // The store is closed even when adding or committing fails.
-            IStorage Store = new ZipStorage(FileName, StorageMode.Create) as IStorage;
+            IStorage Store = new ZipStorage(FileName, StorageMode.Create);
             try
             {
                 Store.AddObject(prj, "ProjectData");
@@ -73,7 +73,7 @@ namespace FendaTor.MindPad.DataModel.Core
             // Project".
             Project Result = null;
             System.Diagnostics.Trace.WriteLine("ProjectManager.OpenProject: " + fileName);
-            IStorage Store = new ZipStorage(fileName, StorageMode.Open) as IStorage;
+            IStorage Store = new ZipStorage(fileName, StorageMode.Open);
             try
             {
                 try

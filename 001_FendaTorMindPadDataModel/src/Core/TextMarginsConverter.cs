@@ -53,7 +53,7 @@ namespace FendaTor.MindPad.DataModel.Core
 
                 // split the string into its components
                 string[] pieces = v.Split(new Char[] { sep });
-                if (((Array)pieces).Length != 4) 
+                if (pieces.Length != 4) 
                     throw new ArgumentException("Expected text format is \"Top, Left, Right, Bottom\"");
 
                 // Create and init numbers converter
