@@ -42,11 +42,11 @@ namespace FendaTor.MindPad.DataModel.Core
                 {
                     Project CurrenPr = ProjectManager.CurrentProject;
                     if (CurrenPr != null)
-                        foreach (LinkStyle os in CurrenPr.LinkStyles)
+                        foreach (LinkStyle ls in CurrenPr.LinkStyles)
                         {
-                            if (os.ID.Equals(value.ToString()))
+                            if (ls.ID.Equals(value.ToString()))
                             {
-                                Result = os;
+                                Result = ls;
                                 break;
                             }
                         }

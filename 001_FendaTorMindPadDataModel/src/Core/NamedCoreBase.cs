@@ -36,7 +36,7 @@ using System;
 			}
 			set
 			{
-				RenameCoreBaseEventArgs localRenameCoreBaseEventArgs;
+				RenameCoreBaseEventArgs args;
 
 				// A null or empty name is always rejected. A name equal to the current one raises
 				// no events.
@@ -46,13 +46,13 @@ using System;
 				}
 				if (value != FName)
 				{
-					localRenameCoreBaseEventArgs = new MindPad.DataModel.Core.RenameCoreBaseEventArgs(this,
+					args = new MindPad.DataModel.Core.RenameCoreBaseEventArgs(this,
 						FName, value);
 					// If a NameChanging handler throws, FName stays unchanged. Both events receive
 					// the same args object.
-					OnNameChanging(localRenameCoreBaseEventArgs);
+					OnNameChanging(args);
 					FName = value;
-					OnNameChanged(localRenameCoreBaseEventArgs);
+					OnNameChanged(args);
 				}
 			}
 		}

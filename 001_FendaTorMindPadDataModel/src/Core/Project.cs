@@ -162,7 +162,7 @@ using System.Drawing;
 		/// </summary>
 		public Project()
 		{
-			ObjectStyle localObjectStyle;
+			ObjectStyle defaultStyle;
 
 			FViews = new System.Collections.ArrayList();
 			FFrames = new FrameCollection(this,
@@ -175,15 +175,15 @@ using System.Drawing;
 
 			FLinkStyles.Add(new LinkStyle("Default"));
 
-			localObjectStyle = new ObjectStyle("Default");
+			defaultStyle = new ObjectStyle("Default");
 			
-			localObjectStyle.BackColor = Color.Blue;
-			localObjectStyle.ForeColor = Color.Aqua;
-			localObjectStyle.BorderColor = Color.DarkGray;
-			localObjectStyle.Font = new Font("Tahoma", (float) 8.25);
-			localObjectStyle.LinkChildStyle = FLinkStyles.DefaultStyle;
+			defaultStyle.BackColor = Color.Blue;
+			defaultStyle.ForeColor = Color.Aqua;
+			defaultStyle.BorderColor = Color.DarkGray;
+			defaultStyle.Font = new Font("Tahoma", (float) 8.25);
+			defaultStyle.LinkChildStyle = FLinkStyles.DefaultStyle;
 			
-			FObjectStyles.Add(localObjectStyle);
+			FObjectStyles.Add(defaultStyle);
 		}
 
 		[Browsable(false)]
@@ -218,23 +218,23 @@ using System.Drawing;
 			if (fc == null) {
 				throw new ArgumentNullException("fc");
 			}
-			MindPad.DataModel.Core.Frame localFrame = new 
+			MindPad.DataModel.Core.Frame fr = new 
 				MindPad.DataModel.Core.Frame(fc);
 
-			localFrame["Style"] = FObjectStyles.DefaultStyle.ID;
-			localFrame["Text"] = string.Format(localFrame["Text"] as string, 
+			fr["Style"] = FObjectStyles.DefaultStyle.ID;
+			fr["Text"] = string.Format(fr["Text"] as string, 
 				FFrames.Count);
 			if (string.IsNullOrEmpty(frameName))
 			{
-				localFrame.Name = string.Format("Frame_{0}", FFrames.Count);
+				fr.Name = string.Format("Frame_{0}", FFrames.Count);
 			}
 			else
 			{
-				localFrame.Name = frameName;
+				fr.Name = frameName;
 			}
-			FFrames.Add(localFrame);
+			FFrames.Add(fr);
 			Debug.WriteLine("End AddFrame", "Project");
-			return localFrame;
+			return fr;
 		}
 
 		public MindPad.DataModel.Core.Frame AddFrame(string frameName)
@@ -252,13 +252,13 @@ using System.Drawing;
 			if (fr2 == null) {
 				throw new ArgumentNullException("fr2");
 			}
-			MindPad.DataModel.Core.Link localLink = new 
+			MindPad.DataModel.Core.Link lnk = new 
 				MindPad.DataModel.Core.Link(fr1, fr2);
 
-			localLink.StyleID = FLinkStyles.DefaultStyle.ID;
-			FLinks.Add(localLink);
+			lnk.StyleID = FLinkStyles.DefaultStyle.ID;
+			FLinks.Add(lnk);
 			Debug.WriteLine("End AddLink", "Project");
-			return localLink;
+			return lnk;
 		}
 
 		public void AddView(IProjectView prjView)
@@ -317,12 +317,12 @@ using System.Drawing;
 		public void PasteFromDataObject(IDataObject dataObj, out MindPad.DataModel.Core.Frame[] frames, 
 			out MindPad.DataModel.Core.Link[] links)
 		{
-			MindPad.DataModel.Core.Frame localFrame;
-			ProjectDataObject localProjectDataObject;
+			MindPad.DataModel.Core.Frame fr;
+			ProjectDataObject pasted;
 
-			string[] localStringArr;
-			string localString;
-			System.Collections.ArrayList localArrayList;
+			string[] texts;
+			string text;
+			System.Collections.ArrayList frameList;
 			System.Drawing.Point location;
 			System.Drawing.Size fileFrameSize;
 			System.Drawing.Size textFrameSize;
@@ -334,16 +334,16 @@ using System.Drawing;
 				frames = new Core.Frame[0];
 				links = new Core.Link[0];
 
-				localProjectDataObject = dataObj.GetData(typeof(ProjectDataObject))
+				pasted = dataObj.GetData(typeof(ProjectDataObject))
 					 as ProjectDataObject;
 				// If the typed data cannot be read, the result is empty arrays, and the failure is
 				// traced rather than thrown.
-				if (!(localProjectDataObject == null))
+				if (!(pasted == null))
 				{
-					frames = new Core.Frame[localProjectDataObject.Frames.Count];
-					links = new Core.Link[localProjectDataObject.Links.Count];
-					localProjectDataObject.Frames.CopyTo(frames, 0);
-					localProjectDataObject.Links.CopyTo(links, 0);
+					frames = new Core.Frame[pasted.Frames.Count];
+					links = new Core.Link[pasted.Links.Count];
+					pasted.Frames.CopyTo(frames, 0);
+					pasted.Links.CopyTo(links, 0);
 				}
 				else
 				{
@@ -352,70 +352,70 @@ using System.Drawing;
 			}
 			else if (dataObj.GetDataPresent("FileDrop"))
 			{
-				localStringArr = dataObj.GetData("FileDrop") as string[];
-				frames = new Core.Frame[localStringArr.Length];
+				texts = dataObj.GetData("FileDrop") as string[];
+				frames = new Core.Frame[texts.Length];
 				location = new Point(0, 0);
 				// Files are stacked in a column, each 10 px below the previous frame. With heights
 				// of 40, the frames sit at y = 0, 50 and 100.
-				for (int i = 0; i < localStringArr.Length; i++)
+				for (int i = 0; i < texts.Length; i++)
 				{
-					localFrame = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
-					localString = localStringArr[i];
-					localFrame["Text"] = localString;
-					localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localString);
-					localFrame["Location"] = location;
-					fileFrameSize = (System.Drawing.Size) localFrame["Size"];
+					fr = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
+					text = texts[i];
+					fr["Text"] = text;
+					fr["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(text);
+					fr["Location"] = location;
+					fileFrameSize = (System.Drawing.Size) fr["Size"];
 					location.Offset(0, fileFrameSize.Height + 10);
-					frames[i] = localFrame;
+					frames[i] = fr;
 				}
 				links = new Core.Link[0];
 			}
 			else if (dataObj.GetDataPresent("UniformResourceLocator"))
 			{
 					// The web address text is read from the Text format, with conversion allowed.
-					localString = dataObj.GetData(DataFormats.Text, true)
+					text = dataObj.GetData(DataFormats.Text, true)
 						as string;
 					frames = new Core.Frame[1];
-					localFrame = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
-					localFrame["Text"] = localString;
-					localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localString);
-					frames[0] = localFrame;
+					fr = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
+					fr["Text"] = text;
+					fr["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(text);
+					frames[0] = fr;
 					links = new Core.Link[0];
 			}
 			else if (dataObj.GetDataPresent(DataFormats.Text, true))
 			{
-				localString = dataObj.GetData(DataFormats.Text, true)
+				text = dataObj.GetData(DataFormats.Text, true)
 					as string;
 				// Splitting on '\r' and '\n' separately turns "\r\n" into an empty entry. The
 				// IsNullOrEmpty check below skips those entries and any blank lines.
-				localStringArr = localString
+				texts = text
 					.Split(new Char[] { '\r', '\n' });
-				localArrayList = new System.Collections.ArrayList();
+				frameList = new System.Collections.ArrayList();
 				location = new Point(0, 0);
-				for (int i = 0; i < localStringArr.Length; i++)
+				for (int i = 0; i < texts.Length; i++)
 				{
-					if (!string.IsNullOrEmpty(localStringArr[i]))
+					if (!string.IsNullOrEmpty(texts[i]))
 					{
-						localFrame = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
-						localFrame["Text"] = localStringArr[i];
-						localFrame["Location"] = location;
+						fr = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
+						fr["Text"] = texts[i];
+						fr["Location"] = location;
 						// The email test comes first, so an address gets a "mailto:" hyperlink.
 						// Any other valid web address is linked as it stands.
-						if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidEmail(localStringArr[i]))
+						if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidEmail(texts[i]))
 						{
-							localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(String.Concat("mailto:", localStringArr[i]));
+							fr["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(String.Concat("mailto:", texts[i]));
 						}
-						else if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidWebAddress(localStringArr[i]))
+						else if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidWebAddress(texts[i]))
 						{
-							localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localStringArr[i]);
+							fr["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(texts[i]);
 						}
-						localArrayList.Add(localFrame);
+						frameList.Add(fr);
 
-						textFrameSize = (System.Drawing.Size) localFrame["Size"];
+						textFrameSize = (System.Drawing.Size) fr["Size"];
 						location.Offset(0, textFrameSize.Height + 10);
 					}
 				}
-				frames = localArrayList.ToArray(typeof(Core.Frame))
+				frames = frameList.ToArray(typeof(Core.Frame))
 					 as Core.Frame[];
 				links = new Core.Link[0];
 			}
