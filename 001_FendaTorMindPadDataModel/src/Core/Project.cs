@@ -25,27 +25,27 @@ using System.Drawing;
 			{
 				throw new ArgumentNullException("objArr");
 			}
-			System.Text.StringBuilder localStringBuilder1 = new System.Text.StringBuilder();
-			MindPad.DataModel.Core.Frame localFrame;
-			for (int local2 = 0; local2 < objArr.Length; local2++)
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			MindPad.DataModel.Core.Frame fr;
+			for (int i = 0; i < objArr.Length; i++)
 			{
-				if (objArr[local2] is MindPad.DataModel.Core.Frame)
+				if (objArr[i] is MindPad.DataModel.Core.Frame)
 				{
-					localFrame = ( objArr[local2] as MindPad.DataModel.Core.Frame );
-					localStringBuilder1.Append(localFrame["Text"]);
-					localStringBuilder1.Append(System.Environment.NewLine);
+					fr = ( objArr[i] as MindPad.DataModel.Core.Frame );
+					sb.Append(fr["Text"]);
+					sb.Append(System.Environment.NewLine);
 				}
 			}
 			// Drops the trailing newline. If there is a single frame with empty text, the length
 			// equals NewLine.Length, so the lone newline is returned as is.
-			if (localStringBuilder1.Length > System.Environment.NewLine.Length)
+			if (sb.Length > System.Environment.NewLine.Length)
 			{
-				return localStringBuilder1.ToString(0, 
-					localStringBuilder1.Length - System.Environment.NewLine.Length);
+				return sb.ToString(0, 
+					sb.Length - System.Environment.NewLine.Length);
 			}
 			else
 			{
-				return localStringBuilder1.ToString();
+				return sb.ToString();
 			}
 		}
 
@@ -65,26 +65,26 @@ using System.Drawing;
 
 		internal void OnFrameAddedInternal(MindPad.DataModel.Core.Frame fr)
 		{
-			string str1;
+			string attrValue;
 			
 			// A missing style, or one whose ID is not in FObjectStyles, falls back to the default
 			// object style.
-			str1 =  (fr["Style"] as string );
-			if ((string.IsNullOrEmpty(str1) || (!this.FObjectStyles.IdExists(str1))))
+			attrValue =  (fr["Style"] as string );
+			if ((string.IsNullOrEmpty(attrValue) || (!this.FObjectStyles.IdExists(attrValue))))
 			{
 				fr["Style"] = FObjectStyles.DefaultStyle.ID;
 			}
 			// The frame class's default text is used as a format string with the frame count as
 			// item {0}. "Box {0}" with 3 frames gives "Box 3". Any other text, as pasted or typed,
 			// is kept as it is.
-			str1 =  (fr["Text"] as string );
-			if (!string.IsNullOrEmpty(str1) && Equals(str1, fr.FrameClass.GetAttrDefByName("Text").DefaultValue))
+			attrValue =  (fr["Text"] as string );
+			if (!string.IsNullOrEmpty(attrValue) && Equals(attrValue, fr.FrameClass.GetAttrDefByName("Text").DefaultValue))
 			{
-				fr["Text"] = string.Format(str1, (object) FFrames.Count);
+				fr["Text"] = string.Format(attrValue, FFrames.Count);
 			}
 			if (string.IsNullOrEmpty(fr.Name))
 			{
-				fr.Name = string.Format("Frame_{0}", (object) FFrames.Count);
+				fr.Name = string.Format("Frame_{0}", FFrames.Count);
 			}
 			this.OnFrameAdded(new FrameEventArgs(fr));
 		}
@@ -106,12 +106,12 @@ using System.Drawing;
 
 		internal void OnLinkAddedInternal(MindPad.DataModel.Core.Link lnk)
 		{
-			string str1;
+			string styleID;
 			
-			str1 = lnk.StyleID;
+			styleID = lnk.StyleID;
 			// As with frames, a link's unknown or empty StyleID is replaced by the default link
 			// style.
-			if ((string.IsNullOrEmpty(lnk.StyleID) || (!this.FLinkStyles.IdExists(str1))))
+			if ((string.IsNullOrEmpty(lnk.StyleID) || (!this.FLinkStyles.IdExists(styleID))))
 			{
 				lnk.StyleID = FLinkStyles.DefaultStyle.ID;
 			}
@@ -162,7 +162,7 @@ using System.Drawing;
 		/// </summary>
 		public Project()
 		{
-			ObjectStyle localObjectStyle;
+			ObjectStyle defaultStyle;
 
 			FViews = new System.Collections.ArrayList();
 			FFrames = new FrameCollection(this,
@@ -175,15 +175,15 @@ using System.Drawing;
 
 			FLinkStyles.Add(new LinkStyle("Default"));
 
-			localObjectStyle = new ObjectStyle("Default");
+			defaultStyle = new ObjectStyle("Default");
 			
-			localObjectStyle.BackColor = Color.Blue;
-			localObjectStyle.ForeColor = Color.Aqua;
-			localObjectStyle.BorderColor = Color.DarkGray;
-			localObjectStyle.Font = new Font("Tahoma", (float) 8.25);
-			localObjectStyle.LinkChildStyle = FLinkStyles.DefaultStyle;
+			defaultStyle.BackColor = Color.Blue;
+			defaultStyle.ForeColor = Color.Aqua;
+			defaultStyle.BorderColor = Color.DarkGray;
+			defaultStyle.Font = new Font("Tahoma", (float) 8.25);
+			defaultStyle.LinkChildStyle = FLinkStyles.DefaultStyle;
 			
-			FObjectStyles.Add(localObjectStyle);
+			FObjectStyles.Add(defaultStyle);
 		}
 
 		[Browsable(false)]
@@ -218,23 +218,23 @@ using System.Drawing;
 			if (fc == null) {
 				throw new ArgumentNullException("fc");
 			}
-			MindPad.DataModel.Core.Frame localFrame = new 
+			MindPad.DataModel.Core.Frame fr = new 
 				MindPad.DataModel.Core.Frame(fc);
 
-			localFrame["Style"] = FObjectStyles.DefaultStyle.ID;
-			localFrame["Text"] = string.Format(localFrame["Text"] as string, 
-				(object) FFrames.Count);
+			fr["Style"] = FObjectStyles.DefaultStyle.ID;
+			fr["Text"] = string.Format(fr["Text"] as string, 
+				FFrames.Count);
 			if (string.IsNullOrEmpty(frameName))
 			{
-				localFrame.Name = string.Format("Frame_{0}", (object) FFrames.Count);
+				fr.Name = string.Format("Frame_{0}", FFrames.Count);
 			}
 			else
 			{
-				localFrame.Name = frameName;
+				fr.Name = frameName;
 			}
-			FFrames.Add(localFrame);
+			FFrames.Add(fr);
 			Debug.WriteLine("End AddFrame", "Project");
-			return localFrame;
+			return fr;
 		}
 
 		public MindPad.DataModel.Core.Frame AddFrame(string frameName)
@@ -252,21 +252,21 @@ using System.Drawing;
 			if (fr2 == null) {
 				throw new ArgumentNullException("fr2");
 			}
-			MindPad.DataModel.Core.Link localLink = new 
+			MindPad.DataModel.Core.Link lnk = new 
 				MindPad.DataModel.Core.Link(fr1, fr2);
 
-			localLink.StyleID = FLinkStyles.DefaultStyle.ID;
-			FLinks.Add(localLink);
+			lnk.StyleID = FLinkStyles.DefaultStyle.ID;
+			FLinks.Add(lnk);
 			Debug.WriteLine("End AddLink", "Project");
-			return localLink;
+			return lnk;
 		}
 
 		public void AddView(IProjectView prjView)
 		{
 			// A view already attached is ignored, so UpdateView is not called twice for it.
-			if (!( FViews.Contains(prjView as Object) ))
+			if (!( FViews.Contains(prjView) ))
 			{
-				FViews.Add(prjView as Object);
+				FViews.Add(prjView);
 				prjView.UpdateView();
 			}
 		}
@@ -282,9 +282,9 @@ using System.Drawing;
 				throw new ArgumentNullException("dataObj");
 			}
 			dataObj.SetData(typeof(ProjectDataObject), 
-				(object) (new ProjectDataObject(objArr)));
+				new ProjectDataObject(objArr));
 			dataObj.SetData(typeof(System.String), 
-				(object) (GetTextFromFrames(objArr)));
+				GetTextFromFrames(objArr));
 		}
 
 		public FindFrameTextEnumerator FindFrameText(FindTextInfo findInfo)
@@ -294,19 +294,19 @@ using System.Drawing;
 
 		public bool GetDataPresent(IDataObject dataObj)
 		{
-			int i1;
+			int present;
 			// These four formats match the branches that PasteFromDataObject handles.
 			if ((((((dataObj.GetDataPresent(typeof(ProjectDataObject)) || dataObj
 				.GetDataPresent(DataFormats.Text)) || dataObj.GetDataPresent("FileDrop")) || dataObj
 				.GetDataPresent("UniformResourceLocator"))) == true))
 			{
-				i1 = 1;
+				present = 1;
 			}
 			else
 			{
-				i1 = 0;
+				present = 0;
 			}
-			return (i1 != 0);
+			return (present != 0);
 		}
 
 		/// <summary>
@@ -317,15 +317,15 @@ using System.Drawing;
 		public void PasteFromDataObject(IDataObject dataObj, out MindPad.DataModel.Core.Frame[] frames, 
 			out MindPad.DataModel.Core.Link[] links)
 		{
-			MindPad.DataModel.Core.Frame localFrame;
-			ProjectDataObject localProjectDataObject;
+			MindPad.DataModel.Core.Frame fr;
+			ProjectDataObject pasted;
 
-			string[] localStringArr;
-			string localString;
-			System.Collections.ArrayList localArrayList;
-			System.Drawing.Point tmpPoint;
-			System.Drawing.Size localSize1;
-			System.Drawing.Size localSize2;
+			string[] texts;
+			string text;
+			System.Collections.ArrayList frameList;
+			System.Drawing.Point location;
+			System.Drawing.Size fileFrameSize;
+			System.Drawing.Size textFrameSize;
 			
 			// A data object can carry several formats at once, so branch order sets priority.
 			// Project data wins, then dropped files, then a web address, then text.
@@ -334,16 +334,16 @@ using System.Drawing;
 				frames = new Core.Frame[0];
 				links = new Core.Link[0];
 
-				localProjectDataObject = dataObj.GetData(typeof(ProjectDataObject))
+				pasted = dataObj.GetData(typeof(ProjectDataObject))
 					 as ProjectDataObject;
 				// If the typed data cannot be read, the result is empty arrays, and the failure is
 				// traced rather than thrown.
-				if (!(localProjectDataObject == null))
+				if (!(pasted == null))
 				{
-					frames = new Core.Frame[localProjectDataObject.Frames.Count];
-					links = new Core.Link[localProjectDataObject.Links.Count];
-					localProjectDataObject.Frames.CopyTo(frames, 0);
-					localProjectDataObject.Links.CopyTo(links, 0);
+					frames = new Core.Frame[pasted.Frames.Count];
+					links = new Core.Link[pasted.Links.Count];
+					pasted.Frames.CopyTo(frames, 0);
+					pasted.Links.CopyTo(links, 0);
 				}
 				else
 				{
@@ -352,70 +352,70 @@ using System.Drawing;
 			}
 			else if (dataObj.GetDataPresent("FileDrop"))
 			{
-				localStringArr = dataObj.GetData("FileDrop") as string[];
-				frames = new Core.Frame[localStringArr.Length];
-				tmpPoint = new Point(0, 0);
+				texts = dataObj.GetData("FileDrop") as string[];
+				frames = new Core.Frame[texts.Length];
+				location = new Point(0, 0);
 				// Files are stacked in a column, each 10 px below the previous frame. With heights
 				// of 40, the frames sit at y = 0, 50 and 100.
-				for (int local4 = 0; local4 < localStringArr.Length; local4++)
+				for (int i = 0; i < texts.Length; i++)
 				{
-					localFrame = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
-					localString = localStringArr[local4];
-					localFrame["Text"] = localString;
-					localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localString);
-					localFrame["Location"] = tmpPoint;
-					localSize1 = (System.Drawing.Size) localFrame["Size"];
-					tmpPoint.Offset(0, localSize1.Height + 10);
-					frames[local4] = localFrame;
+					fr = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
+					text = texts[i];
+					fr["Text"] = text;
+					fr["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(text);
+					fr["Location"] = location;
+					fileFrameSize = (System.Drawing.Size) fr["Size"];
+					location.Offset(0, fileFrameSize.Height + 10);
+					frames[i] = fr;
 				}
 				links = new Core.Link[0];
 			}
 			else if (dataObj.GetDataPresent("UniformResourceLocator"))
 			{
 					// The web address text is read from the Text format, with conversion allowed.
-					localString = dataObj.GetData(DataFormats.Text, true)
+					text = dataObj.GetData(DataFormats.Text, true)
 						as string;
 					frames = new Core.Frame[1];
-					localFrame = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
-					localFrame["Text"] = localString;
-					localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localString);
-					frames[0] = localFrame;
+					fr = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
+					fr["Text"] = text;
+					fr["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(text);
+					frames[0] = fr;
 					links = new Core.Link[0];
 			}
 			else if (dataObj.GetDataPresent(DataFormats.Text, true))
 			{
-				localString = dataObj.GetData(DataFormats.Text, true)
+				text = dataObj.GetData(DataFormats.Text, true)
 					as string;
 				// Splitting on '\r' and '\n' separately turns "\r\n" into an empty entry. The
 				// IsNullOrEmpty check below skips those entries and any blank lines.
-				localStringArr = localString
+				texts = text
 					.Split(new Char[] { '\r', '\n' });
-				localArrayList = new System.Collections.ArrayList();
-				tmpPoint = new Point(0, 0);
-				for (int local2 = 0; local2 < localStringArr.Length; local2++)
+				frameList = new System.Collections.ArrayList();
+				location = new Point(0, 0);
+				for (int i = 0; i < texts.Length; i++)
 				{
-					if (!string.IsNullOrEmpty(localStringArr[local2]))
+					if (!string.IsNullOrEmpty(texts[i]))
 					{
-						localFrame = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
-						localFrame["Text"] = localStringArr[local2];
-						localFrame["Location"] = tmpPoint;
+						fr = new MindPad.DataModel.Core.Frame(DefaultFrameClass);
+						fr["Text"] = texts[i];
+						fr["Location"] = location;
 						// The email test comes first, so an address gets a "mailto:" hyperlink.
 						// Any other valid web address is linked as it stands.
-						if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidEmail(localStringArr[local2]))
+						if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidEmail(texts[i]))
 						{
-							localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(String.Concat("mailto:", localStringArr[local2]));
+							fr["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(String.Concat("mailto:", texts[i]));
 						}
-						else if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidWebAddress(localStringArr[local2]))
+						else if (FendaTor.MindPad.DataModel.Hyperlink.Hyperlink.IsValidWebAddress(texts[i]))
 						{
-							localFrame["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(localStringArr[local2]);
+							fr["Hyperlink"] = new FendaTor.MindPad.DataModel.Hyperlink.Hyperlink(texts[i]);
 						}
-						localArrayList.Add(localFrame);
+						frameList.Add(fr);
 
-						localSize2 = (System.Drawing.Size) localFrame["Size"];
-						tmpPoint.Offset(0, localSize2.Height + 10);
+						textFrameSize = (System.Drawing.Size) fr["Size"];
+						location.Offset(0, textFrameSize.Height + 10);
 					}
 				}
-				frames = localArrayList.ToArray(typeof(Core.Frame))
+				frames = frameList.ToArray(typeof(Core.Frame))
 					 as Core.Frame[];
 				links = new Core.Link[0];
 			}
@@ -428,18 +428,18 @@ using System.Drawing;
 
 		public void RemoveView(IProjectView prjView)
 		{
-			if (FViews.Contains(prjView as Object))
+			if (FViews.Contains(prjView))
 			{
-				FViews.Remove(prjView as Object);
+				FViews.Remove(prjView);
 			}
 		}
 
 		public void UpdateViews()
 		{
 			// Views are refreshed in the order they were attached.
-			for (int local1 = 0; local1 < FViews.Count; local1++)
+			for (int i = 0; i < FViews.Count; i++)
 			{
-				( FViews[local1] as IProjectView ).UpdateView();
+				( FViews[i] as IProjectView ).UpdateView();
 			}
 		}
 
