@@ -1,3 +1,0 @@
-namespace FendaTor.MindPad.DataModel.OrganizationHelpers
-{
-}
