@@ -66,7 +66,7 @@ namespace FendaTor.MindPad.DataModel.Persistance
 							throw new StorageException("Storage file " + FRoot + " corrupted");
 						outputStream = File.Open(targetPath, FileMode.Create, FileAccess.Write, FileShare.None);
 						inputStream = zf.GetInputStream(zipEntry);
-						DeflateStream(inputStream, outputStream);
+						CopyStream(inputStream, outputStream);
 						outputStream.Close();
 						FNames.Add(fileName);
 					}
@@ -84,7 +84,7 @@ namespace FendaTor.MindPad.DataModel.Persistance
 			}
 		}
 		
-		private void DeflateStream(Stream inputStream, Stream outputStream)
+		private void CopyStream(Stream inputStream, Stream outputStream)
 		{
 			int chunkSize = 2048;
 			var buffer = new Byte[chunkSize];
