@@ -44,23 +44,23 @@ namespace FendaTor.MindPad.DataModel.Types
 				if (value != null)
 #line 29 "DataModel\\Types\\ObjectStyleConverter.pas"
 					if (object.Equals(value.GetType(), typeof(string))) {
-						Project informationModel;
+						Project project;
 #line 31 "DataModel\\Types\\ObjectStyleConverter.pas"
-						informationModel = ProjectManager.CurrentProject;
+						project = ProjectManager.CurrentProject;
 #line 32 "DataModel\\Types\\ObjectStyleConverter.pas"
-						if (informationModel != null) {
-							IEnumerator tmp3;
+						if (project != null) {
+							IEnumerator styles;
 #line 34 "DataModel\\Types\\ObjectStyleConverter.pas"
-							tmp3 = informationModel.ObjectStyles.GetEnumerator();
+							styles = project.ObjectStyles.GetEnumerator();
 #line 34 "DataModel\\Types\\ObjectStyleConverter.pas"
 							// IDs are compared with ==, which is ordinal and case-sensitive. If
 							// IDs repeat, the first match wins.
-							while (tmp3.MoveNext())
+							while (styles.MoveNext())
 #line 35 "DataModel\\Types\\ObjectStyleConverter.pas"
-								if ((tmp3.Current as ObjectStyle)
+								if ((styles.Current as ObjectStyle)
 									.ID == value.ToString()) {
 #line 36 "DataModel\\Types\\ObjectStyleConverter.pas"
-									result = tmp3.Current as ObjectStyle;
+									result = styles.Current as ObjectStyle;
 #line 37 "DataModel\\Types\\ObjectStyleConverter.pas"
 									break;
 								}
@@ -114,21 +114,21 @@ namespace FendaTor.MindPad.DataModel.Types
 		public override StandardValuesCollection  GetStandardValues(ITypeDescriptorContext context)
 		{
 #line 60 "DataModel\\Types\\ObjectStyleConverter.pas"
-			Project informationModel;
+			Project project;
 #line 60 "DataModel\\Types\\ObjectStyleConverter.pas"
 			object[] arr = default(object[]);
 #line 62 "DataModel\\Types\\ObjectStyleConverter.pas"
-			informationModel = ProjectManager.CurrentProject;
+			project = ProjectManager.CurrentProject;
 #line 63 "DataModel\\Types\\ObjectStyleConverter.pas"
-			if (informationModel != null) {
+			if (project != null) {
 #line 64 "DataModel\\Types\\ObjectStyleConverter.pas"
 				// The values are a snapshot. Styles added to the project later appear only on the
 				// next call.
-				arr = new object[informationModel.ObjectStyles.Count];
+				arr = new object[project.ObjectStyles.Count];
 #line 65 "DataModel\\Types\\ObjectStyleConverter.pas"
-				informationModel.ObjectStyles.CopyTo(arr, 0);
+				project.ObjectStyles.CopyTo(arr, 0);
 #line 66 "DataModel\\Types\\ObjectStyleConverter.pas"
-				return new StandardValuesCollection(arr as ICollection);
+				return new StandardValuesCollection(arr);
 			}
 			else
 #line 68 "DataModel\\Types\\ObjectStyleConverter.pas"
