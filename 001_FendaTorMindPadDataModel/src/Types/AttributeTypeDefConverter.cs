@@ -34,12 +34,12 @@ namespace FendaTor.MindPad.DataModel.Types {
 			string s = ((string)value).Trim();
 			// Matching is exact and case-sensitive after trimming the input, so "integer" will not
 			// match a type registered as "Integer".
-			foreach (IAttributeTypeDef tmpRef in AttributeTypeManager.Values) {
-				if(tmpRef.GetTypeName()==s) return tmpRef as object;
+			foreach (IAttributeTypeDef typeDef in AttributeTypeManager.Values) {
+				if(typeDef.GetTypeName()==s) return typeDef;
 			}
 
 			//default return
-			return (AttributeTypeManager.Values[0]) as object;
+			return AttributeTypeManager.Values[0];
 		}
 
 		public override object ConvertTo(

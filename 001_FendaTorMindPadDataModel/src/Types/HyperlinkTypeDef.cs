@@ -9,9 +9,7 @@ namespace FendaTor.MindPad.DataModel.Types {
         }
         
         public System.Type GetTypeEditor() {
-            System.Type result = default(System.Type);
-            result = typeof(DataModel.Hyperlink.HyperlinkEditor);
-            return result;
+            return typeof(DataModel.Hyperlink.HyperlinkEditor);
         }
         
         public System.Type GetTypeConverter() {

@@ -15,7 +15,7 @@ namespace FendaTor.MindPad.DataModel.Types {
             if (project != null)
                 return new TypeConverter.StandardValuesCollection(project.ObjectStyles.GetNames());
             else
-                return new TypeConverter.StandardValuesCollection((System.Collections.ICollection)null);
+                return new TypeConverter.StandardValuesCollection(null);
         }
 
         /// <summary>

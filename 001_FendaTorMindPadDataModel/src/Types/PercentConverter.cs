@@ -51,10 +51,8 @@ namespace FendaTor.MindPad.DataModel.Types
 		public override object  ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
 		{
 			double res;
-			Exception e;
 #line 38 "DataModel\\Types\\PercentConverter.pas"
 			try {
-				NumberFormatInfo numInfo;
 				// Null or non-string input fails here and is reported through the catch below.
 				string val = (value as string).Trim();
 #line 40 "DataModel\\Types\\PercentConverter.pas"
@@ -67,8 +65,6 @@ namespace FendaTor.MindPad.DataModel.Types
 				if (culture == null)
 #line 43 "DataModel\\Types\\PercentConverter.pas"
 					culture = CultureInfo.CurrentCulture;
-#line 44 "DataModel\\Types\\PercentConverter.pas"
-				numInfo = culture.GetFormat(typeof(NumberFormatInfo)) as NumberFormatInfo;
 #line 45 "DataModel\\Types\\PercentConverter.pas"
 				// Parsed with the culture, so "12,5%" gives 12.5 under a comma-decimal culture.
 				res = double.Parse(val, culture);
@@ -77,8 +73,7 @@ namespace FendaTor.MindPad.DataModel.Types
 #line 47 "DataModel\\Types\\PercentConverter.pas"
 				return res;
 			}
-			catch (Exception ex) {
-				e = ex;
+			catch (Exception e) {
 #line 49 "DataModel\\Types\\PercentConverter.pas"
 				// Every failure, range errors included, is rethrown as a plain Exception naming
 				// the input, with the cause kept as the inner exception.
