@@ -12,9 +12,7 @@ namespace FendaTor.MindPad.DataModel.Core
 
 		public FindTextInfo(string txt, FindTextOptions opt)
 		{
-#line 19 "DataModel\\Core\\FindFrameTextEnumerator.pas"
 			Text = txt;
-#line 20 "DataModel\\Core\\FindFrameTextEnumerator.pas"
 			Options = opt;
 		}
 	}

@@ -11,32 +11,27 @@ namespace FendaTor.MindPad.DataModel.Types
 	{
 		public	object  GetDefaultValue()
 		{
-#line 13 "DataModel\\Types\\PercentTypeDef.pas"
 				// The d suffix boxes a double, which matches GetUnderlyingType.
 				return 100d;
 		}
 
 		public	Type  GetTypeConverter()
 		{
-#line 17 "DataModel\\Types\\PercentTypeDef.pas"
 				return typeof(PercentConverter);
 		}
 
 		public	Type  GetTypeEditor()
 		{
-#line 21 "DataModel\\Types\\PercentTypeDef.pas"
 				return typeof(UITypeEditor);
 		}
 
 		public	string  GetTypeName()
 		{
-#line 25 "DataModel\\Types\\PercentTypeDef.pas"
 				return "Per cent";
 		}
 
 		public	Type  GetUnderlyingType()
 		{
-#line 29 "DataModel\\Types\\PercentTypeDef.pas"
 				return typeof(double);
 		}
 	}

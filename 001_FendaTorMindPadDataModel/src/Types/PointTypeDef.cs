@@ -13,31 +13,26 @@ namespace FendaTor.MindPad.DataModel.Types
 	{
 		public	object  GetDefaultValue()
 		{
-#line 13 "DataModel\\Types\\PointTypeDef.pas"
 				return new Point(0, 0);
 		}
 
 		public	Type  GetTypeConverter()
 		{
-#line 17 "DataModel\\Types\\PointTypeDef.pas"
 				return typeof(PointConverter);
 		}
 
 		public	Type  GetTypeEditor()
 		{
-#line 21 "DataModel\\Types\\PointTypeDef.pas"
 				return typeof(UITypeEditor);
 		}
 
 		public	string  GetTypeName()
 		{
-#line 25 "DataModel\\Types\\PointTypeDef.pas"
 				return "Point";
 		}
 
 		public	Type  GetUnderlyingType()
 		{
-#line 29 "DataModel\\Types\\PointTypeDef.pas"
 				return typeof(global::System.Drawing.Point);
 		}
 	}
