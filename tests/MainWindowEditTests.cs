@@ -143,6 +143,11 @@ public class MainWindowEditTests : IDisposable
   public void TypeTextMoveAndResizeFrame()
   {
     view.ReadOnly = false;
+    AddFrame(3200, 2600); // far out, so that both scroll bars show
+    Application.DoEvents();
+    Assert.Equal(2, All(view).Count(c => c is ScrollBar && c.Visible));
+    view.Focus(); // as a click on the workspace does: the keys then go to it, not to a scroll bar
+    Assert.True(view.Focused);
     Frame f = AddFrame(400, 400);
     view.Selection = new object[] { f };
     view.FocusedFrame = f;

@@ -218,7 +218,8 @@ namespace Borland.Vcl.Windows
     // (ScrollEventType has the same values) in the low word of wParam and the position in the high
     // word; the bar then shows the position that the window set. Like a native bar it leaves the focus
     // with the window. It sits in a plain host, which takes the messages that the ScrollBar itself
-    // sends its parent without the position.
+    // sends its parent without the position; the host is out of the tab order, so the window does not
+    // hand it the focus.
     private static Control AddScrollBar(Control window, int bar, string name)
     {
       ScrollBar sb = bar == 0 ? new HScrollBar() : (ScrollBar)new VScrollBar();
@@ -230,7 +231,7 @@ namespace Borland.Vcl.Windows
         window.WindowTarget.OnMessage(ref m);
         e.NewValue = sb.Value;
       };
-      Control host = new Control { Name = name, Dock = bar == 0 ? DockStyle.Bottom : DockStyle.Right,
+      Control host = new Control { Name = name, TabStop = false, Dock = bar == 0 ? DockStyle.Bottom : DockStyle.Right,
         Width = SystemInformation.VerticalScrollBarWidth, Height = SystemInformation.HorizontalScrollBarHeight };
       host.Controls.Add(sb);
       window.Controls.Add(host);
