@@ -99,7 +99,10 @@ public class ModelEditorTests : IDisposable
 
     classes.SelectedFrameClass = ModelManager.RootFrameClass;
     Run("actAddFrameClass_Execute");
-    Assert.Same(m, classes.SelectedFrameClass.Model);
+    FrameClass task = classes.SelectedFrameClass;
+    Assert.Same(m, task.Model);
+    Run("actAddFrameClass_Execute");
+    FrameClass subtask = classes.SelectedFrameClass;
     Run("actSaveModel_Execute");
     Assert.False(m.Modified);
     Assert.Contains("tasks.mdm", File.ReadAllText(Path.Combine(dir, "models.xml")).ToLower());
@@ -112,6 +115,17 @@ public class ModelEditorTests : IDisposable
     Field<OpenFileDialog>(editor, "OpenFileDialog").FileName = "Tasks.mdm";
     Answering("Open", "actInstallModel_Execute");
     Assert.True(ModelManager.ModelAttached(m));
+    Assert.Equal("Tasks", models.Nodes[0].Nodes[0].Text);
+    Assert.Same(task, subtask.Ancestor);
+    Assert.Same(ModelManager.RootFrameClass, task.Ancestor);
+
+    // In a later session the file, not in models.xml, is installed by its own name.
+    models.SelectedNode = models.Nodes[0].Nodes[0];
+    Answering("Yes", "actUninstallModel_Execute");
+    typeof(ModelManager).TypeInitializer.Invoke(null, null);
+    ModelManager.InitModels(Path.Combine(dir, "models.xml"));
+    Answering("Open", "actInstallModel_Execute");
+    Assert.Equal(task.Name, ModelManager.FindFrameClassByName(subtask.Name).Ancestor.Name);
     Assert.Equal("Tasks", models.Nodes[0].Nodes[0].Text);
   }
 

@@ -241,6 +241,11 @@ namespace FendaTor.MindPad.DataModel.Core
 				{
 					RegisterFrameClass(mdl.FrameClasses[i]);
 				}
+				// A model installed again after its uninstall puts its classes back into their
+				// ancestors' Children.
+				foreach (FrameClass fc in mdl.FrameClasses)
+					if (fc.Ancestor != null && !fc.Ancestor.Children.Contains(fc))
+						fc.Ancestor.Children.Add(fc);
 			}
 			catch
 			{
@@ -258,7 +263,10 @@ namespace FendaTor.MindPad.DataModel.Core
 			{
 				fc = mdl.FrameClasses[i];
 				UnregisterFrameClass(fc);
-				fc.Ancestor = null;
+				// The class keeps its ancestor, so that installing the model again gives it back;
+				// only the ancestor's Children lets go of it.
+				if (fc.Ancestor != null)
+					fc.Ancestor.Children.Remove(fc);
 			}
 			Trace.WriteLine("Finish unresolve model " + mdl.Identity.Name, "ModelManager");
 		}
@@ -403,7 +411,8 @@ namespace FendaTor.MindPad.DataModel.Core
 		public static void InstallModel(string fileName)
 		{
 			// A rooted path must point into the models folder. A relative path is reduced to its
-			// file name, so "Sub\Notes.ZIP" is looked up as "notes.zip" in the models folder.
+			// file name, so "Sub\Notes.ZIP" is looked up in the model map as "notes.zip" and read
+			// from the models folder as "Notes.ZIP".
 			if (Path.IsPathRooted(fileName) && !Borland.Vcl.SysUtils.Unit.SameFileName(FModelsFolder, Path.GetDirectoryName(fileName)))
 				throw new DataModelException("Model file must be placed in folder \r\n" + FModelsFolder + "\r\n" + "in order to be installed");
 			Model mdl;
@@ -411,7 +420,7 @@ namespace FendaTor.MindPad.DataModel.Core
 			if (FModelMap.Contains(fn))
 				mdl = FModelMap[fn] as Model;
 			else
-				mdl = OpenModel(fn);
+				mdl = OpenModel(Path.GetFileName(fileName));
 			InstallModel(mdl);
 		}
 
